@@ -1,0 +1,21 @@
+using UnityEngine;
+[System.Serializable]
+public class CamMapTrigger : MonoBehaviour {
+	private pg mapManager;
+	public bool pressed = (0 != 0);
+	public void  OnPress (object isPressed) {
+		pressed = (bool)isPressed;
+		if ((bool)isPressed) {
+			if (((Behaviour)((Component)mapManager.camMap).GetComponent(typeof(Camera))).enabled) {
+				mapManager.Clicked();
+			}
+			else {
+				mapManager.SetZoomAgain();
+			}
+		}
+	}
+	
+	public void  Main () {
+		mapManager = (pg) GameObject.Find("MapSystem").GetComponent(typeof(pg));
+	}
+}

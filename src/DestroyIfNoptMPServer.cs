@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DestroyIfNoptMPServer : MonoBehaviour {
+	
+	public DestroyIfNoptMPServer() {}
+	public override void Awake () {
+		// Mirrors DestroyIfMPServer: the object is kept only on a multiplayer server.
+		if (!MPServer.isServerMP)
+		{
+			Destroy(transform.gameObject);
+		}
+	}
+	
+	public override void Main () {}
+}

@@ -1,0 +1,25 @@
+using System.Collections;
+using UnityEngine;
+
+[System.Serializable]
+public class DestroyPT : MonoBehaviour {
+	public StatusManager statusManager;
+	
+	public DestroyPT() {}
+	public override void  Start () {
+		StartCoroutine_Auto(AutoDestroy());
+	}
+	
+	public override IEnumerator AutoDestroy () {
+		yield return new WaitForSeconds( 0.3f);
+		// After the 0.3 s wait, the part survives only while a chassis-only job is active.
+		if (!statusManager.onlyChasisJob)
+		{
+			Destroy(base.gameObject);
+		}
+	}
+	
+	public override void Main () {
+		statusManager = (StatusManager) GameObject.Find("LevelManager").GetComponent(typeof(StatusManager));
+	}
+}

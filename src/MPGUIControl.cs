@@ -1,0 +1,138 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// Lobby list screen: slot widgets are located by name plus index and cleared until a game list
+/// fills them.
+/// </summary>
+[Serializable]
+public class MPGUIControl : MonoBehaviour
+{
+    public GameObject[] allLabels;
+    public UILabel[] gameNameLabels;
+    public UILabel[] playersLabels;
+    public UISprite[] passwordMarkSprites;
+    public UISprite[] passwordBack;
+    public UISprite[] serverType;
+    public GameObject[] buttonJoin;
+    public UILabel labelPageNumber;
+    public GameObject buttonPageUp;
+    public GameObject buttonPageDown;
+    public UIInput inputPasswordMP;
+    public UIInput inputNameMP;
+    public UISprite wifiSpriteMP;
+
+    public virtual void Start()
+    {
+        SetLabels();
+        CheckNickNamePP();
+        ((Behaviour)wifiSpriteMP).enabled = false;
+    }
+
+    public virtual void SetLabels()
+    {
+        int num = 0;
+        // The tag count sets the slot count; objects named GameName0, Players0, Checkmark0 and so
+        // on must exist for every index from 0 up to that count minus 1, or Find returns null and
+        // setup throws.
+        allLabels = GameObject.FindGameObjectsWithTag("LabelArray") as GameObject[];
+        gameNameLabels = new UILabel[allLabels.Length];
+        playersLabels = new UILabel[allLabels.Length];
+        passwordMarkSprites = new UISprite[allLabels.Length];
+        passwordBack = new UISprite[allLabels.Length];
+        serverType = new UISprite[allLabels.Length];
+        buttonJoin = new GameObject[allLabels.Length];
+        GameObject[] array = allLabels;
+        int num2 = 0;
+        int num3 = array.Length;
+        while (num2 < num3)
+        {
+            gameNameLabels[num] = (UILabel)GameObject
+                .Find(RuntimeServices.op_Addition("GameName", num.ToString())).GetComponent(typeof(UILabel));
+            gameNameLabels[num].text = string.Empty;
+            playersLabels[num] = (UILabel)GameObject
+                .Find(RuntimeServices.op_Addition("Players", num.ToString())).GetComponent(typeof(UILabel));
+            playersLabels[num].text = string.Empty;
+            passwordMarkSprites[num] = (UISprite)GameObject
+                .Find(RuntimeServices.op_Addition("Checkmark", num.ToString())).GetComponent(typeof(UISprite));
+            ((Behaviour)passwordMarkSprites[num]).enabled = false;
+            passwordBack[num] = (UISprite)GameObject
+                .Find(RuntimeServices.op_Addition("PassBack", num.ToString())).GetComponent(typeof(UISprite));
+            ((Behaviour)passwordBack[num]).enabled = false;
+            serverType[num] = (UISprite)GameObject
+                .Find(RuntimeServices.op_Addition("ServerType", num.ToString())).GetComponent(typeof(UISprite));
+            ((Behaviour)serverType[num]).enabled = false;
+            buttonJoin[num] = GameObject
+                .Find(RuntimeServices.op_Addition("Join", num.ToString()));
+            // Join buttons are deactivated here, so later lookups of them by GameObject.Find would
+            // fail; the array keeps the references.
+            buttonJoin[num].SetActive(false);
+            num++;
+            num2++;
+        }
+
+        buttonPageUp.SetActive(false);
+        buttonPageDown.SetActive(false);
+        labelPageNumber.text = string.Empty;
+    }
+
+    /// <summary>
+    /// Must run after SetLabels, which sizes the arrays this loop walks.
+    /// </summary>
+    public virtual void DeleteAll()
+    {
+        int num = 0;
+        GameObject[] array = allLabels;
+        int num2 = 0;
+        int num3 = array.Length;
+        while (num2 < num3)
+        {
+            gameNameLabels[num].text = string.Empty;
+            playersLabels[num].text = string.Empty;
+            ((Behaviour)passwordMarkSprites[num]).enabled = false;
+            ((Behaviour)passwordBack[num]).enabled = false;
+            ((Behaviour)serverType[num]).enabled = false;
+            buttonJoin[num].SetActive(false);
+            // Page controls are reset inside the loop, so with no slots they stay as they were.
+            buttonPageUp.SetActive(false);
+            buttonPageDown.SetActive(false);
+            labelPageNumber.text = string.Empty;
+            num++;
+            num2++;
+        }
+    }
+
+    public virtual void CheckNickNamePP()
+    {
+        // Restores the last nickname saved under "NickNameMP", if any.
+        if (PlayerPrefs.HasKey("NickNameMP"))
+            inputNameMP.value = PlayerPrefs.GetString("NickNameMP");
+    }
+
+    public virtual void SetTimersToZero()
+    {
+        GameObject[] array = buttonJoin;
+        int num = 0;
+        int num2 = array.Length;
+        while (num < num2)
+        {
+            ((ButtonJoin)array[num].GetComponent(typeof(ButtonJoin))).timer = 0;
+            num++;
+        }
+    }
+
+    /// <summary>
+    /// Runs before Start, so these lookups are in place before SetLabels and CheckNickNamePP use
+    /// them; each named object must exist in the scene.
+    /// </summary>
+    public virtual void Main()
+    {
+        labelPageNumber = (UILabel)GameObject.Find("LabelPageNumber").GetComponent(typeof(UILabel));
+        buttonPageUp = GameObject.Find("ButtonPageUp");
+        buttonPageDown = GameObject.Find("ButtonPageDown");
+        inputPasswordMP = (UIInput)GameObject.Find("InputPasswordMP").GetComponent(typeof(UIInput));
+        inputNameMP = (UIInput)GameObject.Find("InputNameMP").GetComponent(typeof(UIInput));
+        wifiSpriteMP = (UISprite)GameObject.Find("WifiSpriteMP").GetComponent(typeof(UISprite));
+    }
+}

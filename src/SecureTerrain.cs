@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SecureTerrain : MonoBehaviour
+{
+    public void Main()
+    {
+
+    }
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+[System.Serializable]
+public class botonMusic : MonoBehaviour {
+
+	public UISprite buttonMusicOff;
+	public UISprite buttonMusicOn;
+	public string music;
+	public AudioSource catoLoop;
+
+	void Start () {
+		Refresh();
+	}
+
+	void Refresh () {
+
+		// An unset key gives neither "on" nor "off", leaving the sprites and music as they are and
+		// making OnClick do nothing.
+		music = PlayerPrefs.GetString("music").ToString();
+		
+		if(music=="on"){
+			buttonMusicOn.enabled=true;
+			buttonMusicOff.enabled=false;
+
+			catoLoop.Play();
+		}else if(music=="off"){
+			buttonMusicOn.enabled=false;
+			buttonMusicOff.enabled=true;
+
+			catoLoop.Stop();
+		}
+	}
+	
+	void OnClick () {
+		// Saves right away so the choice survives a quit.
+		if(music=="on"){
+			PlayerPrefs.SetString("music","off");
+			PlayerPrefs.Save();
+			music="off";
+			Refresh();
+		}else if(music=="off"){
+			PlayerPrefs.SetString("music","on");
+			PlayerPrefs.Save();
+			music="on";
+			Refresh();
+		}
+	}
+
+	void Main () {
+
+		buttonMusicOff = (UISprite)GameObject.Find("musicOff").GetComponent(typeof(UISprite));
+		buttonMusicOn = (UISprite)GameObject.Find("musicOn").GetComponent(typeof(UISprite));
+		catoLoop = (AudioSource)GameObject.Find("CatoLoop").GetComponent(typeof(AudioSource));
+	}
+}
