@@ -1,0 +1,36 @@
+using UnityEngine;
+using static SceneKit;
+
+/// <summary>The scene builders, one a scene, registered in the build's level order.</summary>
+public static partial class Scenes
+{
+    public static void Register()
+    {
+        EngineLoop.AddScene("SplashScreen", SplashScreen);
+        EngineLoop.AddScene("Menu", Menu);
+    }
+
+    /// <summary>The boot scene: CargaPlayerPref and ReseteadorLoco on "Main Camera", the intro panels, a translated label.</summary>
+    static void SplashScreen()
+    {
+        GameObject camera = Make("Main Camera", typeof(CargaPlayerPref), typeof(ReseteadorLoco));
+        camera.tag = "MainCamera";
+        camera.GetComponent<CargaPlayerPref>().version = "1.0";
+        var control = Make("SplashScreenControl", typeof(SplashScreenControl)).GetComponent<SplashScreenControl>();
+        control.panelIXVARO = Make("PanelIXVARO", typeof(UIPanel)).GetComponent<UIPanel>();
+        control.panelPulsar = Make("PanelPulsar", typeof(UIPanel), typeof(TweenScale)).GetComponent<UIPanel>();
+        var label = Make("LabelPulsar", typeof(UILabel), typeof(LabelTraductorSplash)).GetComponent<LabelTraductorSplash>();
+        label.spanish = new[] { "Pulsa" };
+        label.english = new[] { "Press" };
+        label.portugues = new[] { "Toque" };
+        label.german = new[] { "Tippen" };
+        label.turkish = new[] { "Dokun" };
+        label.french = new[] { "Appuyez" };
+        label.italian = new[] { "Tocca" };
+        label.polish = new[] { "Dotknij" };
+    }
+
+    static void Menu()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for NGUI's UIPanel: a panel's alpha; nothing is drawn.
+using UnityEngine;
+
+public class UIPanel : MonoBehaviour
+{
+    public float alpha = 1f;
+    public int depth;
+}

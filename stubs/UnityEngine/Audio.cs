@@ -1,0 +1,33 @@
+// Stand-in for UnityEngine's AudioSource, AudioClip and AudioListener: play state and settings kept, no sound made.
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        public float length = 1f;
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public float pitch = 1f;
+        public bool loop;
+        public bool mute;
+        public bool playOnAwake = true;
+        public float time;
+        public bool isPlaying { get; private set; }
+
+        public void Play() { isPlaying = true; time = 0; }
+        public void Play(ulong delay) { Play(); }
+        public void Stop() { isPlaying = false; }
+        public void Pause() { isPlaying = false; }
+        public void PlayOneShot(AudioClip c) { }
+        public void PlayOneShot(AudioClip c, float volumeScale) { }
+    }
+
+    public class AudioListener : Behaviour
+    {
+        public static float volume = 1f;
+        public static bool pause;
+    }
+}

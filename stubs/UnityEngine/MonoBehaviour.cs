@@ -1,0 +1,153 @@
+// Stand-in for UnityEngine.MonoBehaviour and its coroutines: StartCoroutine and the yields, Invoke, print.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awoken, started;
+        public bool useGUILayout = true;
+
+        public static void print(object message) { Debug.Log(message); }
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            var c = new Coroutine(this, routine);
+            EngineLoop.coroutines.Add(c);
+            c.Step();
+            return c;
+        }
+
+        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
+
+        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            MethodInfo m = EngineLoop.Method(GetType(), methodName, value == null ? 0 : 1);
+            var routine = (IEnumerator)m.Invoke(this, value == null ? null : new[] { value });
+            Coroutine c = StartCoroutine(routine);
+            c.methodName = methodName;
+            return c;
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            foreach (Coroutine c in EngineLoop.coroutines.Where(c => c.owner == this && c.methodName == methodName)) c.finished = true;
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (Coroutine c in EngineLoop.coroutines.Where(c => c.owner == this && c.routine == routine)) c.finished = true;
+        }
+
+        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.finished = true; }
+
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine c in EngineLoop.coroutines.Where(c => c.owner == this)) c.finished = true;
+        }
+
+        public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
+
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        {
+            EngineLoop.invokes.Add(new EngineLoop.PendingInvoke { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate });
+        }
+
+        public void CancelInvoke() { EngineLoop.invokes.RemoveAll(i => i.owner == this); }
+
+        public void CancelInvoke(string methodName) { EngineLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
+
+        public bool IsInvoking() { return EngineLoop.invokes.Any(i => i.owner == this); }
+
+        public bool IsInvoking(string methodName) { return EngineLoop.invokes.Any(i => i.owner == this && i.method == methodName); }
+    }
+
+    public class YieldInstruction { }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+
+    /// <summary>A yield that holds its coroutine until isDone, as a WWW does.</summary>
+    public interface IYieldUntilDone
+    {
+        bool isDone { get; }
+    }
+
+    /// <summary>A running coroutine: a stack of iterators and what the top one waits for.</summary>
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal enum Wait { Frame, Seconds, FixedUpdate, EndOfFrame, Until }
+
+        internal readonly MonoBehaviour owner;
+        internal readonly IEnumerator routine;
+        internal string methodName;
+        internal bool finished;
+        readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal Wait wait;
+        internal float resumeAt;
+        internal int resumeFrame;
+        Func<bool> until;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            this.owner = owner;
+            this.routine = routine;
+            stack.Push(routine);
+        }
+
+        internal bool Ready(Wait phase)
+        {
+            if (finished) return false;
+            switch (wait)
+            {
+                case Wait.Frame: return phase == Wait.Frame && Time.frameCount >= resumeFrame;
+                case Wait.Seconds: return phase == Wait.Frame && Time.time >= resumeAt;
+                case Wait.Until: return phase == Wait.Frame && until();
+                default: return phase == wait && Time.frameCount >= resumeFrame;
+            }
+        }
+
+        internal void Step()
+        {
+            while (!finished)
+            {
+                if (owner.destroyed) { finished = true; return; }
+                IEnumerator top = stack.Peek();
+                if (!top.MoveNext())
+                {
+                    stack.Pop();
+                    if (stack.Count == 0) finished = true;
+                    continue;
+                }
+                object y = top.Current;
+                resumeFrame = Time.frameCount + 1;
+                switch (y)
+                {
+                    case null: wait = Wait.Frame; break;
+                    case WaitForSeconds s: wait = Wait.Seconds; resumeAt = Time.time + s.seconds; break;
+                    case WaitForFixedUpdate _: wait = Wait.FixedUpdate; break;
+                    case WaitForEndOfFrame _: wait = Wait.EndOfFrame; resumeFrame = Time.frameCount; break;
+                    case Coroutine c: wait = Wait.Until; until = () => c.finished; break;
+                    case IYieldUntilDone d: wait = Wait.Until; until = () => d.isDone; break;
+                    case IEnumerator nested: stack.Push(nested); continue;
+                    default: wait = Wait.Frame; break;
+                }
+                return;
+            }
+        }
+    }
+}
