@@ -195,7 +195,7 @@ public class BotonEnganche : MonoBehaviour
 					b.z = a;
 					trailerCoM.transform.localPosition = b;
 					
-					((IACenterOfMass)trailerCoM.GetComponent(typeof(IACenterOfMass))).SetCenterOfMass();
+					((CenterOfMass)trailerCoM.GetComponent(typeof(CenterOfMass))).SetCenterOfMass();
 					
 					unHookCrash = true;
 					 print("Unhooked");
@@ -230,7 +230,7 @@ public class BotonEnganche : MonoBehaviour
 					b.z = a;
 					trailerCoM.transform.localPosition = b;
 					
-					((IACenterOfMass)trailerCoM.GetComponent(typeof(IACenterOfMass))).SetCenterOfMass();
+					((CenterOfMass)trailerCoM.GetComponent(typeof(CenterOfMass))).SetCenterOfMass();
 					
 					unHookCrash = true;
 					 print("Unhooked");

@@ -1,16 +1,13 @@
 using UnityEngine;
 using System.Collections;
 
-public class BotonFreno : MonoBehaviour
+public partial class BotonFreno : MonoBehaviour
 {
-	public bool pressed;
 	public int estadoBrake;
 	[HideInInspector]
 	public float timer;
 	
-	public CarControl carControl;
 	public AudioSource airBrakeSound1;
-	public AudioSource airBrakeSound2;
 	public AudioSource airBrakeSound3;
 	public GameObject player;
 	public BotonAcelerador botonAcelerador;
@@ -31,76 +28,6 @@ public class BotonFreno : MonoBehaviour
 			Destroy(this);
 	}
 
-	/// <summary>
-	/// Pressing cancels cruise control; releasing clears the brake ramp timer.
-	/// </summary>
-	public void OnPress(bool isPressed)
-	{
-		pressed = isPressed;
-		
-		if(isPressed)
-		{
-			estadoBrake = 1;
-			botonAcelerador.ReleaseCruiseControl();
-		}
-		else
-		{
-			estadoBrake = 0;
-			timer = 0;
-		}
-	}
-	
-	public void FixedUpdate()
-	{
-		if(!joystick)
-		{
-			if(estadoBrake == 1)
-			{
-				// With brake assist the brake is full at once, and timer = 2 keeps it above the
-				// ramp limit.
-				if(brakeAssist)
-				{
-					carControl.brakeInput = 1;
-					timer = 2;
-				}
-				else
-				{
-					// Without assist the brake holds at 0.3 for the first 1.2 s of the press, then
-					// goes to 1.
-					timer = timer + 1 * Time.deltaTime;
-					
-					if(timer >= 1.2f)
-						carControl.brakeInput = 1;
-					else
-						carControl.brakeInput = 0.3f;
-				}
-			}
-			else
-			{
-				timer = 0;
-				
-				// While assist is enabled and active, releasing the button leaves brakeInput alone
-				// so the assist keeps control of it.
-				if(brakeAssistEnabled)
-				{
-					if(!brakeAssist)
-					 carControl.brakeInput = 0;
-				}
-				else 
-					carControl.brakeInput = 0;
-			}
-		}
-		else
-		{
-			carControl. brakeInput = joystickInput;
-			
-			if(botonAcelerador.cruiseControl && joystickInput != 0)
-				botonAcelerador.ReleaseCruiseControl();
-		}
-		
-		AirBrakeSound();
-	}
-	
 	public void AirBrakeSound()
 	{
 		if(carControl.brakeInput > 0.1f)

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BotonFreno : MonoBehaviour {
+public partial class BotonFreno : MonoBehaviour {
 
 	public bool pressed;
 	CarControl carControl;

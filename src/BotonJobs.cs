@@ -48,7 +48,7 @@ public class BotonJobs : MonoBehaviour {
 				
 						panelsManager.CloseAll();
 
-						panelsManager.ClosePanel("Trucks");
+						panelsManager.ClosePanel("Trucks",0);
 
 					// Skipped when the jobs menu is already open, so a second press does not
 					// reopen the panels.
@@ -69,9 +69,9 @@ public class BotonJobs : MonoBehaviour {
 
 						}
 						
-						panelsManager.OpenPanel("PanelMenuJobs");
+						panelsManager.OpenPanel("PanelMenuJobs",0,0,0);
 						
-						panelsManager.OpenPanel("PanelSelectJobs");
+						panelsManager.OpenPanel("PanelSelectJobs",0,0,0);
 						
 						panelsManager.CloseJobButtons();
 						
@@ -83,7 +83,7 @@ public class BotonJobs : MonoBehaviour {
 						
 						panelsManager.CloseAll();
 						
-						panelsManager.ClosePanel("Trucks");
+						panelsManager.ClosePanel("Trucks",0);
 						
 						panelsManager.OpenJobButtons();
 						
@@ -102,9 +102,9 @@ public class BotonJobs : MonoBehaviour {
 
 						}
 						
-						panelsManager.OpenPanel("PanelMenuJobs");
+						panelsManager.OpenPanel("PanelMenuJobs",0,0,0);
 					
-						panelsManager.OpenPanel("PanelSelectJobs");
+						panelsManager.OpenPanel("PanelSelectJobs",0,0,0);
 
 						}
 					}
@@ -113,7 +113,7 @@ public class BotonJobs : MonoBehaviour {
 
 				panelsManager.CloseAll();
 				
-				panelsManager.ClosePanel("Trucks");
+				panelsManager.ClosePanel("Trucks",0);
 				
 				if (! panelsManager.panelMenuJobsStatus){
 					
@@ -132,9 +132,9 @@ public class BotonJobs : MonoBehaviour {
 					 
 					panelsManager.OpenJobButtons();
 
-					panelsManager.OpenPanel("PanelMenuJobs");
+					panelsManager.OpenPanel("PanelMenuJobs",0,0,0);
 					
-					panelsManager.OpenPanel("PanelSelectJobs");
+					panelsManager.OpenPanel("PanelSelectJobs",0,0,0);
 
 				}
 				
@@ -142,15 +142,15 @@ public class BotonJobs : MonoBehaviour {
 
 				// Any driver status other than "noJob" shows message 41, then after 5.5 seconds
 				// restores the truck selection panels.
-				panelsManager.ClosePanel("All"); 
-				panelsManager.ClosePanel("Trucks"); 
+				panelsManager.ClosePanel("All",0); 
+				panelsManager.ClosePanel("Trucks",0); 
 				panelsManager.OpenPanel("PanelGenericText",41,5,0); 
 				
 				yield return new WaitForSeconds(5.5f);
 				
-				panelsManager.OpenPanel("Trucks"); 
-				panelsManager.OpenPanel("PanelMenu"); 
-				panelsManager.OpenPanel("PanelSelectTruck"); 
+				panelsManager.OpenPanel("Trucks",0,0,0); 
+				panelsManager.OpenPanel("PanelMenu",0,0,0); 
+				panelsManager.OpenPanel("PanelSelectTruck",0,0,0); 
 
 			}
 

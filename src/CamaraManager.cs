@@ -692,7 +692,7 @@ public class CamaraManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Named Main, so Unity does not call it itself; it must run before Start, or every reference
+	/// Main runs after Awake and before Start, as it must: otherwise every reference
 	/// used there stays null. Each lookup relies on an exactly named GameObject being present, and
 	/// a missing name throws at the GetComponent call.
 	/// </summary>

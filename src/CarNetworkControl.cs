@@ -55,7 +55,7 @@ yield return new WaitForSeconds(0.5f);
 			 a.layer=0;
 			}
 			
-			triggerMPSpawn.defaultRespawn=false;
+			triggerMPSpawn.activated=false;
 			
 			yield return new WaitForSeconds(0.5f);
 NetworkChat networkChat=GameObject.Find("ChatPortatil").GetComponent<NetworkChat>();

@@ -4,11 +4,11 @@ using UnityEngine;
 public class DestroyCube : MonoBehaviour {
 	
 	public DestroyCube() {}
-	public override void Start () {
+	public virtual void Start () {
 		// Only the visible mesh goes; the GameObject and other components stay.
 		Destroy(((MeshRenderer) GetComponent(typeof(MeshRenderer))));
 		Destroy(((MeshFilter) GetComponent(typeof(MeshFilter))));
 	}
 	
-	public override void Main () {}
+	public virtual void Main () {}
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 public class DestroyIfMPServer : MonoBehaviour {
 	
 	public DestroyIfMPServer() {}
-	public override void Awake () {
+	public virtual void Awake () {
 		// Checked in Awake, so the object is removed as it loads.
 		if (MPServer.isServerMP)
 		{
@@ -12,5 +12,5 @@ public class DestroyIfMPServer : MonoBehaviour {
 		}
 	}
 	
-	public override void Main () {}
+	public virtual void Main () {}
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 public class DestroyIfNoptMPServer : MonoBehaviour {
 	
 	public DestroyIfNoptMPServer() {}
-	public override void Awake () {
+	public virtual void Awake () {
 		// Mirrors DestroyIfMPServer: the object is kept only on a multiplayer server.
 		if (!MPServer.isServerMP)
 		{
@@ -12,5 +12,5 @@ public class DestroyIfNoptMPServer : MonoBehaviour {
 		}
 	}
 	
-	public override void Main () {}
+	public virtual void Main () {}
 }

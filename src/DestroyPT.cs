@@ -6,11 +6,11 @@ public class DestroyPT : MonoBehaviour {
 	public StatusManager statusManager;
 	
 	public DestroyPT() {}
-	public override void  Start () {
+	public virtual void  Start () {
 		StartCoroutine_Auto(AutoDestroy());
 	}
 	
-	public override IEnumerator AutoDestroy () {
+	public virtual IEnumerator AutoDestroy () {
 		yield return new WaitForSeconds( 0.3f);
 		// After the 0.3 s wait, the part survives only while a chassis-only job is active.
 		if (!statusManager.onlyChasisJob)
@@ -19,7 +19,7 @@ public class DestroyPT : MonoBehaviour {
 		}
 	}
 	
-	public override void Main () {
+	public virtual void Main () {
 		statusManager = (StatusManager) GameObject.Find("LevelManager").GetComponent(typeof(StatusManager));
 	}
 }

@@ -14,7 +14,7 @@ public class DriverButton : MonoBehaviour {
 	public bool pressed;
 	
 	public DriverButton() {}
-	public override void OnPress ( object isPressed ) {
+	public virtual void OnPress ( object isPressed ) {
 		// Only a press (true) acts; a release does nothing.
 		pressed = RuntimeServices.UnboxBoolean(isPressed);
 		if (pressed)
@@ -39,19 +39,19 @@ public class DriverButton : MonoBehaviour {
 		}
 	}
 
-	public override void HireDrivers () {
+	public virtual void HireDrivers () {
 		panelsManager.CloseAll();
 		panelsManager.ClosePanel("Trucks",0);
 		panelsManager.OpenPanel("PanelDrivers",0,0,0);
 	}
 	
-	public override void FireDriver () {
+	public virtual void FireDriver () {
 		panelsManager.CloseAll();
 		panelsManager.ClosePanel("Trucks",0);
 		panelsManager.OpenPanel("PanelFireDriver",0,0,0);
 	}
 	
-	public override IEnumerator CantHireTruckInJob () {
+	public virtual IEnumerator CantHireTruckInJob () {
 		panelsManager.CloseAll();
 		panelsManager.ClosePanel("Trucks",0);
 		panelsManager.OpenPanel("PanelGenericText",42,4,0);
@@ -62,7 +62,7 @@ public class DriverButton : MonoBehaviour {
 		panelsManager.OpenPanel("PanelSelectTruck",0,0,0);
 	}
 	
-	public override void Main () {
+	public virtual void Main () {
 		// All four managers must sit on the LevelManager object.
 		panelsManager = (PanelsManager) GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager));
 		driversManager = (DriversManager) GameObject.Find("LevelManager").GetComponent(typeof(DriversManager));

@@ -7,7 +7,7 @@ public class MapButton : MonoBehaviour
 	public GameObject cameraMapBig;
 	private PauseManager pauseManager;
 	private PanelsManagerInGame panelsManagerInGame;
-	private MapManager mapManager;
+	private pg mapManager;
 	public BoxCollider colliderBigMap;
 	public int cachedZoomMap;
 
@@ -82,7 +82,7 @@ public class MapButton : MonoBehaviour
 		cameraMapBig = GameObject.Find("CameraMapBig");
 		pauseManager = (PauseManager)GameObject.Find("LevelManager").GetComponent(typeof(PauseManager));
 		panelsManagerInGame = (PanelsManagerInGame)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManagerInGame));
-		mapManager = (MapManager)GameObject.Find("MapSystem").GetComponent("MapManager");
+		mapManager = (pg)GameObject.Find("MapSystem").GetComponent("pg");
 		colliderBigMap = (BoxCollider)GameObject.Find("ColliderBigMap").GetComponent(typeof(BoxCollider));
 	}
 }

@@ -172,7 +172,7 @@ public class MasterWheelSync : MonoBehaviour
     }
 
     /// <summary>
-    /// Main is not a Unity message, so nview is set only when something calls it; the code above
+    /// Main runs after Awake and before Start and sets nview; the code above
     /// uses the networkView property instead.
     /// </summary>
     public virtual void Main()

@@ -4,10 +4,10 @@ using UnityEngine;
 public class S_RainDrop : MonoBehaviour {
 	
 	public S_RainDrop() {}
-	public override void Start () {
+	public virtual void Start () {
 		// Unity destroys each drop ten seconds after Start, capping its lifetime.
 		Destroy(base.gameObject,10);
 	}
 	
-	public override void Main () {}
+	public virtual void Main () {}
 }

@@ -256,8 +256,8 @@ public class TimeManagerMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Main is not a Unity message, so it has to run before Start and GetData for these references
-    /// to be set.
+    /// Main runs after Awake and before Start, so these references are set before Start and GetData
+    /// use them.
     /// </summary>
     public virtual void Main()
     {

@@ -37,7 +37,7 @@ public class TruckSetup : MonoBehaviour {
 	private BotonPalancaCambio botonPalancaCambio;
 	private CarSound carSound;
 	private CarControl carControl;
-	private GearChange gearChange;
+	private mx gearChange;
 	public float weightFactor=1;
 
 	public int fuelTanks;
@@ -46,8 +46,8 @@ public class TruckSetup : MonoBehaviour {
 	public int[] rpmCurveLo;
 
 	/// <summary>
-	/// Main is not a Unity message in C#, so the component fields used here are only set if
-	/// something calls Main first; Start would otherwise throw on statusManager.
+	/// Main runs after Awake and before Start, so the component fields used here are set by
+	/// the time Start runs; Start would otherwise throw on statusManager.
 	/// </summary>
 	void Start(){
 		consumoTruck=consumoVacio;
@@ -110,7 +110,7 @@ public class TruckSetup : MonoBehaviour {
 	/// Low range: hitched drag, scaled fuel use and a minimum upshift gear. baja is set before the
 	/// reverse check so that check always takes effect.
 	/// </summary>
-	void GearsLow(){
+	public void GearsLow(){
 
 		carSound.gearCount=gearsQtyLow;
 		carSound.transmissionRatio=transmissionRatioLow;
@@ -135,7 +135,7 @@ public class TruckSetup : MonoBehaviour {
 	/// <summary>
 	/// High range restores unladen drag and base fuel use and clears the minimum upshift gear.
 	/// </summary>
-	void GearsHi(){
+	public void GearsHi(){
 
 		carSound.gearCount=gearsQtyHi;
 		carSound.transmissionRatio=transmissionRatioHi;
@@ -150,7 +150,7 @@ public class TruckSetup : MonoBehaviour {
 
 	}
 
-	void CheckReverse(){
+	public void CheckReverse(){
 		if(botonPalancaCambio.isReverse && baja){
 			carSound.transmissionRatio=transmissionRatioHi;
 		}else if(!botonPalancaCambio.isReverse && baja){
@@ -163,6 +163,6 @@ public class TruckSetup : MonoBehaviour {
 		botonPalancaCambio = (BotonPalancaCambio)GameObject.Find("shiftGear").GetComponent(typeof(BotonPalancaCambio));
 		carSound = (CarSound)GetComponent(typeof(CarSound));
 		carControl = (CarControl)GetComponent(typeof(CarControl));
-		gearChange = (GearChange)GameObject.Find("Player").GetComponent(typeof(GearChange));
+		gearChange = (mx)GameObject.Find("Player").GetComponent(typeof(mx));
 	}
 }

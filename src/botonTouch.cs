@@ -76,7 +76,7 @@ public class botonTouch : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Main is not a Unity message, so these lookups run only if something calls it explicitly.
+	/// Main runs these lookups after Awake and before Start.
 	/// </summary>
 	void Main () {
 

@@ -448,7 +448,7 @@ public class pg : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Main is not a Unity message, so these references are set only if something calls it. The
+	/// Main runs after Awake and before Start and sets these references. The
 	/// methods above need them assigned before they run.
 	/// </summary>
 	public virtual void Main()

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's AudioSource, AudioClip and AudioListener: play state and settings kept, no sound made.
+// Stand-in for UnityEngine's AudioSource, AudioClip, AudioListener and ParticleEmitter: play state and settings kept, no sound made.
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -15,6 +15,7 @@ namespace UnityEngine
         public bool mute;
         public bool playOnAwake = true;
         public float time;
+        public float minDistance = 1f;
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; time = 0; }
@@ -23,6 +24,17 @@ namespace UnityEngine
         public void Pause() { isPlaying = false; }
         public void PlayOneShot(AudioClip c) { }
         public void PlayOneShot(AudioClip c, float volumeScale) { }
+    }
+
+    /// <summary>The legacy particle emitter: only its emit flag is kept.</summary>
+    public class ParticleEmitter : Component
+    {
+        public bool emit = true;
+    }
+
+    public partial class GameObject
+    {
+        public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
     }
 
     public class AudioListener : Behaviour

@@ -41,6 +41,13 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
 
+        public Component GetComponentInParent(Type type)
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+                if (t.gameObject.activeInHierarchy && t.gameObject.FindComponent(type) is Component c) return c;
+            return null;
+        }
+
         public Component[] GetComponentsInChildren(Type type) { return owner.GetComponentsInChildren(type); }
 
         public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return owner.GetComponentsInChildren(type, includeInactive); }

@@ -120,7 +120,7 @@ namespace UnityEngine
             return true;
         }
 
-        static void LogException(Exception e, Object context, string where)
+        internal static void LogException(Exception e, Object context, string where)
         {
             Out.WriteLine(e.GetType().Name + ": " + e.Message + " (" + context.GetType().Name + "." + where + " on " + context.name + ")");
             if (Environment.GetEnvironmentVariable("GAME_TRACE") != null) Out.WriteLine(e.StackTrace);
@@ -306,6 +306,7 @@ namespace UnityEngine
                 if (!i.owner.destroyed) Call(i.owner, i.method);
             }
             CallAll("LateUpdate");
+            CallAll("OnGUI");
             Resume(Coroutine.Wait.EndOfFrame);
             foreach (var d in destroys.Where(d => Time.time >= d.Value).ToList())
             {

@@ -127,7 +127,15 @@ namespace UnityEngine
             {
                 if (owner.destroyed) { finished = true; return; }
                 IEnumerator top = stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e)
+                {
+                    EngineLoop.LogException(e, owner, "coroutine");
+                    finished = true;
+                    return;
+                }
+                if (!more)
                 {
                     stack.Pop();
                     if (stack.Count == 0) finished = true;
