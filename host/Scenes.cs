@@ -8,6 +8,11 @@ public static partial class Scenes
     {
         EngineLoop.AddScene("SplashScreen", SplashScreen);
         EngineLoop.AddScene("Menu", Menu);
+        EngineLoop.AddScene("level1", Level);
+        EngineLoop.AddScene("pruebaterreno3ds", Level);
+        EngineLoop.AddScene("Repair", Repair);
+        EngineLoop.AddScene("selectCar", SelectCar);
+        EngineLoop.AddScene("fireworks", Fireworks);
     }
 
     /// <summary>The boot scene: CargaPlayerPref and ReseteadorLoco on "Main Camera", the intro panels, a translated label.</summary>
@@ -28,9 +33,5 @@ public static partial class Scenes
         label.french = new[] { "Appuyez" };
         label.italian = new[] { "Tocca" };
         label.polish = new[] { "Dotknij" };
-    }
-
-    static void Menu()
-    {
     }
 }

@@ -12,6 +12,13 @@ public sealed class GameRun
     public Session Session;
     readonly StringWriter log = new StringWriter();
 
+    static GameRun()
+    {
+        // No test reaches outside this machine: web requests go to a closed port here.
+        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
+        Environment.SetEnvironmentVariable("https_proxy", "http://127.0.0.1:9");
+    }
+
     public GameRun() : this(Path.Combine(Path.GetTempPath(), "truckgame-test-" + Guid.NewGuid().ToString("N"))) { }
 
     public GameRun(string dataPath)

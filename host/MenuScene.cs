@@ -1,0 +1,15 @@
+using UnityEngine;
+using static SceneKit;
+
+public static partial class Scenes
+{
+    /// <summary>The menu scene.</summary>
+    static void Menu()
+    {
+    }
+
+    /// <summary>The repair scene.</summary>
+    static void Repair()
+    {
+    }
+}
