@@ -15,10 +15,10 @@ public static partial class Scenes
         EngineLoop.AddScene("fireworks", Fireworks);
     }
 
-    /// <summary>The boot scene: CargaPlayerPref and ReseteadorLoco on "Main Camera", the intro panels, a translated label.</summary>
+    /// <summary>The boot scene: CargaPlayerPref, ReseteadorLoco, ScreenResolution (the first "resolution", read by the menu) and NeverSleepScreen on "Main Camera", the intro panels, a translated label.</summary>
     static void SplashScreen()
     {
-        GameObject camera = Make("Main Camera", typeof(CargaPlayerPref), typeof(ReseteadorLoco));
+        GameObject camera = Make("Main Camera", typeof(CargaPlayerPref), typeof(ReseteadorLoco), typeof(ScreenResolution), typeof(NeverSleepScreen));
         camera.tag = "MainCamera";
         camera.GetComponent<CargaPlayerPref>().version = "1.0";
         var control = Make("SplashScreenControl", typeof(SplashScreenControl)).GetComponent<SplashScreenControl>();

@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// One run of the game: resets the stand-in engine on a data folder, registers the scenes, loads
-/// "SplashScreen" and carries out the typed commands, playing the touch part of NGUI's UICamera.
+/// "SplashScreen" and carries out the typed commands, playing the touch part of NGUI's UICamera and,
+/// on an object with a collider, Unity's own (Input.touches, OnMouseDown, OnMouseUp).
 /// </summary>
 public class Session
 {
@@ -63,18 +64,35 @@ public class Session
     {
         GameObject go = Target(name);
         if (go == null) return false;
+        var box = go.GetComponents(typeof(Collider)).FirstOrDefault() as Collider;
         if (down)
         {
+            Input.touches = ScreenTouch(box);
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            if (box) go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
             EngineLoop.Frame();
+            Input.touches = new Touch[0];
         }
         if (up)
         {
             if (go) go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             if (click && go) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            if (box && go) go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
             EngineLoop.Frame();
         }
         return true;
+    }
+
+    /// <summary>Unity's own part of a touch on an object with a collider: the finger, in the press frame, at the point of the screen where the main camera sees it.</summary>
+    static Touch[] ScreenTouch(Collider box)
+    {
+        Camera cam = Camera.main;
+        if (box == null || cam == null) return new Touch[0];
+        Vector3 p = Quaternion.Inverse(cam.transform.rotation) * (box.bounds.center - cam.transform.position);
+        if (p.z <= 0) return new Touch[0];
+        float tan = Mathf.Tan(cam.fieldOfView * 0.5f * Mathf.Deg2Rad), aspect = (float)Screen.width / Screen.height;
+        var at = new Vector2((p.x / p.z / (tan * aspect) + 1) * Screen.width / 2, (p.y / p.z / tan + 1) * Screen.height / 2);
+        return new[] { new Touch { position = at, phase = TouchPhase.Began } };
     }
 
     static void Move(string[] words)

@@ -1,6 +1,13 @@
-// Stand-in for NGUI's controls (UIProgressBar, UISlider, UIToggle, UIInput, UIAnchor): values kept; a change of a bar's or toggle's value calls onChange, the link the scene makes to a game method; a toggle switched on turns off the others of its group.
+// Stand-in for NGUI's controls (UIButton, UIProgressBar, UISlider, UIToggle, UIInput, UIAnchor): values kept; a change of a bar's or toggle's value calls onChange and a button's click calls onClick, the link the scene makes to a game method; a toggle switched on turns off the others of its group.
 using System;
 using UnityEngine;
+
+public class UIButton : MonoBehaviour
+{
+    public Action onClick;
+
+    void OnClick() { if (onClick != null) onClick(); }
+}
 
 public class UIProgressBar : MonoBehaviour
 {
