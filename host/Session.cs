@@ -67,32 +67,34 @@ public class Session
         var box = go.GetComponents(typeof(Collider)).FirstOrDefault() as Collider;
         if (down)
         {
-            Input.touches = ScreenTouch(box);
+            if (box) Input.touches = ScreenTouch(box, TouchPhase.Began);
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
             if (box) go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
             EngineLoop.Frame();
-            Input.touches = new Touch[0];
+            if (box) Input.touches = new Touch[0];
         }
         if (up)
         {
             if (go) go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             if (click && go) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             if (box && go) go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+            if (box && go) Input.touches = ScreenTouch(box, TouchPhase.Ended);
             EngineLoop.Frame();
+            if (box) Input.touches = new Touch[0];
         }
         return true;
     }
 
-    /// <summary>Unity's own part of a touch on an object with a collider: the finger, in the press frame, at the point of the screen where the main camera sees it.</summary>
-    static Touch[] ScreenTouch(Collider box)
+    /// <summary>Unity's own part of a touch on an object with a collider: the finger (beginning in the press frame, ending in the release frame) at the point of the screen where the main camera sees it.</summary>
+    static Touch[] ScreenTouch(Collider box, TouchPhase phase)
     {
         Camera cam = Camera.main;
-        if (box == null || cam == null) return new Touch[0];
+        if (cam == null) return new Touch[0];
         Vector3 p = Quaternion.Inverse(cam.transform.rotation) * (box.bounds.center - cam.transform.position);
         if (p.z <= 0) return new Touch[0];
         float tan = Mathf.Tan(cam.fieldOfView * 0.5f * Mathf.Deg2Rad), aspect = (float)Screen.width / Screen.height;
         var at = new Vector2((p.x / p.z / (tan * aspect) + 1) * Screen.width / 2, (p.y / p.z / tan + 1) * Screen.height / 2);
-        return new[] { new Touch { position = at, phase = TouchPhase.Began } };
+        return new[] { new Touch { position = at, phase = phase } };
     }
 
     static void Move(string[] words)
