@@ -29,7 +29,7 @@ public class OtherScenesTests
     }
 
     [Fact]
-    public void TheCloudSaveFindsNoUserAndTheParseQuestionsAnswer()
+    public void TheCloudSaveFindsNoUserAndContinuingDropsThePendingSave()
     {
         var game = Menu();
         var parse = Make("ParseManagerInGame", typeof(ParseManagerInGame)).GetComponent<ParseManagerInGame>();
