@@ -35,6 +35,8 @@ public class Session
                 if (Touch(rest, true, true, true) && Touch(rest, true, true, true)) Send(rest, "OnDoubleClick", null);
                 break;
             case "move": Move(words); break;
+            case "type": Type(words); break;
+            case "slide": Slide(words); break;
             case "show": Show(); break;
             case "prefs": Prefs(rest); break;
             case "quit": Ended = true; break;
@@ -66,15 +68,38 @@ public class Session
         if (down)
         {
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
             EngineLoop.Frame();
         }
         if (up)
         {
             if (go) go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            if (go) go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
             if (click && go) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             EngineLoop.Frame();
         }
         return true;
+    }
+
+    /// <summary>Text typed into a field: the UIInput's value and, as NGUI shows it, its label.</summary>
+    static void Type(string[] words)
+    {
+        GameObject go = words.Length > 1 ? Target(words[1]) : null;
+        if (go == null) return;
+        string text = string.Join(" ", words.Skip(2));
+        go.GetComponent<UIInput>().value = text;
+        UILabel label = go.GetComponentInChildren<UILabel>();
+        if (label != null) label.text = text;
+        EngineLoop.Frame();
+    }
+
+    /// <summary>A slider dragged to a value from 0 to 1.</summary>
+    static void Slide(string[] words)
+    {
+        GameObject go = words.Length > 2 ? Target(words[1]) : null;
+        if (go == null) return;
+        go.GetComponent<UIProgressBar>().value = float.Parse(words[2], CultureInfo.InvariantCulture);
+        EngineLoop.Frame();
     }
 
     static void Move(string[] words)

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's controls (UIProgressBar, UISlider, UIToggle, UIInput, UIAnchor): values kept; a change of a bar's or toggle's value calls onChange, the link the scene makes to a game method; a toggle switched on turns off the others of its group.
+// Stand-in for NGUI's controls (UIProgressBar, UISlider, UIToggle, UIInput, UIAnchor, UIButton): values kept; a change of a bar's or toggle's value calls onChange, the link the scene makes to a game method; a toggle switched on turns off the others of its group; a click switches a toggle (a radio one only on) and calls a button's onClick link.
 using System;
 using UnityEngine;
 
@@ -43,6 +43,8 @@ public class UIToggle : MonoBehaviour
             if (onChange != null) onChange();
         }
     }
+
+    void OnClick() { if (enabled && (group == 0 || !value)) value = !value; }
 }
 
 public class UIInput : MonoBehaviour
@@ -52,4 +54,11 @@ public class UIInput : MonoBehaviour
 
 public class UIAnchor : MonoBehaviour
 {
+}
+
+public class UIButton : MonoBehaviour
+{
+    public Action onClick;
+
+    void OnClick() { if (enabled && onClick != null) onClick(); }
 }
