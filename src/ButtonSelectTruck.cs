@@ -124,7 +124,7 @@ public class ButtonSelectTruck : MonoBehaviour
         if (menuManager.money >= truckSelection.truckDataMenu.price)
         {
             StartCoroutine_Auto(menuManager.Anticheat());
-            menuManager.money += truckSelection.truckDataMenu.price;
+            menuManager.money -= truckSelection.truckDataMenu.price;
             menuManager.RefreshData();
             if (menuManager.parseOn)
             {

@@ -1,0 +1,108 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>What the menu tests share: a boot into the menu, a component by object name, the text panel's number.</summary>
+static class MenuRun
+{
+    public static GameRun Boot(params string[] then)
+    {
+        var game = new GameRun();
+        game.Do("wait 31");
+        game.Do(then);
+        return game;
+    }
+
+    /// <summary>Boots, buys the truck shown first (Truck4, $20000 of the $52000) and selects it.</summary>
+    public static GameRun Owner(params string[] then)
+    {
+        GameRun game = Boot("tap ButtonSelectTruck", "wait 6", "tap ButtonSelectTruck", "wait 1");
+        game.Do(then);
+        return game;
+    }
+
+    public static T Get<T>(string name = "LevelManager") where T : Component { return GameObject.FindActive(name).GetComponent<T>(); }
+
+    public static string Text(string name) { return Get<UILabel>(name).text; }
+
+    /// <summary>The message shown in the generic text panel ("txt N").</summary>
+    public static string Message { get { return Text("LabelGenericText"); } }
+}
+
+public class MenuTests
+{
+    [Fact]
+    public void PanelButtonsOpenAndCloseTheirPanels()
+    {
+        GameRun game = MenuRun.Boot("tap ButtonSetup", "wait 1");
+        var panels = MenuRun.Get<PanelsManager>();
+        Assert.True(panels.panelSetupStatus);
+        Assert.False(panels.panelMenuStatus);
+        Assert.Equal(1f, MenuRun.Get<UIPanel>("PanelSetup").alpha);
+        Assert.Null(GameObject.FindActive("Truck4"));
+        game.Do("tap ButtonClosePanelSetup", "wait 1");
+        Assert.False(panels.panelSetupStatus);
+        Assert.True(panels.panelMenuStatus);
+        Assert.Equal(0f, MenuRun.Get<UIPanel>("PanelSetup").alpha);
+        Assert.NotNull(GameObject.FindActive("Truck4"));
+    }
+
+    [Fact]
+    public void TheArrowsBrowseTheTrucksWithTheirData()
+    {
+        GameRun game = MenuRun.Boot("tap ButtonNextTruck", "wait 1.5");
+        Assert.Equal(0, MenuRun.Get<TruckSelection>().currentTruck);
+        Assert.Equal("Truck 0", MenuRun.Text("TruckName"));
+        Assert.Equal("Price $ 30000", MenuRun.Text("TruckPrice"));
+        Assert.Equal("Power 300 HP", MenuRun.Text("LabelHP"));
+        Assert.Equal("Buy", MenuRun.Text("ButtonSelectTruck/Label"));
+        game.Do("tap ButtonLastTruck", "tap ButtonLastTruck", "wait 1.5");
+        Assert.Equal("Truck 3", MenuRun.Text("TruckName"));
+        Assert.Equal("$52000", MenuRun.Text("MoneyLabel"));
+        Assert.Equal("licenseA", MenuRun.Get<UISprite>("LicenseSprite").spriteName);
+    }
+
+    [Fact]
+    public void BuyingATruckTakesItsPriceAndAPricierOneOpensTheMoneyPanel()
+    {
+        GameRun game = MenuRun.Boot("tap ButtonSelectTruck", "wait 6");
+        Assert.Equal("txt 4", MenuRun.Message);
+        Assert.Equal(32000, PlayerPrefs.GetInt("money"));
+        Assert.Equal(1, PlayerPrefs.GetInt("truck4buyed"));
+        Assert.Equal(100, PlayerPrefs.GetInt("health4"));
+        Assert.InRange(PlayerPrefs.GetFloat("fuel4"), 500, 599);
+        Assert.Equal("home", PlayerPrefs.GetString("SpawnPointTruck4"));
+        Assert.Equal("Select", MenuRun.Text("ButtonSelectTruck/Label"));
+        game.Do("tap ButtonNextTruck", "tap ButtonNextTruck", "wait 1", "tap ButtonSelectTruck", "wait 1");
+        Assert.Equal("txt 24", MenuRun.Message);
+        game.Do("wait 4");
+        Assert.True(MenuRun.Get<PanelsManager>().panelMoneyStatus);
+        Assert.Equal("buyTruck", MenuRun.Get<ButtonClosePanelMoneyMenu>("ButtonCerrarBuyMoney").returnTo);
+        Assert.Equal(32000, PlayerPrefs.GetInt("money"));
+        Assert.Equal(0, PlayerPrefs.GetInt("truck1buyed"));
+    }
+
+    [Fact]
+    public void ATruckNeedsTheLicenceAndAGarageSpace()
+    {
+        GameRun game = MenuRun.Boot("tap ButtonLastTruck", "tap ButtonLastTruck", "wait 1", "tap ButtonSelectTruck", "wait 1");
+        Assert.Equal("Truck 2", MenuRun.Text("TruckName"));
+        Assert.Equal("txt 31", MenuRun.Message);
+        game.Do("wait 9", "tap ButtonNextTruck", "tap ButtonNextTruck", "wait 1", "tap ButtonSelectTruck", "wait 6",
+            "tap ButtonNextTruck", "wait 1", "tap ButtonSelectTruck", "wait 6", "tap ButtonNextTruck", "wait 1", "tap ButtonSelectTruck", "wait 1");
+        Assert.Equal(2000, PlayerPrefs.GetInt("money"));
+        Assert.Equal("txt 32", MenuRun.Message);
+        Assert.Equal(0, PlayerPrefs.GetInt("truck1buyed"));
+    }
+
+    [Fact]
+    public void AnOwnedTruckIsSelectedThenDrivenToTheLevel()
+    {
+        GameRun game = MenuRun.Owner();
+        Assert.Equal(4, PlayerPrefs.GetInt("truck"));
+        Assert.Equal("Selected", MenuRun.Text("ButtonSelectTruck/Label"));
+        game.Do("tap ButtonSelectTruck", "wait 3");
+        Assert.Equal("level1", Application.loadedLevelName);
+        Assert.Equal(4, PlayerPrefs.GetInt("truck"));
+        Assert.Equal(Color.white, PlayerPrefsX.GetColor("truck4FrontLigFull"));
+    }
+}
