@@ -295,7 +295,9 @@ public static partial class Scenes
             Label("LabelDrvWage" + g, "Wage");
         }
         foreach (string n in new[] { "FireDrvSprite", "FireDrvLicenseSprite" }) Make(n, typeof(UISprite));
-        foreach (string n in new[] { "LabelFireDrvName", "LabelFireDrvRating", "LabelFireDrvWage", "LabelWorkDoneNumber", "LabelDriverIncomeNumber", "LabelFuelPurchasedNumber" })
+        Label("LabelFireDrvRating", "Rating");
+        Label("LabelFireDrvWage", "Wage");
+        foreach (string n in new[] { "LabelFireDrvName", "LabelWorkDoneNumber", "LabelDriverIncomeNumber", "LabelFuelPurchasedNumber" })
             Make(n, typeof(UILabel));
         Make("LabelCompletedJobTotalNumber", typeof(UILabel), typeof(TweenColor));
         Label("DrvStatusLabel", "No job", "Driving", "Refueling", "Sleeping", "Job done", "No driver");

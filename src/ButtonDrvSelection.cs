@@ -59,6 +59,7 @@ public class ButtonDrvSelection : MonoBehaviour
 				done = true;
 				// Other selections are cleared first so only this driver stays highlighted.
 				driversManager.DisableSelections();
+				drvSelection = driversManager.drvSelection[drvNro];
 				drvSelection.enabled = true;
 				driversManager.drvSelected = drvNro;
 				driversManager.EnableButtonHire();

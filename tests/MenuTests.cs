@@ -106,3 +106,42 @@ public class MenuTests
         Assert.Equal(Color.white, PlayerPrefsX.GetColor("truck4FrontLigFull"));
     }
 }
+
+public class MenuJobTests
+{
+    [Fact]
+    public void ADeliveryJobIsBrowsedAndTakenWithTheSelectedTruck()
+    {
+        GameRun game = MenuRun.Owner("tap BotonJobs", "wait 1");
+        var panels = MenuRun.Get<PanelsManager>();
+        Assert.True(panels.panelMenuJobsStatus && panels.panelSelectJobsStatus);
+        Assert.NotNull(GameObject.FindActive("JobButtons"));
+        game.Do("tap ButtonNextJob", "tap ButtonNextJob", "tap ButtonLastJob", "wait 1");
+        var jobs = MenuRun.Get<JobManager>();
+        Assert.Equal(2, jobs.currentJob);
+        Assert.Equal(jobs.a_reward[1], jobs.reward);
+        Assert.Equal("Earnings $" + jobs.reward, MenuRun.Text("JobEarnings"));
+        Assert.Equal(jobs.to, MenuRun.Text("LabelJobTo"));
+        Assert.NotNull(GameObject.FindActive("Trailer" + jobs.trailerNumber));
+        game.Do("tap BotonSelectJob", "wait 1");
+        Assert.Equal("txt 6", MenuRun.Message);
+        Assert.Equal(1, PlayerPrefs.GetInt("IsInMission"));
+        Assert.Equal(jobs.travel, PlayerPrefs.GetInt("travel"));
+        Assert.Equal(jobs.reward, PlayerPrefs.GetInt("earnings"));
+        Assert.Equal(jobs.trailerNumber, PlayerPrefs.GetInt("trailer"));
+        Assert.Equal(4, PlayerPrefs.GetInt("truckInMission"));
+        Assert.Equal(jobs.timeLimit, PlayerPrefs.GetFloat("RestTime"));
+        Assert.Equal(jobs.from + " -> " + jobs.to, MenuRun.Text("LabelCurrentJob"));
+    }
+
+    [Fact]
+    public void JobsNeedASelectedTruckAndTheOlderBoardRedraws()
+    {
+        GameRun game = MenuRun.Boot("tap BotonJobs", "wait 1");
+        Assert.Equal("txt 7", MenuRun.Message);
+        Assert.False(MenuRun.Get<PanelsManager>().panelMenuJobsStatus);
+        string before = MenuRun.Text("t1Reward") + MenuRun.Text("t2Reward") + MenuRun.Text("t3Reward");
+        game.Do("tap BotonMoreJobs");
+        Assert.NotEqual(before, MenuRun.Text("t1Reward") + MenuRun.Text("t2Reward") + MenuRun.Text("t3Reward"));
+    }
+}
