@@ -20,6 +20,14 @@ static class MenuRun
         return game;
     }
 
+    /// <summary>A skin image (a PNG's header, 64x32) on this machine, as a file:// address.</summary>
+    public static string Skin()
+    {
+        string path = System.IO.Path.GetTempFileName();
+        System.IO.File.WriteAllBytes(path, new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52, 0, 0, 0, 64, 0, 0, 0, 32 });
+        return "file://" + path;
+    }
+
     public static T Get<T>(string name = "LevelManager") where T : Component { return GameObject.FindActive(name).GetComponent<T>(); }
 
     public static string Text(string name) { return Get<UILabel>(name).text; }
@@ -143,5 +151,24 @@ public class MenuJobTests
         string before = MenuRun.Text("t1Reward") + MenuRun.Text("t2Reward") + MenuRun.Text("t3Reward");
         game.Do("tap BotonMoreJobs");
         Assert.NotEqual(before, MenuRun.Text("t1Reward") + MenuRun.Text("t2Reward") + MenuRun.Text("t3Reward"));
+    }
+}
+
+public class RepairTests
+{
+    [Fact]
+    public void TheRepairScenePaysTheDamageAndGoesBackToTheMenu()
+    {
+        GameRun game = MenuRun.Owner();
+        PlayerPrefs.SetInt("health4", 70);
+        Application.LoadLevel("Repair"); // as the level's engine-off in the repair area does
+        game.Do("wait 2", "tap repairButton", "wait 0.1");
+        Assert.Equal("txt 27", MenuRun.Message);
+        Assert.Equal(32000 - 600, PlayerPrefs.GetInt("money"));
+        Assert.Equal(100, PlayerPrefs.GetInt("health4"));
+        Assert.Equal("$0", MenuRun.Text("LabelRepair"));
+        game.Do("tap ButtonGoMenu", "wait 1.5");
+        Assert.Equal("Menu", Application.loadedLevelName);
+        Assert.DoesNotContain("Exception", game.Log);
     }
 }
