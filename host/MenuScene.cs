@@ -364,7 +364,12 @@ public static partial class Scenes
             Make(set.transform, "Sprite", typeof(UISprite));
         }
         foreach (string n in new[] { "FondoFront", "FondoReg", "FondoCab" }) Make(n);
-        for (int i = 0; i < 5; i++) Make("BulbFront" + i, typeof(bulbSelect)).GetComponent<bulbSelect>().number = i;
+        for (int i = 0; i < 5; i++)
+        {
+            var front = Make("BulbFront" + i, typeof(bulbSelect)).GetComponent<bulbSelect>();
+            front.front = true;
+            front.number = i;
+        }
         Color[] bulbColors = { Color.white, Color.yellow, Color.blue, Color.red };
         for (int i = 0; i < bulbColors.Length; i++)
         {

@@ -86,3 +86,69 @@ public class MenuPaintTests
         Assert.DoesNotContain("Exception", game.Log);
     }
 }
+
+public class MenuTuningTests
+{
+    [Fact]
+    public void TheSuspensionIsTunedTestedAndBought()
+    {
+        GameRun game = MenuRun.Owner("tap BotonSusp", "wait 1");
+        Assert.True(MenuRun.Get<PanelsManager>().panelSuspStatus);
+        Assert.Null(GameObject.FindActive("ButtonApplySusp"));
+        Assert.Equal(0.5f, MenuRun.Get<UISlider>("SliderFrontHeight").value, 3);
+        game.Do("slide SliderFrontHeight 1", "wait 0.1");
+        Assert.Equal(0.5f, MenuRun.Get<WheelCollider>("Truck4/WheelFL").suspensionDistance, 3);
+        Assert.Equal("100%", MenuRun.Text("SliderFrontHeight/Label"));
+        float y = GameObject.FindActive("Truck4").transform.position.y;
+        game.Do("tap BotonTestSusp");
+        Assert.Equal(y + 0.8f, GameObject.FindActive("Truck4").transform.position.y, 3);
+        game.Do("tap ButtonApplySusp", "wait 0.1");
+        Assert.Equal("txt 9", MenuRun.Message);
+        Assert.Equal(0.5f, PlayerPrefs.GetFloat("truck4suspDistFront"), 3);
+        Assert.Equal(31000, PlayerPrefs.GetInt("money"));
+        game.Do("wait 4", "tap BotonDefaultSusp", "wait 0.1");
+        Assert.Equal(0.3f, MenuRun.Get<WheelCollider>("Truck4/WheelFL").suspensionDistance, 3);
+        game.Do("tap BotonSuspBack", "wait 0.1");
+        Assert.Equal(0.5f, MenuRun.Get<WheelCollider>("Truck4/WheelFL").suspensionDistance, 3);
+        Assert.True(MenuRun.Get<PanelsManager>().panelMenuStatus);
+        Assert.DoesNotContain("Exception", game.Log);
+    }
+
+    [Fact]
+    public void LightColoursArePickedPricedAndBought()
+    {
+        GameRun game = MenuRun.Owner("tap botonBulbs", "wait 0.1", "tap ButtonCabLights", "wait 0.1");
+        Assert.True(MenuRun.Get<PanelsManager>().panelLightsStatus);
+        Assert.True(GameObject.FindActive("FondoCab") != null && GameObject.FindActive("FondoFront") == null);
+        game.Do("tap BulbFront1", "tap BulbCab2");
+        Assert.Equal("$700", MenuRun.Text("ButtonApplyLights/Label"));
+        Assert.Equal(Color.blue, MenuRun.Get<MeshRenderer>("Truck4/CabinLights").material.GetColor("_TintColor"));
+        game.Do("tap ButtonApplyLights", "wait 0.1");
+        Assert.Equal("txt 13", MenuRun.Message);
+        Assert.Equal(1, PlayerPrefs.GetInt("truck4c_frontLight"));
+        Assert.Equal(Color.blue, PlayerPrefsX.GetColor("truck4c_cabLight"));
+        Assert.Equal(31300, PlayerPrefs.GetInt("money"));
+        game.Do("wait 4", "tap ButtonLightsBack", "wait 0.1");
+        Assert.Equal(1f, MenuRun.Get<Light>("Spotlight").intensity);
+        Assert.DoesNotContain("Exception", game.Log);
+    }
+
+    [Fact]
+    public void TheTurboAndTheBrakeAssistAreInstalledAndRemoved()
+    {
+        GameRun game = MenuRun.Owner("tap TurboButton", "tap PenteTestSound", "tap ButtonApplyTurbo", "wait 4");
+        Assert.Equal(1, PlayerPrefs.GetInt("truck4pente"));
+        Assert.Equal("PenteNaTurbinaOut", MenuRun.Get<UISprite>("SpritePente").spriteName);
+        game.Do("tap PenteTestSound", "tap ButtonApplyTurbo", "wait 0.1");
+        Assert.Equal("txt 18", MenuRun.Message);
+        Assert.Equal(0, PlayerPrefs.GetInt("truck4pente"));
+        game.Do("wait 4", "tap ButtonTurboBack", "tap BrakeAssistButton", "tap ButtonBA", "tap ButtonApplyBrakeAssist", "wait 0.1");
+        Assert.Equal("txt 20", MenuRun.Message);
+        Assert.Equal(1, PlayerPrefs.GetInt("truck4brakeAssist"));
+        game.Do("wait 4", "tap ButtonBA", "tap ButtonApplyBrakeAssist", "wait 4", "tap ButtonBrakeAssistBack");
+        Assert.Equal(0, PlayerPrefs.GetInt("truck4brakeAssist"));
+        Assert.Equal(32000 - 6000 - 5000, PlayerPrefs.GetInt("money"));
+        Assert.Null(GameObject.FindActive("ButtonApplyBrakeAssist"));
+        Assert.DoesNotContain("Exception", game.Log);
+    }
+}
