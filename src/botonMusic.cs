@@ -16,7 +16,7 @@ public class botonMusic : MonoBehaviour {
 
 		// An unset key gives neither "on" nor "off", leaving the sprites and music as they are and
 		// making OnClick do nothing.
-		music = PlayerPrefs.GetString("music").ToString();
+		music = PlayerPrefs.GetInt("music") == 1 ? "on" : "off";
 		
 		if(music=="on"){
 			buttonMusicOn.enabled=true;
@@ -34,12 +34,12 @@ public class botonMusic : MonoBehaviour {
 	void OnClick () {
 		// Saves right away so the choice survives a quit.
 		if(music=="on"){
-			PlayerPrefs.SetString("music","off");
+			PlayerPrefs.SetInt("music", 0);
 			PlayerPrefs.Save();
 			music="off";
 			Refresh();
 		}else if(music=="off"){
-			PlayerPrefs.SetString("music","on");
+			PlayerPrefs.SetInt("music", 1);
 			PlayerPrefs.Save();
 			music="on";
 			Refresh();

@@ -172,3 +172,52 @@ public class RepairTests
         Assert.DoesNotContain("Exception", game.Log);
     }
 }
+
+public class MenuSettingsTests
+{
+    [Fact]
+    public void MoneyIsAddedAndTheMoneyPanelReturnsToTheTruckItWasOpenedFor()
+    {
+        GameRun game = MenuRun.Owner("tap ButtonNextTruck", "tap ButtonNextTruck", "wait 1", "tap ButtonSelectTruck", "wait 5");
+        Assert.True(MenuRun.Get<PanelsManager>().panelMoneyStatus);
+        game.Do("tap BotonBuyMoneyMenu", "wait 1.5");
+        Assert.Equal(42000, PlayerPrefs.GetInt("money"));
+        Assert.Equal("$42000", MenuRun.Text("MoneyLabel"));
+        var panels = MenuRun.Get<PanelsManager>();
+        Assert.True(panels.panelMenuStatus && panels.panelSelectTruckStatus);
+        Assert.NotNull(GameObject.FindActive("Truck1"));
+        Assert.DoesNotContain("Exception", game.Log);
+    }
+
+    [Fact]
+    public void SettingsChangedByTheTogglesAndButtonsAreSavedOnClose()
+    {
+        GameRun game = MenuRun.Boot("tap ButtonSetup", "tap ToggleResoLow", "tap ToggleTexMed", "tap ToggleMusic", "tap ToggleFog",
+            "tap ToggleLightsLow", "tap ToggleFPS", "tap ButtonSteerControl", "tap ButtonCamCockpit");
+        Assert.Equal(832, Screen.width);
+        Assert.Equal(1, QualitySettings.GetQualityLevel());
+        Assert.False(MenuRun.Get<AudioSource>("Music").isPlaying);
+        Assert.False(MenuRun.Get<UIToggle>("ToggleResoHigh").value);
+        Assert.Equal("accelerometerButtonBig", MenuRun.Get<UISprite>("ButtonSteerControl/Sprite").spriteName);
+        Assert.Equal("Hi", PlayerPrefs.GetString("textures"));
+        game.Do("tap ButtonClosePanelSetup");
+        Assert.Equal("Lo", PlayerPrefs.GetString("resolution"));
+        Assert.Equal("Med", PlayerPrefs.GetString("textures"));
+        Assert.Equal(0, PlayerPrefs.GetInt("music"));
+        Assert.Equal(0, PlayerPrefs.GetInt("fogOn"));
+        Assert.Equal(0, PlayerPrefs.GetInt("lightsOn"));
+        Assert.Equal(0, PlayerPrefs.GetInt("limitedFPS"));
+        Assert.Equal("tilt", PlayerPrefs.GetString("Direccion"));
+        Assert.Equal("tilt", PlayerPrefs.GetString("CamCockpitControl"));
+        Screen.SetResolution(1280, 720, true); // the device's own screen at the next start
+        game = game.Restart();
+        game.Do("wait 31");
+        Assert.True(MenuRun.Get<UIToggle>("ToggleResoLow").value);
+        Assert.False(MenuRun.Get<UIToggle>("ToggleMusic").value);
+        Assert.False(MenuRun.Get<AudioSource>("CatoLoop").isPlaying);
+        game.Do("tap botonMusic");
+        Assert.Equal(1, PlayerPrefs.GetInt("music"));
+        Assert.True(MenuRun.Get<AudioSource>("CatoLoop").isPlaying && MenuRun.Get<UISprite>("musicOn").enabled);
+        Assert.DoesNotContain("Exception", game.Log);
+    }
+}
