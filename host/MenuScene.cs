@@ -409,7 +409,9 @@ public static partial class Scenes
         Make("CameraButton", typeof(CamaraManagerMenu));
         Make("ButtonHiddenReset", typeof(CamaraManagerMenu)).GetComponent<CamaraManagerMenu>().hiddenFunction = "reset";
         Make("ButtonHiddenPcVersion", typeof(CamaraManagerMenu)).GetComponent<CamaraManagerMenu>().hiddenFunction = "pcVersion";
-        Make("CamSwipeMenu", typeof(CamSwipeMenu)).GetComponent<CamSwipeMenu>().rotateGO = trucks.gameObject;
+        var swipe = Make("CamSwipeMenu", typeof(CamSwipeMenu)).GetComponent<CamSwipeMenu>();
+        swipe.rotateGO = trucks.gameObject;
+        swipe.rotateAxis = "y";
         Make("RotateAroundCamera", typeof(RotateAroundCamera)).GetComponent<RotateAroundCamera>().target = trucks;
         Make("Fan", typeof(Rotate)).GetComponent<Rotate>().speed = new Vector3(0, 90, 0);
         foreach (string n in new[] { "HD", "Ipad", "Iphone4", "768" }) Make(n);

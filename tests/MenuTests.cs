@@ -140,6 +140,8 @@ public class MenuJobTests
         Assert.Equal(4, PlayerPrefs.GetInt("truckInMission"));
         Assert.Equal(jobs.timeLimit, PlayerPrefs.GetFloat("RestTime"));
         Assert.Equal(jobs.from + " -> " + jobs.to, MenuRun.Text("LabelCurrentJob"));
+        Assert.Equal("Mapa512_travel" + jobs.travel, MenuRun.Get<UISprite>("MapReal").spriteName);
+        Assert.True(MenuRun.Get<UIPanel>("PanelTravel" + jobs.travel).enabled && !MenuRun.Get<UIPanel>("PanelTravel0").enabled);
     }
 
     [Fact]
@@ -218,6 +220,87 @@ public class MenuSettingsTests
         game.Do("tap botonMusic");
         Assert.Equal(1, PlayerPrefs.GetInt("music"));
         Assert.True(MenuRun.Get<AudioSource>("CatoLoop").isPlaying && MenuRun.Get<UISprite>("musicOn").enabled);
+        Assert.DoesNotContain("Exception", game.Log);
+    }
+}
+
+public class MenuLookTests
+{
+    [Fact]
+    public void TheCockpitViewTheSwipeAndTheHiddenLongPresses()
+    {
+        GameRun game = MenuRun.Boot("tap CameraButton");
+        Assert.True(MenuRun.Get<Camera>("CockpitCamera").enabled && !MenuRun.Get<Camera>("Main Camera").enabled);
+        game.Do("tap CameraButton");
+        Assert.True(MenuRun.Get<Camera>("Main Camera").enabled);
+        Assert.Equal(new Vector3(0, 3, -9), GameObject.FindActive("Main Camera").transform.position);
+        Input.touches = new[] { new Touch { position = new Vector2(640, 300) } };
+        game.Do("wait 0.1");
+        Input.touches = new[] { new Touch { position = new Vector2(540, 300), phase = TouchPhase.Ended } };
+        game.Do("wait 0.5");
+        Assert.NotEqual(0f, GameObject.FindActive("Trucks").transform.eulerAngles.y);
+        game.Do("press ButtonHiddenPcVersion", "wait 6", "release ButtonHiddenPcVersion");
+        Assert.Equal(1, PlayerPrefs.GetInt("pcVersion"));
+        Assert.Equal(LightShadows.Soft, MenuRun.Get<Light>("Directional light").shadows);
+        game.Do("press ButtonHiddenReset", "wait 6");
+        Assert.Equal("SplashScreen", Application.loadedLevelName);
+        Assert.False(PlayerPrefs.HasKey("pcVersion"));
+    }
+
+    [Fact]
+    public void TheRouteMapShowsTheCityNamesOfTheTerrainFolder()
+    {
+        GameRun game = MenuRun.Boot();
+        Assert.Equal("Mapa512_travel0", MenuRun.Get<UISprite>("MapReal").spriteName);
+        Assert.Equal("Mombuca", MenuRun.Text("Log1"));
+        System.IO.File.WriteAllText(game.DataPath + "/terrain/city1_Name.txt", "Springfield");
+        game = game.Restart();
+        game.Do("wait 31");
+        Assert.Equal("Springfield", MenuRun.Text("Log1"));
+        Assert.Equal("Springfield", PlayerPrefs.GetString("City1Name"));
+        Assert.Equal("Cardeal", MenuRun.Text("Log2"));
+    }
+
+    [Fact]
+    public void TheFreeRefuelAndRepairWaitsCountDown()
+    {
+        GameRun game = MenuRun.Owner();
+        PlayerPrefs.SetFloat("fuel4", 0);
+        PlayerPrefs.SetString("initTimeFuel4", System.DateTime.Now.AddHours(-1).ToBinary().ToString());
+        PlayerPrefs.SetString("initTimeHealth4", System.DateTime.Now.ToBinary().ToString());
+        game = game.Restart();
+        game.Do("wait 32");
+        Assert.Equal(350f, PlayerPrefs.GetFloat("fuel4"));
+        Assert.False(PlayerPrefs.HasKey("initTimeFuel4"));
+        Assert.Equal(350f, MenuRun.Get<MenuManager>().fuelCurrent);
+        Assert.StartsWith("19:", MenuRun.Text("LabelTimeHealth"));
+        Assert.True(MenuRun.Get<TimeManagerMenu>().timerOnHealth);
+    }
+
+    [Fact]
+    public void TheLinksOpenTheirAddresses()
+    {
+        GameRun game = MenuRun.Boot();
+        string log = game.Do("tap YouTubeHelpGenericText", "tap FbLinkButton", "tap ButtonGames", "tap LinkCartel", "wait 1.1");
+        Assert.Contains("OpenURL https://www.youtube.com/watch?v=help0", log);
+        Assert.Contains("OpenURL https://www.facebook.com/", log);
+        Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Example", log);
+        Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=example.truck", log);
+        Assert.Equal("moreGames+", MenuRun.Get<UISprite>("ButtonGames/Sprite").spriteName);
+    }
+
+    [Fact]
+    public void TheLegacyButtonsResetTheProgressAndSwitchTheTruck()
+    {
+        GameRun game = MenuRun.Boot("tap ButtonNextTruck", "tap ButtonNextTruck", "wait 1", "tap ButtonSelectTruck", "wait 6", "tap ButtonSelectTruck", "wait 1");
+        Assert.Equal(1, PlayerPrefs.GetInt("truck"));
+        game.Do("tap BotonChangeTruck", "wait 1");
+        Assert.Equal(2, PlayerPrefs.GetInt("truck"));
+        game.Do("doubletap BotonCredits", "wait 1");
+        Assert.Equal(350, PlayerPrefs.GetInt("money"));
+        Assert.Equal(-1, PlayerPrefs.GetInt("travel"));
+        Assert.Equal("Menu", Application.loadedLevelName);
+        Assert.Equal("$350", MenuRun.Text("MoneyLabel"));
         Assert.DoesNotContain("Exception", game.Log);
     }
 }
