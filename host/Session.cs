@@ -36,6 +36,8 @@ public class Session
                 if (Touch(rest, true, true, true) && Touch(rest, true, true, true)) Send(rest, "OnDoubleClick", null);
                 break;
             case "move": Move(words); break;
+            case "type": Type(words); break;
+            case "slide": Slide(words); break;
             case "show": Show(); break;
             case "prefs": Prefs(rest); break;
             case "quit": Ended = true; break;
@@ -69,15 +71,15 @@ public class Session
         {
             if (box) Input.touches = ScreenTouch(box, TouchPhase.Began);
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-            if (box) go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
             EngineLoop.Frame();
             if (box) Input.touches = new Touch[0];
         }
         if (up)
         {
             if (go) go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            if (go) go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
             if (click && go) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            if (box && go) go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
             if (box && go) Input.touches = ScreenTouch(box, TouchPhase.Ended);
             EngineLoop.Frame();
             if (box) Input.touches = new Touch[0];
@@ -95,6 +97,27 @@ public class Session
         float tan = Mathf.Tan(cam.fieldOfView * 0.5f * Mathf.Deg2Rad), aspect = (float)Screen.width / Screen.height;
         var at = new Vector2((p.x / p.z / (tan * aspect) + 1) * Screen.width / 2, (p.y / p.z / tan + 1) * Screen.height / 2);
         return new[] { new Touch { position = at, phase = phase } };
+    }
+
+    /// <summary>Text typed into a field: the UIInput's value and, as NGUI shows it, its label.</summary>
+    static void Type(string[] words)
+    {
+        GameObject go = words.Length > 1 ? Target(words[1]) : null;
+        if (go == null) return;
+        string text = string.Join(" ", words.Skip(2));
+        go.GetComponent<UIInput>().value = text;
+        UILabel label = go.GetComponentInChildren<UILabel>();
+        if (label != null) label.text = text;
+        EngineLoop.Frame();
+    }
+
+    /// <summary>A slider dragged to a value from 0 to 1.</summary>
+    static void Slide(string[] words)
+    {
+        GameObject go = words.Length > 2 ? Target(words[1]) : null;
+        if (go == null) return;
+        go.GetComponent<UIProgressBar>().value = float.Parse(words[2], CultureInfo.InvariantCulture);
+        EngineLoop.Frame();
     }
 
     static void Move(string[] words)
