@@ -9,6 +9,9 @@ public static partial class Scenes
     static void Menu()
     {
         Garage();
+        Button("BotonFireworks", typeof(BotonFireworks));
+        foreach (var (name, answer) in new[] { ("ContinueGameGroup", "continue"), ("OverwriteGameGroup", "overwrite"), ("LogToFBGroup", "logToFacebook"), ("NoThanksGroup", "noThanks") })
+            Button(name, typeof(ButtonParseQuestion)).GetComponent<ButtonParseQuestion>().answer = answer;
     }
 
     /// <summary>The repair scene: the garage with the truck, the repair button, the way back and the swipe.</summary>

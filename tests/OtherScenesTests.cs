@@ -23,7 +23,6 @@ public class OtherScenesTests
     /// <summary>From the menu: BotonFireworks, then the fireworks scene's way back to "selectCar".</summary>
     static void ToSelectCar(GameRun game)
     {
-        Held("BotonFireworks", typeof(BotonFireworks));
         game.Do("tap BotonFireworks", "tap BotonMainMenu3D", "wait 6.1");
         Assert.Equal("selectCar", Application.loadedLevelName);
     }
@@ -38,9 +37,7 @@ public class OtherScenesTests
 
         // "continue" drops the pending local save and asks LevelManager (no receiver) for the cloud data;
         // the other answers open the menu's "Trucks", which the Menu builder holds.
-        Held("LevelManager", typeof(PanelsManager));
         PlayerPrefs.SetInt("ParseSavePendiente", 1);
-        Held("ContinueGameGroup", typeof(ButtonParseQuestion)).GetComponent<ButtonParseQuestion>().answer = "continue";
         Assert.Matches("(?s)CONTINUE.*GetUserDataQuestion has no receiver", game.Do("tap ContinueGameGroup"));
         Assert.False(PlayerPrefs.HasKey("ParseSavePendiente"));
     }
@@ -100,7 +97,6 @@ public class OtherScenesTests
     public void TheFireworksFadeBackToTheLevelChoiceSixSecondsAfterTheTouch()
     {
         var game = Menu();
-        Held("BotonFireworks", typeof(BotonFireworks));
         game.Do("tap BotonFireworks", "wait 2");
         Assert.Equal("fireworks", Application.loadedLevelName);
         UIPanel fade = Get<UIPanel>("LevelManager");
