@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using UnityEngine;
 using static SceneKit;
 
@@ -6,5 +8,142 @@ public static partial class Scenes
     /// <summary>The driving level ("level1", also loaded as "pruebaterreno3ds").</summary>
     static void Level()
     {
+        RegisterVehicles();
+        // LevelManager comes first, and LoadCars first on it: its Awake makes "Player" and "Acoplado"
+        // before any other script of the level looks them up.
+        GameObject lm = Make("LevelManager", typeof(LoadCars), typeof(LevelManager), typeof(StatusManager), typeof(PanelsManagerInGame),
+            typeof(PauseManager), typeof(TimeManager), typeof(SaveManager), typeof(ResultsManager), typeof(CamaraManager),
+            typeof(InputManager), typeof(SunManager), typeof(ArrowMasterControl), typeof(TiltMasterControl), typeof(JoystickMasterControl),
+            typeof(AutomaticLOD), typeof(CamSwipe), typeof(CamSwipeCockpit), typeof(MuteSound));
+        var level = lm.GetComponent<LevelManager>();
+        level.parkingZone = new GameObject[3];
+        level.cargoZone = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            level.parkingZone[i] = Make("ParkingZone" + i);
+            level.cargoZone[i] = Make("CargoZone" + i);
+        }
+        Make("Directional light", typeof(Light));
+        foreach (string sp in new[] { "SPHome0", "SPFuel", "SPLastPosition", "SPLastPositionTrailer", "SPPlataformaTrailer",
+                 "SPLogistica1Trailer0", "SPLogistica2Trailer0", "SPLogistica3Trailer0" })
+            Make(sp);
+        Spot("SPHome0", 0, 0, 0);
+        Spot("SPPlataformaTrailer", 0, 0, -12);
+        Spot("SPFuel", 200, 0, 0);
+        Spot("SPLogistica1Trailer0", 1000, 0, 0);
+        Spot("SPLogistica2Trailer0", 2000, 0, 0);
+        Spot("SPLogistica3Trailer0", 3000, 0, 0);
+
+        // The HUD: the buttons under the names the code finds them by.
+        Button("acelerador", typeof(BotonAcelerador));
+        Button("freno", typeof(BotonFreno));
+        Button("shiftGear", typeof(BotonPalancaCambio));
+        Button("EngancheButton", typeof(BotonEnganche));
+        Button("ButtonToolBar", typeof(ToolbarControl));
+        Make("MapSystem", typeof(pg)).GetComponent<pg>().textures = Enumerable.Range(0, 7).Select(i => new Texture()).ToArray();
+        Make("Map", typeof(MeshRenderer));
+        Make("Main Camera", typeof(Camera)).tag = "MainCamera";
+
+        // Translated labels: every language gets the same texts here (no translations are written).
+        Texts("LabelGenericText", Enumerable.Range(0, 80).Select(i => "text " + i).ToArray());
+        foreach (string name in new[] { "LabelOutOfTimePenalty", "LabelInJobHealthPenalty", "LabelInJobFuelPenalty", "LabelLoadCargo",
+                 "LabelToll", "LabelFuelEarned", "LabelTimeEarned", "LabelNewLicense" })
+            Texts(name, name.Replace("Label", ""), "", "", "", "");
+        // Sounds that switch clips.
+        foreach (string name in new[] { "EngineIdle", "EngineMid", "EngineHi", "EngineSlowDown", "Turbo", "StartEngine", "StopMotor", "ChifleGearbox" })
+            Make(name, typeof(AudioSource), typeof(SwitchSoundEngine)).GetComponent<SwitchSoundEngine>().myAudioClip = Clips(4);
+        Make("CrashSound", typeof(AudioSource), typeof(SwitchCrashSound)).GetComponent<SwitchCrashSound>().myAudioClip = Clips(2);
+        var chat = Make("NetworkChat", typeof(NetworkChat)).GetComponent<NetworkChat>();
+        chat.chatLabel = Enumerable.Range(0, 6).Select(i => Make(chat.transform, "ChatLabel" + i, typeof(UILabel)).GetComponent<UILabel>()).ToArray();
+    }
+
+    /// <summary>A HUD button: its scripts, with the collider and sprite NGUI gives it.</summary>
+    static GameObject Button(string name, params Type[] scripts)
+    {
+        GameObject go = Make(name, typeof(BoxCollider), typeof(UISprite));
+        foreach (Type t in scripts) go.AddComponent(t);
+        return go;
+    }
+
+    static void Texts(string name, params string[] texts)
+    {
+        var t = Make(name, typeof(UILabel), typeof(LabelTraductorInGame)).GetComponent<LabelTraductorInGame>();
+        t.label = t.GetComponent<UILabel>();
+        t.spanish = t.english = t.portugues = t.german = t.turkish = t.french = t.italian = t.polish = texts;
+    }
+
+    static AudioClip[] Clips(int n) { return Enumerable.Range(0, n).Select(i => new AudioClip()).ToArray(); }
+
+    static void Spot(string name, float x, float y, float z) { GameObject.FindActive(name).transform.position = new Vector3(x, y, z); }
+
+    /// <summary>The prefabs LoadCars loads: "Truck{n}" (the tractor) and "Acoplado{t}" (the trailers).</summary>
+    static void RegisterVehicles()
+    {
+        for (int n = 0; n < 10; n++)
+            Resources.Register("Truck" + n, EngineLoop.MakePrefab("Truck" + n, Truck));
+        for (int t = 0; t < 9; t++)
+            Resources.Register("Acoplado" + t, EngineLoop.MakePrefab("Acoplado" + t, Trailer));
+    }
+
+    static void Truck(GameObject go)
+    {
+        foreach (Type t in new[] { typeof(Rigidbody), typeof(BoxCollider), typeof(CarControl), typeof(CarSound), typeof(mx), typeof(DashboardManager),
+                 typeof(TruckSetup), typeof(LightsControl), typeof(NeumaticAxle), typeof(ConfigurableJoint) })
+            go.AddComponent(t);
+        var setup = go.GetComponent<TruckSetup>();
+        setup.gearsQtyLow = 12; setup.gearsQtyHi = 6;
+        setup.transmissionRatioLow = 14; setup.transmissionRatioHi = 8;
+        setup.transmissionMaxRPMLo = 4000; setup.transmissionMaxRPMHi = 6000;
+        setup.airDragEnganchado = 0.2f; setup.airDragVacio = 0.1f;
+        setup.consumoVacio = 0.01f; setup.fuelTanks = 600; setup.axles = 3;
+        setup.rpmCurveHi = new[] { 0, 100, 200, 300, 400 };
+        setup.rpmCurveLo = new[] { 0, 50, 100, 150, 200 };
+        GameObject com = Make(go.transform, "CoM");
+        go.GetComponent<CarControl>().centerOfMass = com.transform;
+        Make(go.transform, "SecureNafta", typeof(SecureNafta), typeof(BoxCollider));
+        Make(go.transform, "checkSecureParking", typeof(checkSecureParking), typeof(BoxCollider));
+        var hitch = Make(go.transform, "EngancheTrigger", typeof(DetectJoint), typeof(BoxCollider));
+        hitch.GetComponent<BoxCollider>().isTrigger = true;
+        hitch.transform.localPosition = new Vector3(0, 0, -3);
+        var assist = Make(go.transform, "BrakeAssistSystem", typeof(BrakeAssist)).GetComponent<BrakeAssist>();
+        assist.myTransform = new Transform[3];
+        for (int i = 0; i < 3; i++) Make(go.transform, "Ray" + i).transform.localPosition = new Vector3(i - 1, 1, 4);
+        var lights = go.GetComponent<LightsControl>();
+        lights.frontLightSet = Make(go.transform, "FrontLightSet");
+        lights.reglamentaryLightSet = Make(go.transform, "ReglamentaryLightSet");
+        lights.longLightSet = Make(go.transform, "LongLightSet");
+        lights.stopLightSet = Make(go.transform, "StopLightSet");
+        lights.reverseLightSet = Make(go.transform, "ReverseLightSet");
+        lights.littleLightSet = Make(go.transform, "LittleLightSet");
+        lights.cabinLights = Make(go.transform, "CabinLightsSet");
+        lights.balizaLights = Make(go.transform, "BalizaLights");
+        lights.giroRightLights = Make(go.transform, "GiroRightLights");
+        lights.giroLeftLights = Make(go.transform, "GiroLeftLights");
+        go.GetComponent<NeumaticAxle>().wheels = new[] { "WheelFL", "WheelRL", "WheelRRL" }
+            .Select(w => Make(go.transform, w, typeof(WheelCollider)).GetComponent<WheelCollider>()).ToArray();
+        Shadow(go, "ProjectorTriggerPlayer");
+    }
+
+    static void Shadow(GameObject vehicle, string name)
+    {
+        var trigger = Make(vehicle.transform, name, typeof(ProjectorTrigger)).GetComponent<ProjectorTrigger>();
+        trigger.projector = Make(trigger.transform, "Shadow", typeof(Projector)).GetComponent<Projector>();
+    }
+
+    static void Trailer(GameObject go)
+    {
+        foreach (Type t in new[] { typeof(Rigidbody), typeof(ConfigurableJoint), typeof(TrailerControl), typeof(TrailerLightsControl) })
+            go.AddComponent(t);
+        Make(go.transform, "EngancheCollider", typeof(BoxCollider)).transform.localPosition = new Vector3(0, 0, 6);
+        var lights = go.GetComponent<TrailerLightsControl>();
+        lights.reglamentary = Make(go.transform, "TrailerReglamentary");
+        lights.stop = Make(go.transform, "TrailerStop");
+        lights.reverse = Make(go.transform, "TrailerReverse");
+        lights.baliza = Make(go.transform, "TrailerBaliza");
+        lights.giroRight = Make(go.transform, "TrailerGiroRight");
+        lights.giroLeft = Make(go.transform, "TrailerGiroLeft");
+        Shadow(go, "ProjectorTriggerTrailer");
+        GameObject com = Make(go.transform, "TrailerCOM", typeof(CenterOfMass));
+        com.GetComponent<CenterOfMass>().@object = go;
     }
 }

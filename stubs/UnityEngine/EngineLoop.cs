@@ -26,7 +26,7 @@ namespace UnityEngine
         static readonly List<string> levels = new List<string>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static readonly Dictionary<string, Type> typesByName = new Dictionary<string, Type>();
-        static bool building, makingPrefab;
+        static bool building, makingPrefab, instantiating;
         static string pendingLevel;
         static float fixedTime;
 
@@ -166,7 +166,9 @@ namespace UnityEngine
             if (b.awoken || b.destroyed) return;
             b.awoken = true;
             Call(b, "Awake");
-            Call(b, "Main");
+            // UnityScript's Main runs with Start; a copy that Instantiate wakes gets it there, after the caller has named it.
+            if (instantiating) b.mainPending = true;
+            else Call(b, "Main");
             if (b.enabled && !b.destroyed) Call(b, "OnEnable");
         }
 
@@ -175,6 +177,14 @@ namespace UnityEngine
         {
             if (building || !InScene(root)) return;
             foreach (MonoBehaviour b in ScriptsIn(root, true)) Wake(b);
+        }
+
+        /// <summary>Wakes an instantiated copy: Awake and OnEnable now, Main just before the first Start pass.</summary>
+        internal static void ActivateCopy(GameObject copy)
+        {
+            instantiating = true;
+            try { Activate(copy); }
+            finally { instantiating = false; }
         }
 
         static List<MonoBehaviour> ScriptsIn(GameObject root, bool activeOnly)
@@ -280,6 +290,11 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.BeginFrame();
+            foreach (MonoBehaviour b in Running().Where(b => b.mainPending))
+            {
+                b.mainPending = false;
+                Call(b, "Main");
+            }
             foreach (MonoBehaviour b in Running())
                 if (!b.started && !b.destroyed)
                 {

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        internal bool awoken, started;
+        internal bool awoken, started, mainPending;
         public bool useGUILayout = true;
 
         public static void print(object message) { Debug.Log(message); }

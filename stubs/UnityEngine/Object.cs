@@ -110,7 +110,7 @@ namespace UnityEngine
                     CopyFields(source, (Component)pair.Value, map);
             if (position.HasValue) copy.transform.position = position.Value;
             if (rotation.HasValue) copy.transform.rotation = rotation.Value;
-            EngineLoop.Activate(copy);
+            EngineLoop.ActivateCopy(copy);
             return copy;
         }
 
