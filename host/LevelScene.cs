@@ -35,9 +35,17 @@ public static partial class Scenes
         Spot("SPLogistica3Trailer0", 3000, 0, 0);
 
         // The HUD: the buttons under the names the code finds them by.
+        Button("LlaveArranque", typeof(LlaveArranque)).GetComponent<LlaveArranque>().delay = 1;
+        Make("BotonArranqueGrande", typeof(BoxCollider), typeof(TweenAlpha));
         Button("acelerador", typeof(BotonAcelerador));
         Button("freno", typeof(BotonFreno));
         Button("shiftGear", typeof(BotonPalancaCambio));
+        Button("HandBrakeButton", typeof(HandBrakeButton));
+        Button("BrakeEngineButton", typeof(BrakeEngineButton)).GetComponent<BrakeEngineButton>().brakeEnginePower = 3;
+        Button("ButtonTruckAxleLift", typeof(ButtonTruckAxleLift));
+        Button("TrailerAxleLiftButton", typeof(ButtonLiftAxle));
+        Make("VelocityLabel", typeof(UILabel), typeof(VelocityLabel));
+        Make("LabelGear", typeof(UILabel), typeof(UISprite));
         Button("EngancheButton", typeof(BotonEnganche));
         Button("ButtonToolBar", typeof(ToolbarControl));
         Make("MapSystem", typeof(pg)).GetComponent<pg>().textures = Enumerable.Range(0, 7).Select(i => new Texture()).ToArray();
@@ -88,7 +96,7 @@ public static partial class Scenes
     static void Truck(GameObject go)
     {
         foreach (Type t in new[] { typeof(Rigidbody), typeof(BoxCollider), typeof(CarControl), typeof(CarSound), typeof(mx), typeof(DashboardManager),
-                 typeof(TruckSetup), typeof(LightsControl), typeof(NeumaticAxle), typeof(ConfigurableJoint) })
+                 typeof(TruckSetup), typeof(LightsControl), typeof(NeumaticAxle), typeof(ConfigurableJoint), typeof(ConstantForce), typeof(tableromanager), typeof(smokeController) })
             go.AddComponent(t);
         var setup = go.GetComponent<TruckSetup>();
         setup.gearsQtyLow = 12; setup.gearsQtyHi = 6;
@@ -98,6 +106,17 @@ public static partial class Scenes
         setup.consumoVacio = 0.01f; setup.fuelTanks = 600; setup.axles = 3;
         setup.rpmCurveHi = new[] { 0, 100, 200, 300, 400 };
         setup.rpmCurveLo = new[] { 0, 50, 100, 150, 200 };
+        setup.speedLimiter = 100; setup.weightFactor = 2; setup.penteMinimumGearUp = 2;
+        var board = go.GetComponent<tableromanager>();
+        board.shiftLightUp = Make(go.transform, "ShiftLightUp", typeof(MeshRenderer));
+        board.shiftLightDown = Make(go.transform, "ShiftLightDown", typeof(MeshRenderer));
+        board.lightRed = Make(go.transform, "LightRed", typeof(Light)).GetComponent<Light>();
+        board.lightYellow = Make(go.transform, "LightYellow", typeof(Light)).GetComponent<Light>();
+        var smoke = go.GetComponent<smokeController>();
+        smoke.smoke = Make(go.transform, "Smoke", typeof(ParticleEmitter));
+        smoke.fireIn = Make(go.transform, "FireIn", typeof(ParticleEmitter));
+        smoke.fireOut = Make(go.transform, "FireOut", typeof(ParticleEmitter));
+        smoke.fireLight = Make(go.transform, "FireLight", typeof(Light)).GetComponent<Light>();
         GameObject com = Make(go.transform, "CoM");
         go.GetComponent<CarControl>().centerOfMass = com.transform;
         Make(go.transform, "SecureNafta", typeof(SecureNafta), typeof(BoxCollider));
@@ -108,6 +127,16 @@ public static partial class Scenes
         var assist = Make(go.transform, "BrakeAssistSystem", typeof(BrakeAssist)).GetComponent<BrakeAssist>();
         assist.myTransform = new Transform[3];
         for (int i = 0; i < 3; i++) Make(go.transform, "Ray" + i).transform.localPosition = new Vector3(i - 1, 1, 4);
+        var dash = go.GetComponent<DashboardManager>();
+        dash.luzBaja = Make(go.transform, "LuzBaja", typeof(Light)).GetComponent<Light>();
+        dash.luzAlta = Make(go.transform, "LuzAlta", typeof(Light)).GetComponent<Light>();
+        dash.littleLights = Make(go.transform, "LittleLightsHalo", typeof(MeshRenderer));
+        dash.cabinLights = Make(go.transform, "CabinLightsHalo", typeof(MeshRenderer));
+        dash.frontLightsHalo = Make(go.transform, "FrontLightsHalo", typeof(MeshRenderer));
+        dash.longLightsHalo = Make(go.transform, "LongLightsHalo", typeof(MeshRenderer));
+        dash.c_haloLittleLights = new Color32[2]; dash.c_haloCabinLights = new Color32[2];
+        dash.c_haloFrontLights = new Color32[2]; dash.c_haloLongLights = new Color32[2];
+        dash.delayStartEngine = 1; dash.velocidadDescensoRPM = 1000;
         var lights = go.GetComponent<LightsControl>();
         lights.frontLightSet = Make(go.transform, "FrontLightSet");
         lights.reglamentaryLightSet = Make(go.transform, "ReglamentaryLightSet");
@@ -119,8 +148,15 @@ public static partial class Scenes
         lights.balizaLights = Make(go.transform, "BalizaLights");
         lights.giroRightLights = Make(go.transform, "GiroRightLights");
         lights.giroLeftLights = Make(go.transform, "GiroLeftLights");
-        go.GetComponent<NeumaticAxle>().wheels = new[] { "WheelFL", "WheelRL", "WheelRRL" }
-            .Select(w => Make(go.transform, w, typeof(WheelCollider)).GetComponent<WheelCollider>()).ToArray();
+        Make(go.transform, "WheelFL", typeof(WheelCollider));
+        Make(go.transform, "WheelFR", typeof(WheelCollider));
+        var axle = go.GetComponent<NeumaticAxle>();
+        axle.wheels = new[] { "WheelRL", "WheelRR", "WheelRRL", "WheelRRR" }
+            .Select(w => Make(go.transform, w, typeof(WheelCollider), typeof(CarWheel)).GetComponent<WheelCollider>()).ToArray();
+        axle.speedBalancin = 0.5f; axle.topLimitPosition = 0.3f;
+        var control = go.GetComponent<CarControl>();
+        control.WheelRRL = axle.wheels[2].GetComponent<CarWheel>();
+        control.WheelRRR = axle.wheels[3].GetComponent<CarWheel>();
         Shadow(go, "ProjectorTriggerPlayer");
     }
 

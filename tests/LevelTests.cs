@@ -33,10 +33,65 @@ public class LevelTests
         return game;
     }
 
+    static StatusManager Status { get { return SceneKit.Get<StatusManager>("LevelManager"); } }
+
+    [Fact]
+    public void TheKeyStartsTheEngineWhichBurnsFuelAndStopsItSavingWhereTheTruckStands()
+    {
+        var game = Drive();
+        var dash = SceneKit.Get<DashboardManager>("Player");
+        Assert.False(dash.engineOn);
+        game.Do("tap LlaveArranque", "wait 3");
+        Assert.True(dash.engineOn);
+        Assert.True(Status.fuel < 500);
+        game.Do("move Player 10 0 20", "tap LlaveArranque", "wait 1");
+        Assert.False(dash.engineOn);
+        Assert.Equal(20, PlayerPrefs.GetFloat("truck1PosZ"));
+        Assert.Equal("coordenadas", PlayerPrefs.GetString("SpawnPointTruck1"));
+        Assert.Equal(Status.fuel, PlayerPrefs.GetFloat("fuel1"));
+    }
+
+    [Fact]
+    public void TheTruckAcceleratesCruisesBrakesHoldsOnTheHandBrakeAndReverses()
+    {
+        var game = Drive();
+        game.Do("tap LlaveArranque", "wait 3", "press acelerador", "wait 15");
+        Transform truck = GameObject.Find("Player").transform;
+        Assert.InRange(Status.velocity, 95, 101);
+        Assert.StartsWith("100 Km/h", SceneKit.Get<UILabel>("VelocityLabel").text);
+        game.Do("release acelerador", "doubletap acelerador", "wait 5");
+        Assert.True(SceneKit.Get<BotonAcelerador>("acelerador").cruiseControl);
+        Assert.Equal("Cruise Control: 100 Km/h", SceneKit.Get<UILabel>("LabelCruiseControl").text);
+        game.Do("press freno", "wait 3", "release freno");
+        Assert.InRange(Status.velocity, 1, 95);
+        game.Do("tap HandBrakeButton", "wait 3");
+        Assert.Equal(0, Status.velocity);
+        float z = truck.position.z;
+        game.Do("tap HandBrakeButton", "tap freno", "tap shiftGear", "press acelerador", "wait 5");
+        Assert.Equal("R", SceneKit.Get<UILabel>("LabelGear").text);
+        Assert.True(truck.position.z < z);
+        game.Do("release acelerador", "tap ButtonTruckAxleLift", "tap BrakeEngineButton", "wait 3");
+        Assert.Equal("up", SceneKit.Get<NeumaticAxle>("Player").balancinPos);
+        Assert.Equal(3, SceneKit.Get<BotonAcelerador>("acelerador").engineBrakeForce);
+    }
+
     [Fact]
     public void Scratch()
     {
-        var game = Drive(travel: 1); game.Do("wait 5");
-        System.IO.File.WriteAllText("/tmp/level.log", game.Log);
+        var game = Drive(); game.Do("tap LlaveArranque", "wait 3", "press acelerador", "wait 15");
+        var st = SceneKit.Get<StatusManager>("LevelManager"); var log = new System.Text.StringBuilder();
+        log.AppendLine("v=" + st.velocity + " pos=" + GameObject.Find("Player").transform.position + " label=" + SceneKit.Get<UILabel>("VelocityLabel").text + " gear=" + SceneKit.Get<UILabel>("LabelGear").text);
+        game.Do("release acelerador", "doubletap acelerador", "wait 5");
+        log.AppendLine("cruise=" + SceneKit.Get<BotonAcelerador>("acelerador").cruiseControl + " v=" + st.velocity);
+        game.Do("press freno", "wait 5", "release freno");
+        log.AppendLine("after brake v=" + st.velocity);
+        game.Do("tap HandBrakeButton", "wait 2");
+        log.AppendLine("hb v=" + st.velocity + " hb=" + SceneKit.Get<HandBrakeButton>("HandBrakeButton").handBrakeOn);
+        log.AppendLine("stuck=" + Status.GetComponent<PanelsManagerInGame>().panelStuckStatus + " ts=" + Time.timeScale); game.Do("tap HandBrakeButton", "tap freno", "tap shiftGear", "press acelerador", "wait 5");
+        log.AppendLine("rev v=" + st.velocity + " pos=" + GameObject.Find("Player").transform.position + " gear=" + SceneKit.Get<UILabel>("LabelGear").text);
+        game.Do("release acelerador", "tap ButtonTruckAxleLift", "wait 3", "tap BrakeEngineButton", "wait 1");
+        log.AppendLine("axle=" + SceneKit.Get<NeumaticAxle>("Player").balancinPos + " be=" + SceneKit.Get<BrakeEngineButton>("BrakeEngineButton").brakeEngineOn);
+        System.IO.File.WriteAllText("/tmp/level.log", game.Log + log);
+
     }
 }
