@@ -44,6 +44,14 @@ public static partial class Scenes
         Button("BrakeEngineButton", typeof(BrakeEngineButton)).GetComponent<BrakeEngineButton>().brakeEnginePower = 3;
         Button("ButtonTruckAxleLift", typeof(ButtonTruckAxleLift));
         Button("TrailerAxleLiftButton", typeof(ButtonLiftAxle));
+        foreach (string side in new[] { "Left", "Right" })
+            Button("Arrow" + side, typeof(ArrowPress)).GetComponent<ArrowPress>().direccion = side.ToLower();
+        Make("Volante GUI", typeof(SteeringWheel), typeof(RotableGui));
+        Make("FondoNegro", typeof(UIPanel), typeof(FadePanel));
+        Make("SensivitySlider", typeof(UISlider));
+        Button("ButtonSteerControl", typeof(ButtonSteerControl));
+        Button("BotonPause", typeof(BotonPause));
+        Button("BotonResume", typeof(BotonResume));
         Make("VelocityLabel", typeof(UILabel), typeof(VelocityLabel));
         Make("LabelGear", typeof(UILabel), typeof(UISprite));
         Button("EngancheButton", typeof(BotonEnganche));

@@ -76,21 +76,29 @@ public class LevelTests
     }
 
     [Fact]
+    public void TheSteeringModeChosenInThePauseTakesHoldOnResumeAndTheArrowsTurnTheTruck()
+    {
+        var game = Drive();
+        var input = SceneKit.Get<InputManager>("LevelManager");
+        game.Do("tap LlaveArranque", "wait 3", "tap BotonPause", "wait 1", "tap ButtonSteerControl", "tap ButtonSteerControl", "tap BotonResume", "wait 1");
+        Assert.Equal("xbox360", input.controller);
+        Assert.Equal("joystick", PlayerPrefs.GetString("Direccion"));
+        game.Do("tap BotonPause", "wait 1", "tap ButtonSteerControl", "tap BotonResume", "wait 1");
+        Assert.Equal("keyboard", input.controller);
+        Assert.Equal("arrows", PlayerPrefs.GetString("Direccion"));
+        Assert.Equal(0.8f, SceneKit.Get<ArrowMasterControl>("LevelManager").speed, 3);
+        game.Do("press acelerador", "wait 5", "press ArrowLeft", "wait 3", "release ArrowLeft");
+        Assert.InRange(GameObject.Find("Player").transform.eulerAngles.y, 270, 350);
+    }
+
+    [Fact]
     public void Scratch()
     {
-        var game = Drive(); game.Do("tap LlaveArranque", "wait 3", "press acelerador", "wait 15");
-        var st = SceneKit.Get<StatusManager>("LevelManager"); var log = new System.Text.StringBuilder();
-        log.AppendLine("v=" + st.velocity + " pos=" + GameObject.Find("Player").transform.position + " label=" + SceneKit.Get<UILabel>("VelocityLabel").text + " gear=" + SceneKit.Get<UILabel>("LabelGear").text);
-        game.Do("release acelerador", "doubletap acelerador", "wait 5");
-        log.AppendLine("cruise=" + SceneKit.Get<BotonAcelerador>("acelerador").cruiseControl + " v=" + st.velocity);
-        game.Do("press freno", "wait 5", "release freno");
-        log.AppendLine("after brake v=" + st.velocity);
-        game.Do("tap HandBrakeButton", "wait 2");
-        log.AppendLine("hb v=" + st.velocity + " hb=" + SceneKit.Get<HandBrakeButton>("HandBrakeButton").handBrakeOn);
-        log.AppendLine("stuck=" + Status.GetComponent<PanelsManagerInGame>().panelStuckStatus + " ts=" + Time.timeScale); game.Do("tap HandBrakeButton", "tap freno", "tap shiftGear", "press acelerador", "wait 5");
-        log.AppendLine("rev v=" + st.velocity + " pos=" + GameObject.Find("Player").transform.position + " gear=" + SceneKit.Get<UILabel>("LabelGear").text);
-        game.Do("release acelerador", "tap ButtonTruckAxleLift", "wait 3", "tap BrakeEngineButton", "wait 1");
-        log.AppendLine("axle=" + SceneKit.Get<NeumaticAxle>("Player").balancinPos + " be=" + SceneKit.Get<BrakeEngineButton>("BrakeEngineButton").brakeEngineOn);
+        var game = Drive(); var log = new System.Text.StringBuilder(); var im = SceneKit.Get<InputManager>("LevelManager");
+        game.Do("tap LlaveArranque", "wait 3", "tap BotonPause", "wait 1", "tap ButtonSteerControl", "tap ButtonSteerControl", "tap BotonResume", "wait 1");
+        log.AppendLine("ctl=" + im.controller + " dir=" + PlayerPrefs.GetString("Direccion") + " ts=" + Time.timeScale);
+        game.Do("tap BotonPause", "wait 1", "tap ButtonSteerControl", "tap BotonResume", "wait 1", "press acelerador", "wait 5", "press ArrowLeft", "wait 3", "release ArrowLeft");
+        log.AppendLine("ctl=" + im.controller + " dir=" + PlayerPrefs.GetString("Direccion") + " rot=" + GameObject.Find("Player").transform.eulerAngles + " pos=" + GameObject.Find("Player").transform.position);
         System.IO.File.WriteAllText("/tmp/level.log", game.Log + log);
 
     }
