@@ -52,6 +52,27 @@ public static partial class Scenes
         Button("ButtonSteerControl", typeof(ButtonSteerControl));
         Button("BotonPause", typeof(BotonPause));
         Button("BotonResume", typeof(BotonResume));
+        Button("BotonHorn", typeof(BotonHorn));
+        Button("ButtonLowLights", typeof(BotonLowLights));
+        Button("ButtonLongLightBeam", typeof(LongLightButton));
+        Button("BalizaButton", typeof(BalizaButton), typeof(TweenAlpha));
+        foreach (string side in new[] { "Left", "Right" })
+            Button("Giro" + side + "Button", typeof(GiroButton), typeof(TweenAlpha)).GetComponent<GiroButton>().side = side.ToLower();
+        Button("CamButton", typeof(BotonCam), typeof(TweenPosition), typeof(TweenAlpha), typeof(UIAnchor));
+        Button("ButtonMirrors", typeof(ButtonMirrors), typeof(TweenAlpha));
+        Button("ButtonCenterCam", typeof(ButtonCenterCam));
+        foreach (string zoom in new[] { "In", "Out" })
+            Button("CamZoom" + zoom, typeof(CamZoom), typeof(TweenAlpha)).GetComponent<CamZoom>().zoomIn = zoom == "In";
+        foreach (string cam in new[] { "camChase1", "camChase2" })
+        {
+            var follow = Make(cam, typeof(Camera), typeof(CamSmoothFollow), typeof(AdaptativeCamSmoothFollow)).GetComponent<AdaptativeCamSmoothFollow>();
+            follow.targetNoTrailer = follow.targetWithTrailer = "Player";
+            follow.distanceNoTrailer = 10; follow.distanceWithTrailer = 18;
+        }
+        Make("camCockpit1", typeof(Camera), typeof(AcelerometerCam));
+        foreach (string cam in new[] { "CamWheel", "CamaraEspejo", "CamaraEspejo2", "EngancheCam", "CamaraBack" })
+            Make(cam, typeof(Camera));
+        Make("CamWaterSplash", typeof(Camera), typeof(CamSmoothFollow));
         Make("VelocityLabel", typeof(UILabel), typeof(VelocityLabel));
         Make("LabelGear", typeof(UILabel), typeof(UISprite));
         Button("EngancheButton", typeof(BotonEnganche));

@@ -92,13 +92,49 @@ public class LevelTests
     }
 
     [Fact]
+    public void TheHornLightsSignalsAndCamerasAnswerTheirButtons()
+    {
+        var game = Drive();
+        var lights = SceneKit.Get<LightsControl>("Player");
+        var cams = SceneKit.Get<CamaraManager>("LevelManager");
+        game.Do("tap LlaveArranque", "wait 3", "press BotonHorn", "wait 1");
+        Assert.True(SceneKit.Get<AudioSource>("HornLoop").isPlaying);
+        game.Do("release BotonHorn", "wait 1", "tap ButtonLowLights", "tap ButtonLowLights");
+        Assert.True(lights.reglamentaryLightsOn && lights.lowLightsOn && lights.frontLightSet.activeSelf);
+        game.Do("press ButtonLongLightBeam");
+        Assert.True(lights.hiLightsOn && lights.longLightSet.activeSelf && !lights.lowLightsOn);
+        game.Do("release ButtonLongLightBeam", "tap BalizaButton", "wait 1");
+        Assert.True(lights.lowLightsOn && !lights.hiLightsOn && lights.balizaOn);
+        game.Do("tap BalizaButton", "tap GiroLeftButton", "wait 1");
+        Assert.True(!lights.balizaOn && lights.giroLeftOn);
+        Assert.Equal("camCockpit1", Camera.main.name);
+        game.Do("tap CamButton", "tap CamButton", "tap CamButton", "tap CamButton", "wait 1");
+        Assert.Equal("cam1", cams.currentCam);
+        Assert.Equal("camChase1", Camera.main.name);
+        game.Do("press CamZoomIn", "wait 2", "release CamZoomIn");
+        Assert.Equal(3, SceneKit.Get<CamSmoothFollow>("camChase1").distance, 0);
+    }
+
+    [Fact]
     public void Scratch()
     {
-        var game = Drive(); var log = new System.Text.StringBuilder(); var im = SceneKit.Get<InputManager>("LevelManager");
-        game.Do("tap LlaveArranque", "wait 3", "tap BotonPause", "wait 1", "tap ButtonSteerControl", "tap ButtonSteerControl", "tap BotonResume", "wait 1");
-        log.AppendLine("ctl=" + im.controller + " dir=" + PlayerPrefs.GetString("Direccion") + " ts=" + Time.timeScale);
-        game.Do("tap BotonPause", "wait 1", "tap ButtonSteerControl", "tap BotonResume", "wait 1", "press acelerador", "wait 5", "press ArrowLeft", "wait 3", "release ArrowLeft");
-        log.AppendLine("ctl=" + im.controller + " dir=" + PlayerPrefs.GetString("Direccion") + " rot=" + GameObject.Find("Player").transform.eulerAngles + " pos=" + GameObject.Find("Player").transform.position);
+        var game = Drive(); var log = new System.Text.StringBuilder(); var lc = SceneKit.Get<LightsControl>("Player"); var cm = SceneKit.Get<CamaraManager>("LevelManager");
+        game.Do("tap LlaveArranque", "wait 3", "press BotonHorn", "wait 1");
+        log.AppendLine("horn=" + SceneKit.Get<AudioSource>("HornLoop").isPlaying);
+        game.Do("release BotonHorn", "wait 1", "tap ButtonLowLights");
+        log.AppendLine("regl=" + lc.reglamentaryLightsOn + " low=" + lc.lowLightsOn + " hi=" + lc.hiLightsOn);
+        game.Do("tap ButtonLowLights");
+        log.AppendLine("regl=" + lc.reglamentaryLightsOn + " low=" + lc.lowLightsOn + " hi=" + lc.hiLightsOn + " front=" + lc.frontLightSet.activeSelf);
+        game.Do("tap ButtonLongLightBeam");
+        log.AppendLine("regl=" + lc.reglamentaryLightsOn + " low=" + lc.lowLightsOn + " hi=" + lc.hiLightsOn + " long=" + lc.longLightSet.activeSelf);
+        game.Do("tap BalizaButton", "wait 1");
+        log.AppendLine("baliza=" + lc.balizaOn);
+        game.Do("tap BalizaButton", "tap GiroLeftButton", "wait 1");
+        log.AppendLine("baliza=" + lc.balizaOn + " giroL=" + lc.giroLeftOn);
+        log.AppendLine("cam=" + cm.currentCam + " main=" + Camera.main?.name);
+        foreach (var i in new[]{1,2,3,4,5,6}) { game.Do("tap CamButton", "wait 1"); log.AppendLine("cam=" + cm.currentCam + " main=" + Camera.main?.name); }
+        game.Do("press CamZoomIn", "wait 2", "release CamZoomIn", "wait 1");
+        log.AppendLine("dist=" + SceneKit.Get<CamSmoothFollow>("camChase1").distance);
         System.IO.File.WriteAllText("/tmp/level.log", game.Log + log);
 
     }
