@@ -15,12 +15,20 @@ public static partial class Scenes
             typeof(PauseManager), typeof(TimeManager), typeof(SaveManager), typeof(ResultsManager), typeof(CamaraManager),
             typeof(InputManager), typeof(SunManager), typeof(ArrowMasterControl), typeof(TiltMasterControl), typeof(JoystickMasterControl),
             typeof(AutomaticLOD), typeof(CamSwipe), typeof(CamSwipeCockpit), typeof(MuteSound));
+        var results = lm.GetComponent<ResultsManager>();
+        results.pointsForB = 100; results.pointsForC = 1000; results.pointsForD = 5000;
+        var save = lm.GetComponent<SaveManager>();
+        save.enableSave = true; save.saveTime = 30;
         var level = lm.GetComponent<LevelManager>();
         level.parkingZone = new GameObject[3];
         level.cargoZone = new GameObject[3];
+        // Delivery zones, one a route group: "TriggerPZ" takes the rig's five parking checks, "TriggerPZBig" the wider area.
         for (int i = 0; i < 3; i++)
         {
             level.parkingZone[i] = Make("ParkingZone" + i);
+            Trigger(level.parkingZone[i].transform, "TriggerPZ", new Vector3(6, 4, 20), typeof(TriggerParking));
+            Trigger(level.parkingZone[i].transform, "TriggerPZBig", new Vector3(30, 4, 60), typeof(TriggerParkingBIG));
+            level.parkingZone[i].transform.position = new Vector3(1000 * i, 0, 5000);
             level.cargoZone[i] = Make("CargoZone" + i);
         }
         Make("Directional light", typeof(Light));
@@ -84,8 +92,10 @@ public static partial class Scenes
         // Translated labels: every language gets the same texts here (no translations are written).
         Texts("LabelGenericText", Enumerable.Range(0, 80).Select(i => "text " + i).ToArray());
         foreach (string name in new[] { "LabelOutOfTimePenalty", "LabelInJobHealthPenalty", "LabelInJobFuelPenalty", "LabelLoadCargo",
-                 "LabelToll", "LabelFuelEarned", "LabelTimeEarned", "LabelNewLicense" })
+                 "LabelToll", "LabelFuelEarned", "LabelTimeEarned" })
             Texts(name, name.Replace("Label", ""), "", "", "", "");
+        Texts("LabelNewLicense", "License B", "License C", "License D");
+        Button("ButtonCloseResults", typeof(ButonCloseResults), typeof(TweenScale));
         // Sounds that switch clips.
         foreach (string name in new[] { "EngineIdle", "EngineMid", "EngineHi", "EngineSlowDown", "Turbo", "StartEngine", "StopMotor", "ChifleGearbox" })
             Make(name, typeof(AudioSource), typeof(SwitchSoundEngine)).GetComponent<SwitchSoundEngine>().myAudioClip = Clips(4);
@@ -110,6 +120,16 @@ public static partial class Scenes
     }
 
     static AudioClip[] Clips(int n) { return Enumerable.Range(0, n).Select(i => new AudioClip()).ToArray(); }
+
+    /// <summary>A trigger box of that size with its script, under a parent or at the top of the scene.</summary>
+    static GameObject Trigger(Transform parent, string name, Vector3 size, params Type[] scripts)
+    {
+        GameObject go = parent == null ? Make(name, scripts) : Make(parent, name, scripts);
+        var box = go.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.size = size;
+        return go;
+    }
 
     static void Spot(string name, float x, float y, float z) { GameObject.FindActive(name).transform.position = new Vector3(x, y, z); }
 
@@ -149,10 +169,8 @@ public static partial class Scenes
         GameObject com = Make(go.transform, "CoM");
         go.GetComponent<CarControl>().centerOfMass = com.transform;
         Make(go.transform, "SecureNafta", typeof(SecureNafta), typeof(BoxCollider));
-        Make(go.transform, "checkSecureParking", typeof(checkSecureParking), typeof(BoxCollider));
-        var hitch = Make(go.transform, "EngancheTrigger", typeof(DetectJoint), typeof(BoxCollider));
-        hitch.GetComponent<BoxCollider>().isTrigger = true;
-        hitch.transform.localPosition = new Vector3(0, 0, -3);
+        ParkingChecks(go, 1, -1);
+        Trigger(go.transform, "EngancheTrigger", Vector3.one, typeof(DetectJoint)).transform.localPosition = new Vector3(0, 0, -2);
         var assist = Make(go.transform, "BrakeAssistSystem", typeof(BrakeAssist)).GetComponent<BrakeAssist>();
         assist.myTransform = new Transform[3];
         for (int i = 0; i < 3; i++) Make(go.transform, "Ray" + i).transform.localPosition = new Vector3(i - 1, 1, 4);
@@ -189,6 +207,16 @@ public static partial class Scenes
         Shadow(go, "ProjectorTriggerPlayer");
     }
 
+    static void ParkingChecks(GameObject vehicle, params float[] zs)
+    {
+        foreach (float z in zs)
+        {
+            var check = Make(vehicle.transform, "checkSecureParking", typeof(checkSecureParking), typeof(BoxCollider));
+            check.transform.localPosition = new Vector3(0, 0, z);
+            check.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
+        }
+    }
+
     static void Shadow(GameObject vehicle, string name)
     {
         var trigger = Make(vehicle.transform, name, typeof(ProjectorTrigger)).GetComponent<ProjectorTrigger>();
@@ -199,7 +227,14 @@ public static partial class Scenes
     {
         foreach (Type t in new[] { typeof(Rigidbody), typeof(ConfigurableJoint), typeof(TrailerControl), typeof(TrailerLightsControl) })
             go.AddComponent(t);
-        Make(go.transform, "EngancheCollider", typeof(BoxCollider)).transform.localPosition = new Vector3(0, 0, 6);
+        // The kingpin 4 m ahead of the trailer's origin: the truck hitches standing 6 m ahead of it.
+        Make(go.transform, "EngancheCollider", typeof(BoxCollider)).transform.localPosition = new Vector3(0, 0, 4);
+        ParkingChecks(go, 3, -1, -5);
+        var trailer = go.GetComponent<TrailerControl>();
+        trailer.axles = 3; trailer.weightFactor = 2;
+        trailer.wheels = new[] { "TrailerWheel1", "TrailerWheel2" }.Select(w => Make(go.transform, w, typeof(WheelCollider)).GetComponent<WheelCollider>()).ToArray();
+        trailer.legs = Make(go.transform, "Pie");
+        trailer.limSupLegs = 0.3f;
         var lights = go.GetComponent<TrailerLightsControl>();
         lights.reglamentary = Make(go.transform, "TrailerReglamentary");
         lights.stop = Make(go.transform, "TrailerStop");

@@ -115,26 +115,62 @@ public class LevelTests
         Assert.Equal(3, SceneKit.Get<CamSmoothFollow>("camChase1").distance, 0);
     }
 
+    /// <summary>A delivery on route 1: its trailer waits at (1000, 0, 0), the truck hitches 6 m ahead of it, the parking lies at z 5000.</summary>
+    static GameRun Hitched()
+    {
+        var game = Drive(travel: 1);
+        game.Do("tap LlaveArranque", "wait 3", "move Player 1000 0 6", "wait 1", "tap EngancheButton", "wait 2");
+        return game;
+    }
+
+    [Fact]
+    public void HitchingJoinsTheTrailerLowGearsAndTheRouteMapAndUnhitchingOutsideTheParkingLeavesIt()
+    {
+        var game = Hitched();
+        Assert.True(SceneKit.Get<BotonEnganche>("EngancheButton").enganchado);
+        Assert.True(SceneKit.Get<TruckSetup>("Player").baja);
+        Assert.Equal(6, Status.totalAxles);
+        Assert.Equal("cam1", SceneKit.Get<CamaraManager>("LevelManager").currentCam);
+        game.Do("move Player 1000 0 2006", "wait 1");
+        Assert.Equal(2000, GameObject.Find("Acoplado").transform.position.z);
+        game.Do("tap EngancheButton", "wait 4", "move Player 1000 0 2100", "wait 1");
+        Assert.False(SceneKit.Get<BotonEnganche>("EngancheButton").enganchado);
+        Assert.False(SceneKit.Get<TruckSetup>("Player").baja);
+        Assert.Equal(2000, GameObject.Find("Acoplado").transform.position.z);
+        Assert.Equal(1, PlayerPrefs.GetInt("IsInMission"));
+    }
+
+    [Fact]
+    public void ParkingTheTrailerAndUnhitchingDeliversWithPayPointsAndANewLicence()
+    {
+        var game = Hitched();
+        game.Do("move Player 1000 0 5004", "wait 25");
+        Assert.True(Status.parked);
+        Assert.Equal(1, SceneKit.Get<UISlider>("ParkingBar").value);
+        game.Do("tap EngancheButton", "wait 20");
+        Assert.True(Status.winned);
+        Assert.Equal(55000, PlayerPrefs.GetInt("money"));
+        Assert.Equal(100, PlayerPrefs.GetInt("points"));
+        Assert.Equal("b", PlayerPrefs.GetString("license"));
+        Assert.Equal(0, PlayerPrefs.GetInt("IsInMission"));
+        Assert.Equal("$ 3000", SceneKit.Get<UILabel>("LabelTotalNumber").text);
+        game.Do("tap ButtonCloseResults", "wait 3");
+        Assert.True(Status.GetComponent<PanelsManagerInGame>().panelNewLicenseStatus);
+        Assert.Equal("License B", SceneKit.Get<UILabel>("LabelNewLicense").text);
+    }
+
     [Fact]
     public void Scratch()
     {
-        var game = Drive(); var log = new System.Text.StringBuilder(); var lc = SceneKit.Get<LightsControl>("Player"); var cm = SceneKit.Get<CamaraManager>("LevelManager");
-        game.Do("tap LlaveArranque", "wait 3", "press BotonHorn", "wait 1");
-        log.AppendLine("horn=" + SceneKit.Get<AudioSource>("HornLoop").isPlaying);
-        game.Do("release BotonHorn", "wait 1", "tap ButtonLowLights");
-        log.AppendLine("regl=" + lc.reglamentaryLightsOn + " low=" + lc.lowLightsOn + " hi=" + lc.hiLightsOn);
-        game.Do("tap ButtonLowLights");
-        log.AppendLine("regl=" + lc.reglamentaryLightsOn + " low=" + lc.lowLightsOn + " hi=" + lc.hiLightsOn + " front=" + lc.frontLightSet.activeSelf);
-        game.Do("tap ButtonLongLightBeam");
-        log.AppendLine("regl=" + lc.reglamentaryLightsOn + " low=" + lc.lowLightsOn + " hi=" + lc.hiLightsOn + " long=" + lc.longLightSet.activeSelf);
-        game.Do("tap BalizaButton", "wait 1");
-        log.AppendLine("baliza=" + lc.balizaOn);
-        game.Do("tap BalizaButton", "tap GiroLeftButton", "wait 1");
-        log.AppendLine("baliza=" + lc.balizaOn + " giroL=" + lc.giroLeftOn);
-        log.AppendLine("cam=" + cm.currentCam + " main=" + Camera.main?.name);
-        foreach (var i in new[]{1,2,3,4,5,6}) { game.Do("tap CamButton", "wait 1"); log.AppendLine("cam=" + cm.currentCam + " main=" + Camera.main?.name); }
-        game.Do("press CamZoomIn", "wait 2", "release CamZoomIn", "wait 1");
-        log.AppendLine("dist=" + SceneKit.Get<CamSmoothFollow>("camChase1").distance);
+        var game = Drive(travel: 1); var log = new System.Text.StringBuilder(); var be = SceneKit.Get<BotonEnganche>("EngancheButton"); var st = Status;
+        log.AppendLine("trailer=" + GameObject.Find("Acoplado").transform.position);
+        game.Do("tap LlaveArranque", "wait 3", "move Player 1000 0 6", "wait 1", "tap EngancheButton", "wait 2");
+        log.AppendLine("hooked=" + be.enganchado + " axles=" + st.totalAxles + " baja=" + SceneKit.Get<TruckSetup>("Player").baja + " cam=" + SceneKit.Get<CamaraManager>("LevelManager").currentCam);
+        game.Do("move Player 1000 0 5004"); log.AppendLine("q0=" + SceneKit.Get<TriggerParking>("TriggerPZ").qtyTriggers + " tr=" + GameObject.Find("Acoplado").transform.position); game.Do("wait 0.1"); log.AppendLine("q1=" + SceneKit.Get<TriggerParking>("TriggerPZ").qtyTriggers+ " tr=" + GameObject.Find("Acoplado").transform.position); game.Do("wait 25");
+        log.AppendLine("trailer=" + GameObject.Find("Acoplado").transform.position + " parked=" + st.parked + " big=" + st.parkedBig + " bar=" + SceneKit.Get<UISlider>("ParkingBar").value + " qty=" + SceneKit.Get<TriggerParking>("TriggerPZ").qtyTriggers);
+        game.Do("tap EngancheButton", "wait 8");
+        log.AppendLine("hooked=" + be.enganchado + " win=" + st.winned + " money=" + PlayerPrefs.GetInt("money") + " pts=" + PlayerPrefs.GetInt("points") + " lic=" + PlayerPrefs.GetString("license") + " mission=" + PlayerPrefs.GetInt("IsInMission"));
+        game.Do("show");
         System.IO.File.WriteAllText("/tmp/level.log", game.Log + log);
 
     }

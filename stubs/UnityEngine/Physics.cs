@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine physics: colliders with box bounds, Rigidbody (velocity moved each fixed step), WheelCollider, ConfigurableJoint, ConstantForce, Physics.Raycast against collider boxes, and the trigger messages.
+// Stand-in for UnityEngine physics: colliders with box bounds, Rigidbody (velocity moved each fixed step), WheelCollider, ConfigurableJoint (holds its body to the connected one), ConstantForce, Physics.Raycast against collider boxes, and the trigger messages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -202,10 +202,32 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>A joint that holds its body where it stood against the connected body when they were joined (no breaking).</summary>
     public class ConfigurableJoint : Component
     {
-        public Rigidbody connectedBody;
+        Rigidbody body;
+        Vector3 offset;
+        Quaternion turn;
         public float breakForce = float.PositiveInfinity;
+
+        public Rigidbody connectedBody
+        {
+            get { return body; }
+            set
+            {
+                body = value;
+                if (value == null) return;
+                offset = value.transform.InverseTransformPoint(transform.position);
+                turn = Quaternion.Inverse(value.transform.rotation) * transform.rotation;
+            }
+        }
+
+        internal void Follow()
+        {
+            if (body == null) return;
+            transform.position = body.transform.TransformPoint(offset);
+            transform.rotation = body.transform.rotation * turn;
+        }
     }
 
     public class ConstantForce : Behaviour { }
@@ -269,6 +291,8 @@ namespace UnityEngine
             foreach (GameObject go in EngineLoop.Live().Where(g => g.activeInHierarchy))
                 foreach (Rigidbody rb in go.components.OfType<Rigidbody>().ToList())
                     if (!rb.isKinematic && !rb.destroyed) rb.Move(dt);
+            foreach (GameObject go in EngineLoop.Live().Where(g => g.activeInHierarchy))
+                foreach (ConfigurableJoint joint in go.components.OfType<ConfigurableJoint>().ToList()) joint.Follow();
 
             List<Collider> all = Colliders();
             var boxes = all.ToDictionary(c => c, c => c.bounds);
