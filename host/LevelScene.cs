@@ -95,6 +95,10 @@ public static partial class Scenes
                  "LabelToll", "LabelFuelEarned", "LabelTimeEarned" })
             Texts(name, name.Replace("Label", ""), "", "", "", "");
         Texts("LabelNewLicense", "License B", "License C", "License D");
+        Button("BotonCancelJob", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "time";
+        Button("BotonCancelJobFuel", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "fuel";
+        Button("BotonCancelJobHealth", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "health";
+        Button("BotonBuyExtraTime", typeof(BotonBuyExtraTime));
         Button("ButtonCloseResults", typeof(ButonCloseResults), typeof(TweenScale));
         // Sounds that switch clips.
         foreach (string name in new[] { "EngineIdle", "EngineMid", "EngineHi", "EngineSlowDown", "Turbo", "StartEngine", "StopMotor", "ChifleGearbox" })

@@ -5,7 +5,7 @@ using Xunit;
 public class LevelTests
 {
     /// <summary>Boots, writes what the menu's truck choice (and a job's choice, when travel is given) saves, and loads the level.</summary>
-    internal static GameRun Drive(int truck = 1, int travel = 0, int trailer = 1)
+    internal static GameRun Drive(int truck = 1, int travel = 0, int trailer = 1, float minutes = 30)
     {
         var game = new GameRun();
         game.Do("wait 40");
@@ -18,7 +18,7 @@ public class LevelTests
         PlayerPrefsX.SetColor("truck" + truck + "FrontLigFull", Color.white);
         if (travel > 0)
         {
-            PlayerPrefs.SetFloat("RestTime", 30);
+            PlayerPrefs.SetFloat("RestTime", minutes);
             PlayerPrefs.SetInt("trailer", trailer);
             PlayerPrefs.SetInt("earnings", 3000);
             PlayerPrefs.SetInt("priceXKm", 10);
@@ -157,6 +157,27 @@ public class LevelTests
         game.Do("tap ButtonCloseResults", "wait 3");
         Assert.True(Status.GetComponent<PanelsManagerInGame>().panelNewLicenseStatus);
         Assert.Equal("License B", SceneKit.Get<UILabel>("LabelNewLicense").text);
+    }
+
+    [Fact]
+    public void RunningOutOfTimeStopsTheTruckExtraTimeStaysLockedAndCancellingChargesTheBreach()
+    {
+        var game = Drive(travel: 1, minutes: 0.5f);
+        game.Do("wait 20");
+        Assert.Equal("00:07", SceneKit.Get<UILabel>("LabelTime").text);
+        game.Do("wait 12");
+        Assert.True(Status.isTimeOut);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Status.GetComponent<PanelsManagerInGame>().panelOutOfTimeStatus);
+        game.Do("tap BotonBuyExtraTime");
+        Assert.True(Status.isTimeOut);
+        game.Do("tap BotonCancelJob", "wait 20");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(50500, PlayerPrefs.GetInt("money"));
+        Assert.Equal(0, PlayerPrefs.GetInt("IsInMission"));
+        Assert.Equal("$ -1500", SceneKit.Get<UILabel>("LabelTotalNumber").text);
+        game.Do("tap ButtonCloseResults", "wait 3");
+        Assert.Equal("Menu", Application.loadedLevelName);
     }
 
     [Fact]
