@@ -42,6 +42,10 @@ public static partial class Scenes
         Spot("SPLogistica2Trailer0", 2000, 0, 0);
         Spot("SPLogistica3Trailer0", 3000, 0, 0);
 
+        // The world's triggers, each at a place of its own.
+        Trigger(null, "NaftaTrigger", new Vector3(10, 4, 10), typeof(NaftaTrigger), typeof(MeshRenderer)).transform.position = new Vector3(200, 0, 0);
+        SceneKit.Get<NaftaTrigger>("NaftaTrigger").naftaZone = SceneKit.Get<MeshRenderer>("NaftaTrigger");
+
         // The HUD: the buttons under the names the code finds them by.
         Button("LlaveArranque", typeof(LlaveArranque)).GetComponent<LlaveArranque>().delay = 1;
         Make("BotonArranqueGrande", typeof(BoxCollider), typeof(TweenAlpha));
@@ -98,6 +102,7 @@ public static partial class Scenes
         Button("BotonCancelJob", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "time";
         Button("BotonCancelJobFuel", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "fuel";
         Button("BotonCancelJobHealth", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "health";
+        Button("BotonCargaNafta", typeof(BotonCargaNafta));
         Button("BotonBuyExtraTime", typeof(BotonBuyExtraTime));
         Button("ButtonCloseResults", typeof(ButonCloseResults), typeof(TweenScale));
         // Sounds that switch clips.

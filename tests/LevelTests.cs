@@ -5,14 +5,14 @@ using Xunit;
 public class LevelTests
 {
     /// <summary>Boots, writes what the menu's truck choice (and a job's choice, when travel is given) saves, and loads the level.</summary>
-    internal static GameRun Drive(int truck = 1, int travel = 0, int trailer = 1, float minutes = 30)
+    internal static GameRun Drive(int truck = 1, int travel = 0, int trailer = 1, float minutes = 30, float fuel = 500)
     {
         var game = new GameRun();
         game.Do("wait 40");
         PlayerPrefs.SetInt("truck", truck);
         PlayerPrefs.SetInt("truck" + truck + "buyed", 1);
         PlayerPrefs.SetInt("health" + truck, 100);
-        PlayerPrefs.SetFloat("fuel" + truck, 500);
+        PlayerPrefs.SetFloat("fuel" + truck, fuel);
         PlayerPrefs.SetFloat("truck" + truck + "km", 0);
         PlayerPrefs.SetString("SpawnPointTruck" + truck, "home");
         PlayerPrefsX.SetColor("truck" + truck + "FrontLigFull", Color.white);
@@ -178,6 +178,28 @@ public class LevelTests
         Assert.Equal("$ -1500", SceneKit.Get<UILabel>("LabelTotalNumber").text);
         game.Do("tap ButtonCloseResults", "wait 3");
         Assert.Equal("Menu", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void AtThePumpTheFuelPanelWaitsForTheEngineToStopThenHoldingThePumpFillsTheTank()
+    {
+        var game = Drive(fuel: 70);
+        var dash = SceneKit.Get<DashboardManager>("Player");
+        var panels = Status.GetComponent<PanelsManagerInGame>();
+        game.Do("tap LlaveArranque", "wait 3");
+        Assert.True(dash.isReserveFuel);
+        game.Do("move Player NaftaTrigger", "wait 1");
+        Assert.True(Status.inFuelArea);
+        Assert.False(panels.panelNaftaStatus);
+        game.Do("tap LlaveArranque", "wait 1");
+        Assert.True(panels.panelNaftaStatus);
+        game.Do("press BotonCargaNafta", "wait 15", "release BotonCargaNafta", "wait 1");
+        Assert.InRange(Status.fuel, 600, 601);
+        Assert.Equal(Status.fuel, PlayerPrefs.GetFloat("fuel1"));
+        Assert.Equal(51999, PlayerPrefs.GetInt("money"));
+        game.Do("tap LlaveArranque", "wait 3");
+        Assert.False(dash.isReserveFuel);
+        Assert.False(panels.panelNaftaStatus);
     }
 
     [Fact]
