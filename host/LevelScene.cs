@@ -46,6 +46,29 @@ public static partial class Scenes
         Trigger(null, "NaftaTrigger", new Vector3(10, 4, 10), typeof(NaftaTrigger), typeof(MeshRenderer)).transform.position = new Vector3(200, 0, 0);
         SceneKit.Get<NaftaTrigger>("NaftaTrigger").naftaZone = SceneKit.Get<MeshRenderer>("NaftaTrigger");
 
+        // The automatic toll: its barrier, its lights; and the manual booth with its way out.
+        GameObject toll = Trigger(null, "AutoTollTrigger", new Vector3(10, 4, 4), typeof(AutoTollTrigger));
+        Barrier(toll.transform);
+        var auto = toll.GetComponent<AutoTollTrigger>();
+        auto.greenLight = Make(toll.transform, "GreenLight");
+        auto.redLight = Make(toll.transform, "RedLight");
+        auto.yellowLight = Make(toll.transform, "YellowLight");
+        toll.transform.position = new Vector3(400, 0, 0);
+        GameObject booth = Trigger(null, "PeajeTrigger", new Vector3(10, 4, 4), typeof(PeajeTrigger));
+        var peaje = booth.GetComponent<PeajeTrigger>();
+        peaje.barreraControl = Barrier(booth.transform);
+        peaje.semaforoRed = Make(booth.transform, "SemaforoRed", typeof(MeshRenderer));
+        peaje.semaforoGreen = Make(booth.transform, "SemaforoGreen", typeof(MeshRenderer));
+        GameObject way = Trigger(booth.transform, "TriggerOutPeaje", new Vector3(10, 4, 4), typeof(TriggerOutPeaje));
+        way.GetComponent<TriggerOutPeaje>().barreraControl = peaje.barreraControl;
+        peaje.triggerOut = way.GetComponent<BoxCollider>();
+        peaje.triggerOut.enabled = false;
+        way.transform.localPosition = new Vector3(0, 0, 20);
+        booth.transform.position = new Vector3(600, 0, 0);
+        var lights = Make("SemaforoController", typeof(SemaforoController)).GetComponent<SemaforoController>();
+        lights.semaforo1 = Lamps(lights, 1); lights.semaforo2 = Lamps(lights, 2); lights.semaforo3 = Lamps(lights, 3);
+        lights.timeYellow = 2; lights.timeRedGreen = 10;
+
         // The HUD: the buttons under the names the code finds them by.
         Button("LlaveArranque", typeof(LlaveArranque)).GetComponent<LlaveArranque>().delay = 1;
         Make("BotonArranqueGrande", typeof(BoxCollider), typeof(TweenAlpha));
@@ -102,6 +125,7 @@ public static partial class Scenes
         Button("BotonCancelJob", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "time";
         Button("BotonCancelJobFuel", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "fuel";
         Button("BotonCancelJobHealth", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "health";
+        Button("TollButton", typeof(TollButton));
         Button("BotonCargaNafta", typeof(BotonCargaNafta));
         Button("BotonBuyExtraTime", typeof(BotonBuyExtraTime));
         Button("ButtonCloseResults", typeof(ButonCloseResults), typeof(TweenScale));
@@ -138,6 +162,19 @@ public static partial class Scenes
         box.isTrigger = true;
         box.size = size;
         return go;
+    }
+
+    static BarreraControl Barrier(Transform parent)
+    {
+        var barrier = Make(parent, "Barrera", typeof(BarreraControl)).GetComponent<BarreraControl>();
+        barrier.barrera = barrier.transform;
+        barrier.velocidad = 5;
+        return barrier;
+    }
+
+    static MeshRenderer[] Lamps(SemaforoController control, int n)
+    {
+        return new[] { "Green", "Yellow", "Red" }.Select(c => Make(control.transform, "Semaforo" + n + c, typeof(MeshRenderer)).GetComponent<MeshRenderer>()).ToArray();
     }
 
     static void Spot(string name, float x, float y, float z) { GameObject.FindActive(name).transform.position = new Vector3(x, y, z); }

@@ -203,6 +203,24 @@ public class LevelTests
     }
 
     [Fact]
+    public void StoppingAtTheTollOpensItsPanelAndPayingFortyAnAxleRaisesTheBarrier()
+    {
+        var game = Drive();
+        var toll = SceneKit.Get<AutoTollTrigger>("AutoTollTrigger");
+        game.Do("tap LlaveArranque", "wait 3", "move Player AutoTollTrigger", "wait 1");
+        Assert.True(Status.GetComponent<PanelsManagerInGame>().panelTollStatus);
+        game.Do("tap TollButton", "wait 4");
+        Assert.Equal(52000 - 40 * 3, PlayerPrefs.GetInt("money"));
+        Assert.True(toll.greenLight.activeSelf);
+        Assert.InRange(SceneKit.Get<BarreraControl>("AutoTollTrigger/Barrera").valor, -80, -70);
+        game.Do("move Player PeajeTrigger", "wait 3");
+        Assert.True(SceneKit.Get<BarreraControl>("PeajeTrigger/Barrera").valor < -70);
+        game.Do("move Player 600 0 20", "wait 3");
+        Assert.True(SceneKit.Get<BarreraControl>("PeajeTrigger/Barrera").valor > -10);
+        Assert.Equal("Red", SceneKit.Get<SemaforoController>("SemaforoController").semaforo1Status);
+    }
+
+    [Fact]
     public void Scratch()
     {
         var game = Drive(travel: 1); var log = new System.Text.StringBuilder(); var be = SceneKit.Get<BotonEnganche>("EngancheButton"); var st = Status;
