@@ -46,6 +46,11 @@ public static partial class Scenes
         Trigger(null, "NaftaTrigger", new Vector3(10, 4, 10), typeof(NaftaTrigger), typeof(MeshRenderer)).transform.position = new Vector3(200, 0, 0);
         SceneKit.Get<NaftaTrigger>("NaftaTrigger").naftaZone = SceneKit.Get<MeshRenderer>("NaftaTrigger");
 
+        // The repair area: its floor marking holds the trigger.
+        GameObject repair = Make("RepairArea", typeof(MeshRenderer));
+        Trigger(repair.transform, "RepairTrigger", new Vector3(10, 4, 10), typeof(RepairTrigger));
+        repair.transform.position = new Vector3(300, 0, 0);
+
         // The automatic toll: its barrier, its lights; and the manual booth with its way out.
         GameObject toll = Trigger(null, "AutoTollTrigger", new Vector3(10, 4, 4), typeof(AutoTollTrigger));
         Barrier(toll.transform);
@@ -125,6 +130,9 @@ public static partial class Scenes
         Button("BotonCancelJob", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "time";
         Button("BotonCancelJobFuel", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "fuel";
         Button("BotonCancelJobHealth", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "health";
+        Button("BotonPedirGrua", typeof(BotonPedirGrua));
+        Button("BotonGruaStuck", typeof(BotonGruaStuck));
+        Button("ButtonClosePanelStuck", typeof(ButtonClosePanelStuck));
         Button("TollButton", typeof(TollButton));
         Button("BotonCargaNafta", typeof(BotonCargaNafta));
         Button("BotonBuyExtraTime", typeof(BotonBuyExtraTime));
@@ -198,7 +206,7 @@ public static partial class Scenes
         setup.transmissionRatioLow = 14; setup.transmissionRatioHi = 8;
         setup.transmissionMaxRPMLo = 4000; setup.transmissionMaxRPMHi = 6000;
         setup.airDragEnganchado = 0.2f; setup.airDragVacio = 0.1f;
-        setup.consumoVacio = 0.01f; setup.fuelTanks = 600; setup.axles = 3;
+        setup.consumoVacio = 0.1f; setup.fuelTanks = 600; setup.axles = 3;
         setup.rpmCurveHi = new[] { 0, 100, 200, 300, 400 };
         setup.rpmCurveLo = new[] { 0, 50, 100, 150, 200 };
         setup.speedLimiter = 100; setup.weightFactor = 2; setup.penteMinimumGearUp = 2;

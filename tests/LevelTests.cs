@@ -5,10 +5,13 @@ using Xunit;
 public class LevelTests
 {
     /// <summary>Boots, writes what the menu's truck choice (and a job's choice, when travel is given) saves, and loads the level.</summary>
-    internal static GameRun Drive(int truck = 1, int travel = 0, int trailer = 1, float minutes = 30, float fuel = 500)
+    internal static GameRun Drive(int truck = 1, int travel = 0, int trailer = 1, float minutes = 30, float fuel = 500, int money = 52000)
     {
         var game = new GameRun();
         game.Do("wait 40");
+        PlayerPrefs.SetInt("money", money);
+        PlayerPrefs.SetInt("minutosEsperaFuel", 30);
+        PlayerPrefs.SetInt("minutosEsperaHealth", 30);
         PlayerPrefs.SetInt("truck", truck);
         PlayerPrefs.SetInt("truck" + truck + "buyed", 1);
         PlayerPrefs.SetInt("health" + truck, 100);
@@ -218,6 +221,59 @@ public class LevelTests
         game.Do("move Player 600 0 20", "wait 3");
         Assert.True(SceneKit.Get<BarreraControl>("PeajeTrigger/Barrera").valor > -10);
         Assert.Equal("Red", SceneKit.Get<SemaforoController>("SemaforoController").semaforo1Status);
+    }
+
+    [Fact]
+    public void OutOfFuelTheFreeWaitStartsAndAPaidTowRefuelsAndReloads()
+    {
+        var game = Drive(fuel: 0.01f);
+        game.Do("tap LlaveArranque", "wait 4");
+        Assert.False(Status.isAlive);
+        Assert.True(PlayerPrefs.HasKey("initTimeFuel1"));
+        Assert.Equal("29:59", SceneKit.Get<UILabel>("LabelGruaTimeFuel").text);
+        game.Do("tap LlaveArranque", "wait 3");
+        Assert.True(Status.GetComponent<PanelsManagerInGame>().panelPedirGruaFuelStatus);
+        game.Do("tap BotonPedirGrua", "wait 2");
+        Assert.Equal(49500, PlayerPrefs.GetInt("money"));
+        Assert.Equal(300, PlayerPrefs.GetFloat("fuel1"));
+        Assert.False(PlayerPrefs.HasKey("initTimeFuel1"));
+        game.Do("wait 2");
+        Assert.Equal(300, Status.fuel);
+    }
+
+    [Fact]
+    public void TheTowIsRefusedWithoutMoneyAndOffersTheMoneyPanel()
+    {
+        var game = Drive(fuel: 0.01f, money: 2000);
+        game.Do("tap LlaveArranque", "wait 4", "tap LlaveArranque", "wait 3", "tap BotonPedirGrua", "wait 2");
+        Assert.True(Status.GetComponent<PanelsManagerInGame>().panelBuyMoneyStatus);
+        Assert.Equal(2000, PlayerPrefs.GetInt("money"));
+        Assert.Equal(0, PlayerPrefs.GetFloat("fuel1"));
+    }
+
+    [Fact]
+    public void AStuckTruckPausesOnTheStuckPanelAndTheStuckTowTakesItHomeForThreeHundred()
+    {
+        var game = Drive();
+        game.Do("tap LlaveArranque", "wait 3", "move Player 50 0 50", "press freno", "press acelerador", "wait 8");
+        Assert.True(Status.GetComponent<PanelsManagerInGame>().panelStuckStatus);
+        Assert.Equal(0, Time.timeScale);
+        game.Do("release acelerador", "release freno", "tap ButtonClosePanelStuck", "wait 1");
+        Assert.Equal(1, Time.timeScale);
+        game.Do("press freno", "press acelerador", "wait 8", "release acelerador", "release freno", "tap BotonGruaStuck", "wait 6");
+        Assert.Equal(51700, PlayerPrefs.GetInt("money"));
+        Assert.Equal("home", PlayerPrefs.GetString("SpawnPointTruck1"));
+        Assert.Equal(Vector3.zero, GameObject.Find("Player").transform.position);
+    }
+
+    [Fact]
+    public void StoppingTheEngineInTheRepairAreaOpensTheRepairScene()
+    {
+        var game = Drive();
+        game.Do("tap LlaveArranque", "wait 3", "move Player RepairTrigger", "wait 1");
+        Assert.True(Status.inRepairArea);
+        game.Do("tap LlaveArranque", "wait 4");
+        Assert.Equal("Repair", Application.loadedLevelName);
     }
 
     [Fact]
