@@ -51,6 +51,15 @@ public static partial class Scenes
         Trigger(repair.transform, "RepairTrigger", new Vector3(10, 4, 10), typeof(RepairTrigger));
         repair.transform.position = new Vector3(300, 0, 0);
 
+        // Houses for sale: the trigger under the house it removes once bought.
+        for (int i = 1; i <= 2; i++)
+        {
+            GameObject house = Make("House" + i);
+            var home = Trigger(house.transform, "HomeTrigger" + i, new Vector3(10, 4, 10), typeof(HomeTrigger)).GetComponent<HomeTrigger>();
+            home.pprefName = "house" + i; home.price = 20000 * i; home.capacity = 2 * i;
+            house.transform.position = new Vector3(-200 * i, 0, 0);
+        }
+
         // The automatic toll: its barrier, its lights; and the manual booth with its way out.
         GameObject toll = Trigger(null, "AutoTollTrigger", new Vector3(10, 4, 4), typeof(AutoTollTrigger));
         Barrier(toll.transform);
@@ -133,6 +142,14 @@ public static partial class Scenes
         Button("BotonPedirGrua", typeof(BotonPedirGrua));
         Button("BotonGruaStuck", typeof(BotonGruaStuck));
         Button("ButtonClosePanelStuck", typeof(ButtonClosePanelStuck));
+        Button("ButtonBuyHome", typeof(ButtonBuyHome));
+        Button("BotonRestart", typeof(BotonRestart));
+        Button("botonQuit", typeof(botonQuit));
+        Button("MapButton", typeof(MapButton));
+        Make("CameraMapBig", typeof(Camera));
+        Make("CameraMap", typeof(Camera));
+        Button("ColliderBigMap", typeof(ButtonBigMap));
+        Button("CamMapTrigger", typeof(CamMapTrigger));
         Button("TollButton", typeof(TollButton));
         Button("BotonCargaNafta", typeof(BotonCargaNafta));
         Button("BotonBuyExtraTime", typeof(BotonBuyExtraTime));

@@ -7,7 +7,11 @@ public class LevelTests
     /// <summary>Boots, writes what the menu's truck choice (and a job's choice, when travel is given) saves, and loads the level.</summary>
     internal static GameRun Drive(int truck = 1, int travel = 0, int trailer = 1, float minutes = 30, float fuel = 500, int money = 52000)
     {
-        var game = new GameRun();
+        return Drive(new GameRun(), truck, travel, trailer, minutes, fuel, money);
+    }
+
+    internal static GameRun Drive(GameRun game, int truck = 1, int travel = 0, int trailer = 1, float minutes = 30, float fuel = 500, int money = 52000)
+    {
         game.Do("wait 40");
         PlayerPrefs.SetInt("money", money);
         PlayerPrefs.SetInt("minutosEsperaFuel", 30);
@@ -17,7 +21,7 @@ public class LevelTests
         PlayerPrefs.SetInt("health" + truck, 100);
         PlayerPrefs.SetFloat("fuel" + truck, fuel);
         PlayerPrefs.SetFloat("truck" + truck + "km", 0);
-        PlayerPrefs.SetString("SpawnPointTruck" + truck, "home");
+        if (!PlayerPrefs.HasKey("SpawnPointTruck" + truck)) PlayerPrefs.SetString("SpawnPointTruck" + truck, "home");
         PlayerPrefsX.SetColor("truck" + truck + "FrontLigFull", Color.white);
         if (travel > 0)
         {
@@ -274,6 +278,73 @@ public class LevelTests
         Assert.True(Status.inRepairArea);
         game.Do("tap LlaveArranque", "wait 4");
         Assert.Equal("Repair", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void AHouseForSaleIsRefusedWithoutTheMoneyAndBoughtWithIt()
+    {
+        var game = Drive(money: 30000);
+        game.Do("move Player HomeTrigger2", "wait 1");
+        Assert.Equal("40000", SceneKit.Get<UILabel>("LabelPriceBuyHome").text);
+        game.Do("tap ButtonBuyHome", "wait 1");
+        Assert.True(Status.GetComponent<PanelsManagerInGame>().panelBuyMoneyStatus);
+        Assert.Equal(0, PlayerPrefs.GetInt("house2"));
+        game.Do("move Player HomeTrigger1", "wait 1", "tap ButtonBuyHome", "wait 1");
+        Assert.Equal(1, PlayerPrefs.GetInt("house1"));
+        Assert.Equal(10000, PlayerPrefs.GetInt("money"));
+        Assert.Null(GameObject.FindActive("House1"));
+        Assert.Equal("text 6", SceneKit.Get<UILabel>("LabelGenericText").text);
+    }
+
+    [Fact]
+    public void PauseFreezesTheGameResumeGoesOnRestartReloadsAndQuitGoesToTheMenu()
+    {
+        var game = Drive();
+        game.Do("tap LlaveArranque", "wait 3", "press acelerador", "wait 3", "tap BotonPause", "wait 1");
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Status.GetComponent<PanelsManagerInGame>().panelPauseStatus);
+        float z = GameObject.Find("Player").transform.position.z;
+        game.Do("wait 2");
+        Assert.Equal(z, GameObject.Find("Player").transform.position.z);
+        Assert.Equal(z, PlayerPrefs.GetFloat("truck1PosZ"), 0);
+        game.Do("tap BotonResume", "wait 1");
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(GameObject.Find("Player").transform.position.z > z);
+        game.Do("release acelerador", "tap BotonRestart", "wait 1");
+        Assert.False(SceneKit.Get<DashboardManager>("Player").engineOn);
+        game.Do("tap BotonPause", "wait 1", "tap botonQuit", "wait 3");
+        Assert.Equal("Menu", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void TheMapZoomsOnTapAndTheBigMapPausesUntilClosed()
+    {
+        var game = Drive();
+        var map = SceneKit.Get<pg>("MapSystem");
+        game.Do("tap CamMapTrigger", "wait 1");
+        Assert.True(map.camMap.enabled);
+        int zoom = map.mapZoom;
+        game.Do("tap CamMapTrigger", "wait 1");
+        Assert.NotEqual(zoom, map.mapZoom);
+        game.Do("tap MapButton", "wait 1");
+        Assert.True(map.bigMapOn);
+        Assert.Equal(0, Time.timeScale);
+        game.Do("tap ColliderBigMap", "wait 1");
+        Assert.False(map.bigMapOn);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void TheSavedPositionAndSunAreWhereTheNextStartPutsThem()
+    {
+        var game = Drive();
+        game.Do("move Player 10 0 20", "wait 31");
+        Assert.Equal("coordenadas", PlayerPrefs.GetString("SpawnPointTruck1"));
+        float degrees = PlayerPrefs.GetFloat("degrees");
+        Assert.True(degrees > 55.5f);
+        game = Drive(game.Restart());
+        Assert.Equal(new Vector3(10, 0, 20), GameObject.Find("Player").transform.position);
+        Assert.True(SceneKit.Get<SunManager>("LevelManager").degrees >= degrees);
     }
 
     [Fact]
