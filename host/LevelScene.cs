@@ -60,6 +60,15 @@ public static partial class Scenes
             house.transform.position = new Vector3(-200 * i, 0, 0);
         }
 
+        // Hazards: a wall, a car of the traffic, the river, the map's top limit and a speed check.
+        Make("Wall", typeof(BoxCollider)).transform.position = new Vector3(-50, 0, -50);
+        Make("TrafficCar", typeof(BoxCollider), typeof(DamageAISecure)).transform.position = new Vector3(-100, 0, -50);
+        Trigger(null, "WaterTrigger", new Vector3(50, 4, 10), typeof(WaterTrigger)).transform.position = new Vector3(0, 0, -1000);
+        Trigger(null, "TopLimitTrigger", new Vector3(50, 4, 10), typeof(TopLimitTrigger)).transform.position = new Vector3(0, 0, -2000);
+        Trigger(null, "SpeedCheckTrigger", new Vector3(10, 4, 2), typeof(SpeedCheckTrigger)).GetComponent<SpeedCheckTrigger>().maxSpeed = 80;
+        SceneKit.Get<SpeedCheckTrigger>("SpeedCheckTrigger").transform.position = new Vector3(0, 0, -3000);
+        level.speedTicketsOn = true;
+
         // The automatic toll: its barrier, its lights; and the manual booth with its way out.
         GameObject toll = Trigger(null, "AutoTollTrigger", new Vector3(10, 4, 4), typeof(AutoTollTrigger));
         Barrier(toll.transform);
@@ -179,12 +188,13 @@ public static partial class Scenes
 
     static AudioClip[] Clips(int n) { return Enumerable.Range(0, n).Select(i => new AudioClip()).ToArray(); }
 
-    /// <summary>A trigger box of that size with its script, under a parent or at the top of the scene.</summary>
+    /// <summary>A trigger box of that size with its script, under a parent or at the top of the scene; NoCollidable keeps it from counting as a crash.</summary>
     static GameObject Trigger(Transform parent, string name, Vector3 size, params Type[] scripts)
     {
         GameObject go = parent == null ? Make(name, scripts) : Make(parent, name, scripts);
         var box = go.AddComponent<BoxCollider>();
         box.isTrigger = true;
+        go.AddComponent<NoCollidable>();
         box.size = size;
         return go;
     }
@@ -209,6 +219,8 @@ public static partial class Scenes
     {
         for (int n = 0; n < 10; n++)
             Resources.Register("Truck" + n, EngineLoop.MakePrefab("Truck" + n, Truck));
+        foreach (string particle in new[] { "SplashParticle", "OndasWater" })
+            Resources.Register(particle, EngineLoop.MakePrefab(particle, go => go.AddComponent<ParticleEmitter>()));
         for (int t = 0; t < 9; t++)
             Resources.Register("Acoplado" + t, EngineLoop.MakePrefab("Acoplado" + t, Trailer));
     }
@@ -276,6 +288,9 @@ public static partial class Scenes
         control.WheelRRL = axle.wheels[2].GetComponent<CarWheel>();
         control.WheelRRR = axle.wheels[3].GetComponent<CarWheel>();
         Shadow(go, "ProjectorTriggerPlayer");
+        // The bumper: what it touches in front of the cab is a crash.
+        Trigger(go.transform, "ApplyDamage", new Vector3(3, 3, 2), typeof(ApplyDamage)).transform.localPosition = new Vector3(0, 0, 3);
+        Trigger(go.transform, "CollisionDetectAI", new Vector3(3, 3, 2), typeof(CollisionDetectAI)).transform.localPosition = new Vector3(0, 0, 3);
     }
 
     static void ParkingChecks(GameObject vehicle, params float[] zs)

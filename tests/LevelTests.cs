@@ -348,6 +348,37 @@ public class LevelTests
     }
 
     [Fact]
+    public void CrashesCostHealthHittingTrafficAndSpeedingAreFined()
+    {
+        var game = Drive();
+        game.Do("tap LlaveArranque", "wait 3", "move Player -50 0 -54", "wait 1");
+        Assert.Equal(90, Status.health);
+        Assert.Equal(90, PlayerPrefs.GetInt("health1"));
+        game.Do("move Player -100 0 -54", "wait 1");
+        Assert.Equal(400, PlayerPrefs.GetInt("damageThirdParties"));
+        Assert.True(Status.GetComponent<PanelsManagerInGame>().panelDamageThirdStatus);
+        game.Do("move Player 0 0 -2800", "press acelerador", "wait 15", "move Player SpeedCheckTrigger", "wait 1");
+        Assert.Equal(500, PlayerPrefs.GetInt("trafficTickets"));
+    }
+
+    [Fact]
+    public void TheTopLimitReloadsTheLevelAndTheRiverWrecksTheTruckAndSendsItHome()
+    {
+        var game = Drive();
+        game.Do("tap LlaveArranque", "wait 3", "move Player TopLimitTrigger", "wait 1");
+        Assert.Equal(Vector3.zero, GameObject.Find("Player").transform.position);
+        Assert.False(SceneKit.Get<DashboardManager>("Player").engineOn);
+        game.Do("move Player WaterTrigger", "wait 1");
+        Assert.Equal(0, PlayerPrefs.GetInt("health1"));
+        Assert.False(Status.isAlive);
+        game.Do("wait 4");
+        Assert.True(GameObject.Find("Player").rigidbody.isKinematic);
+        game.Do("wait 6");
+        Assert.Equal("Menu", Application.loadedLevelName);
+        Assert.Equal("home", PlayerPrefs.GetString("SpawnPointTruck1"));
+    }
+
+    [Fact]
     public void Scratch()
     {
         var game = Drive(travel: 1); var log = new System.Text.StringBuilder(); var be = SceneKit.Get<BotonEnganche>("EngancheButton"); var st = Status;
