@@ -14,7 +14,7 @@ public static partial class Scenes
         GameObject lm = Make("LevelManager", typeof(LoadCars), typeof(LevelManager), typeof(StatusManager), typeof(PanelsManagerInGame),
             typeof(PauseManager), typeof(TimeManager), typeof(SaveManager), typeof(ResultsManager), typeof(CamaraManager),
             typeof(InputManager), typeof(SunManager), typeof(ArrowMasterControl), typeof(TiltMasterControl), typeof(JoystickMasterControl),
-            typeof(AutomaticLOD), typeof(CamSwipe), typeof(CamSwipeCockpit), typeof(MuteSound));
+            typeof(AutomaticLOD), typeof(CamSwipe), typeof(CamSwipeCockpit), typeof(MuteSound), typeof(SetMods));
         var results = lm.GetComponent<ResultsManager>();
         results.pointsForB = 100; results.pointsForC = 1000; results.pointsForD = 5000;
         var save = lm.GetComponent<SaveManager>();
@@ -68,6 +68,14 @@ public static partial class Scenes
         Trigger(null, "SpeedCheckTrigger", new Vector3(10, 4, 2), typeof(SpeedCheckTrigger)).GetComponent<SpeedCheckTrigger>().maxSpeed = 80;
         SceneKit.Get<SpeedCheckTrigger>("SpeedCheckTrigger").transform.position = new Vector3(0, 0, -3000);
         level.speedTicketsOn = true;
+
+        // A street lamp that lights at night while the truck is near.
+        GameObject lamp = Trigger(null, "StreetLamp", new Vector3(20, 4, 20), typeof(MapLightsTrigger), typeof(LightsControlMap));
+        lamp.GetComponent<LightsControlMap>().mapLightsTrigger = lamp.GetComponent<MapLightsTrigger>();
+        GameObject bulb = Make(lamp.transform, "LampLight", typeof(Light), typeof(MeshRenderer));
+        bulb.GetComponent<Light>().enabled = false;
+        bulb.GetComponent<MeshRenderer>().enabled = false;
+        lamp.transform.position = new Vector3(-300, 0, 300);
 
         // The automatic toll: its barrier, its lights; and the manual booth with its way out.
         GameObject toll = Trigger(null, "AutoTollTrigger", new Vector3(10, 4, 4), typeof(AutoTollTrigger));
@@ -288,6 +296,7 @@ public static partial class Scenes
         control.WheelRRL = axle.wheels[2].GetComponent<CarWheel>();
         control.WheelRRR = axle.wheels[3].GetComponent<CarWheel>();
         Shadow(go, "ProjectorTriggerPlayer");
+        Make(go.transform, "CheckSecureProjectors", typeof(CheckSecureProjectors), typeof(BoxCollider));
         // The bumper: what it touches in front of the cab is a crash.
         Trigger(go.transform, "ApplyDamage", new Vector3(3, 3, 2), typeof(ApplyDamage)).transform.localPosition = new Vector3(0, 0, 3);
         Trigger(go.transform, "CollisionDetectAI", new Vector3(3, 3, 2), typeof(CollisionDetectAI)).transform.localPosition = new Vector3(0, 0, 3);

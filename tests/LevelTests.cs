@@ -5,12 +5,12 @@ using Xunit;
 public class LevelTests
 {
     /// <summary>Boots, writes what the menu's truck choice (and a job's choice, when travel is given) saves, and loads the level.</summary>
-    internal static GameRun Drive(int truck = 1, int travel = 0, int trailer = 1, float minutes = 30, float fuel = 500, int money = 52000)
+    internal static GameRun Drive(int truck = 1, int travel = 0, int trailer = 1, float minutes = 30, float fuel = 500, int money = 52000, System.Action prefs = null)
     {
-        return Drive(new GameRun(), truck, travel, trailer, minutes, fuel, money);
+        return Drive(new GameRun(), truck, travel, trailer, minutes, fuel, money, prefs);
     }
 
-    internal static GameRun Drive(GameRun game, int truck = 1, int travel = 0, int trailer = 1, float minutes = 30, float fuel = 500, int money = 52000)
+    internal static GameRun Drive(GameRun game, int truck = 1, int travel = 0, int trailer = 1, float minutes = 30, float fuel = 500, int money = 52000, System.Action prefs = null)
     {
         game.Do("wait 40");
         PlayerPrefs.SetInt("money", money);
@@ -34,6 +34,7 @@ public class LevelTests
             PlayerPrefs.SetInt("truckInMission", truck);
             PlayerPrefs.SetInt("winPoints", 100);
         }
+        prefs?.Invoke();
         PlayerPrefs.Save();
         Application.LoadLevel("pruebaterreno3ds");
         game.Do("wait 3");
@@ -376,6 +377,26 @@ public class LevelTests
         game.Do("wait 6");
         Assert.Equal("Menu", Application.loadedLevelName);
         Assert.Equal("home", PlayerPrefs.GetString("SpawnPointTruck1"));
+    }
+
+    [Fact]
+    public void TheSunGoesDownFromTheSavedAngleLampsLightAtNightAndTheTrucksModsApply()
+    {
+        var game = Drive(prefs: () =>
+        {
+            PlayerPrefs.SetFloat("degrees", 169.8f);
+            PlayerPrefs.SetInt("truck1brakeAssist", 1);
+            PlayerPrefs.SetFloat("truck1suspDistFront", 0.3f);
+        });
+        var sun = SceneKit.Get<SunManager>("LevelManager");
+        Assert.True(sun.shadowOff);
+        Assert.InRange(sun.degrees, 170, 171);
+        Assert.Equal(Quaternion.Euler(sun.degrees, 0, 0), SceneKit.Get<Light>("Directional light").transform.rotation);
+        Assert.False(SceneKit.Get<Light>("LampLight").enabled);
+        game.Do("move Player StreetLamp", "wait 1");
+        Assert.True(SceneKit.Get<Light>("LampLight").enabled);
+        Assert.True(SceneKit.Get<BrakeAssist>("BrakeAssistSystem").autoBrakeEnabled);
+        Assert.Equal(0.3f, SceneKit.Get<WheelCollider>("WheelFL").suspensionDistance);
     }
 
     [Fact]
