@@ -43,8 +43,9 @@ public static partial class Scenes
         Spot("SPLogistica3Trailer0", 3000, 0, 0);
 
         // The world's triggers, each at a place of its own.
-        Trigger(null, "NaftaTrigger", new Vector3(10, 4, 10), typeof(NaftaTrigger), typeof(MeshRenderer)).transform.position = new Vector3(200, 0, 0);
-        SceneKit.Get<NaftaTrigger>("NaftaTrigger").naftaZone = SceneKit.Get<MeshRenderer>("NaftaTrigger");
+        GameObject station = Make("FuelStation", typeof(MeshRenderer));
+        Trigger(station.transform, "NaftaTrigger", new Vector3(10, 4, 10), typeof(NaftaTrigger));
+        station.transform.position = new Vector3(200, 0, 0);
 
         // The repair area: its floor marking holds the trigger.
         GameObject repair = Make("RepairArea", typeof(MeshRenderer));
@@ -150,7 +151,7 @@ public static partial class Scenes
         // Translated labels: every language gets the same texts here (no translations are written).
         Texts("LabelGenericText", Enumerable.Range(0, 80).Select(i => "text " + i).ToArray());
         foreach (string name in new[] { "LabelOutOfTimePenalty", "LabelInJobHealthPenalty", "LabelInJobFuelPenalty", "LabelLoadCargo",
-                 "LabelToll", "LabelFuelEarned", "LabelTimeEarned" })
+                 "LabelToll", "LabelFuelEarned", "LabelTimeEarned", "LabelCapacityBuyHome" })
             Texts(name, name.Replace("Label", ""), "", "", "", "");
         Texts("LabelNewLicense", "License B", "License C", "License D");
         Button("BotonCancelJob", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "time";
@@ -167,6 +168,16 @@ public static partial class Scenes
         Make("CameraMap", typeof(Camera));
         Button("ColliderBigMap", typeof(ButtonBigMap));
         Button("CamMapTrigger", typeof(CamMapTrigger));
+        for (int i = 1; i <= 2; i++)
+        {
+            var bar = Button("ButtonBottomToolBar" + i, typeof(ControlBottomBar), typeof(TweenAlpha)).GetComponent<ControlBottomBar>();
+            bar.controlNbr = i;
+            bar.timerAutoHide = 3;
+        }
+        Button("BotonLockBottomBar", typeof(BotonLockBottomBar)).GetComponent<BotonLockBottomBar>().controlBottomBar = SceneKit.Get<ControlBottomBar>("ButtonBottomToolBar1");
+        var settings = Button("BotonCloseAndOpenPanel", typeof(BotonCloseAndOpenPanel)).GetComponent<BotonCloseAndOpenPanel>();
+        settings.closePanels = new[] { "PanelHud" };
+        settings.openPanels = new[] { "PanelPause" };
         Button("TollButton", typeof(TollButton));
         Button("BotonCargaNafta", typeof(BotonCargaNafta));
         Button("BotonBuyExtraTime", typeof(BotonBuyExtraTime));
