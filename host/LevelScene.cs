@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using UnityEngine;
 using static SceneKit;
 
@@ -6,5 +8,348 @@ public static partial class Scenes
     /// <summary>The driving level ("level1", also loaded as "pruebaterreno3ds").</summary>
     static void Level()
     {
+        RegisterVehicles();
+        // LevelManager comes first, and LoadCars first on it: its Awake makes "Player" and "Acoplado"
+        // before any other script of the level looks them up.
+        GameObject lm = Make("LevelManager", typeof(LoadCars), typeof(LevelManager), typeof(StatusManager), typeof(PanelsManagerInGame),
+            typeof(PauseManager), typeof(TimeManager), typeof(SaveManager), typeof(ResultsManager), typeof(CamaraManager),
+            typeof(InputManager), typeof(SunManager), typeof(ArrowMasterControl), typeof(TiltMasterControl), typeof(JoystickMasterControl),
+            typeof(AutomaticLOD), typeof(CamSwipe), typeof(CamSwipeCockpit), typeof(MuteSound), typeof(SetMods));
+        var results = lm.GetComponent<ResultsManager>();
+        results.pointsForB = 100; results.pointsForC = 1000; results.pointsForD = 5000;
+        var save = lm.GetComponent<SaveManager>();
+        save.enableSave = true; save.saveTime = 30;
+        var level = lm.GetComponent<LevelManager>();
+        level.parkingZone = new GameObject[3];
+        level.cargoZone = new GameObject[3];
+        // Delivery zones, one a route group: "TriggerPZ" takes the rig's five parking checks, "TriggerPZBig" the wider area.
+        for (int i = 0; i < 3; i++)
+        {
+            level.parkingZone[i] = Make("ParkingZone" + i);
+            Trigger(level.parkingZone[i].transform, "TriggerPZ", new Vector3(6, 4, 20), typeof(TriggerParking));
+            Trigger(level.parkingZone[i].transform, "TriggerPZBig", new Vector3(30, 4, 60), typeof(TriggerParkingBIG));
+            level.parkingZone[i].transform.position = new Vector3(1000 * i, 0, 5000);
+            level.cargoZone[i] = Make("CargoZone" + i);
+        }
+        Make("Directional light", typeof(Light));
+        foreach (string sp in new[] { "SPHome0", "SPFuel", "SPLastPosition", "SPLastPositionTrailer", "SPPlataformaTrailer",
+                 "SPLogistica1Trailer0", "SPLogistica2Trailer0", "SPLogistica3Trailer0" })
+            Make(sp);
+        Spot("SPHome0", 0, 0, 0);
+        Spot("SPPlataformaTrailer", 0, 0, -12);
+        Spot("SPFuel", 200, 0, 0);
+        Spot("SPLogistica1Trailer0", 1000, 0, 0);
+        Spot("SPLogistica2Trailer0", 2000, 0, 0);
+        Spot("SPLogistica3Trailer0", 3000, 0, 0);
+
+        // The world's triggers, each at a place of its own.
+        GameObject station = Make("FuelStation", typeof(MeshRenderer));
+        Trigger(station.transform, "NaftaTrigger", new Vector3(10, 4, 10), typeof(NaftaTrigger));
+        station.transform.position = new Vector3(200, 0, 0);
+
+        // The repair area: its floor marking holds the trigger.
+        GameObject repair = Make("RepairArea", typeof(MeshRenderer));
+        Trigger(repair.transform, "RepairTrigger", new Vector3(10, 4, 10), typeof(RepairTrigger));
+        repair.transform.position = new Vector3(300, 0, 0);
+
+        // Houses for sale: the trigger under the house it removes once bought.
+        for (int i = 1; i <= 2; i++)
+        {
+            GameObject house = Make("House" + i);
+            var home = Trigger(house.transform, "HomeTrigger" + i, new Vector3(10, 4, 10), typeof(HomeTrigger)).GetComponent<HomeTrigger>();
+            home.pprefName = "house" + i; home.price = 20000 * i; home.capacity = 2 * i;
+            house.transform.position = new Vector3(-200 * i, 0, 0);
+        }
+
+        // Hazards: a wall, a car of the traffic, the river, the map's top limit and a speed check.
+        Make("Wall", typeof(BoxCollider)).transform.position = new Vector3(-50, 0, -50);
+        Make("TrafficCar", typeof(BoxCollider), typeof(DamageAISecure)).transform.position = new Vector3(-100, 0, -50);
+        Trigger(null, "WaterTrigger", new Vector3(50, 4, 10), typeof(WaterTrigger)).transform.position = new Vector3(0, 0, -1000);
+        Trigger(null, "TopLimitTrigger", new Vector3(50, 4, 10), typeof(TopLimitTrigger)).transform.position = new Vector3(0, 0, -2000);
+        Trigger(null, "SpeedCheckTrigger", new Vector3(10, 4, 2), typeof(SpeedCheckTrigger)).GetComponent<SpeedCheckTrigger>().maxSpeed = 80;
+        SceneKit.Get<SpeedCheckTrigger>("SpeedCheckTrigger").transform.position = new Vector3(0, 0, -3000);
+        level.speedTicketsOn = true;
+
+        // A street lamp that lights at night while the truck is near.
+        GameObject lamp = Trigger(null, "StreetLamp", new Vector3(20, 4, 20), typeof(MapLightsTrigger), typeof(LightsControlMap));
+        lamp.GetComponent<LightsControlMap>().mapLightsTrigger = lamp.GetComponent<MapLightsTrigger>();
+        GameObject bulb = Make(lamp.transform, "LampLight", typeof(Light), typeof(MeshRenderer));
+        bulb.GetComponent<Light>().enabled = false;
+        bulb.GetComponent<MeshRenderer>().enabled = false;
+        lamp.transform.position = new Vector3(-300, 0, 300);
+
+        // The automatic toll: its barrier, its lights; and the manual booth with its way out.
+        GameObject toll = Trigger(null, "AutoTollTrigger", new Vector3(10, 4, 4), typeof(AutoTollTrigger));
+        Barrier(toll.transform);
+        var auto = toll.GetComponent<AutoTollTrigger>();
+        auto.greenLight = Make(toll.transform, "GreenLight");
+        auto.redLight = Make(toll.transform, "RedLight");
+        auto.yellowLight = Make(toll.transform, "YellowLight");
+        toll.transform.position = new Vector3(400, 0, 0);
+        GameObject booth = Trigger(null, "PeajeTrigger", new Vector3(10, 4, 4), typeof(PeajeTrigger));
+        var peaje = booth.GetComponent<PeajeTrigger>();
+        peaje.barreraControl = Barrier(booth.transform);
+        peaje.semaforoRed = Make(booth.transform, "SemaforoRed", typeof(MeshRenderer));
+        peaje.semaforoGreen = Make(booth.transform, "SemaforoGreen", typeof(MeshRenderer));
+        GameObject way = Trigger(booth.transform, "TriggerOutPeaje", new Vector3(10, 4, 4), typeof(TriggerOutPeaje));
+        way.GetComponent<TriggerOutPeaje>().barreraControl = peaje.barreraControl;
+        peaje.triggerOut = way.GetComponent<BoxCollider>();
+        peaje.triggerOut.enabled = false;
+        way.transform.localPosition = new Vector3(0, 0, 20);
+        booth.transform.position = new Vector3(600, 0, 0);
+        var lights = Make("SemaforoController", typeof(SemaforoController)).GetComponent<SemaforoController>();
+        lights.semaforo1 = Lamps(lights, 1); lights.semaforo2 = Lamps(lights, 2); lights.semaforo3 = Lamps(lights, 3);
+        lights.timeYellow = 2; lights.timeRedGreen = 10;
+
+        // The HUD: the buttons under the names the code finds them by.
+        Button("LlaveArranque", typeof(LlaveArranque)).GetComponent<LlaveArranque>().delay = 1;
+        Make("BotonArranqueGrande", typeof(BoxCollider), typeof(TweenAlpha));
+        Button("acelerador", typeof(BotonAcelerador));
+        Button("freno", typeof(BotonFreno));
+        Button("shiftGear", typeof(BotonPalancaCambio));
+        Button("HandBrakeButton", typeof(HandBrakeButton));
+        Button("BrakeEngineButton", typeof(BrakeEngineButton)).GetComponent<BrakeEngineButton>().brakeEnginePower = 3;
+        Button("ButtonTruckAxleLift", typeof(ButtonTruckAxleLift));
+        Button("TrailerAxleLiftButton", typeof(ButtonLiftAxle));
+        foreach (string side in new[] { "Left", "Right" })
+            Button("Arrow" + side, typeof(ArrowPress)).GetComponent<ArrowPress>().direccion = side.ToLower();
+        Make("Volante GUI", typeof(SteeringWheel), typeof(RotableGui));
+        Make("FondoNegro", typeof(UIPanel), typeof(FadePanel));
+        Make("SensivitySlider", typeof(UISlider));
+        Button("ButtonSteerControl", typeof(ButtonSteerControl));
+        Button("BotonPause", typeof(BotonPause));
+        Button("BotonResume", typeof(BotonResume));
+        Button("BotonHorn", typeof(BotonHorn));
+        Button("ButtonLowLights", typeof(BotonLowLights));
+        Button("ButtonLongLightBeam", typeof(LongLightButton));
+        Button("BalizaButton", typeof(BalizaButton), typeof(TweenAlpha));
+        foreach (string side in new[] { "Left", "Right" })
+            Button("Giro" + side + "Button", typeof(GiroButton), typeof(TweenAlpha)).GetComponent<GiroButton>().side = side.ToLower();
+        Button("CamButton", typeof(BotonCam), typeof(TweenPosition), typeof(TweenAlpha), typeof(UIAnchor));
+        Button("ButtonMirrors", typeof(ButtonMirrors), typeof(TweenAlpha));
+        Button("ButtonCenterCam", typeof(ButtonCenterCam));
+        foreach (string zoom in new[] { "In", "Out" })
+            Button("CamZoom" + zoom, typeof(CamZoom), typeof(TweenAlpha)).GetComponent<CamZoom>().zoomIn = zoom == "In";
+        foreach (string cam in new[] { "camChase1", "camChase2" })
+        {
+            var follow = Make(cam, typeof(Camera), typeof(CamSmoothFollow), typeof(AdaptativeCamSmoothFollow)).GetComponent<AdaptativeCamSmoothFollow>();
+            follow.targetNoTrailer = follow.targetWithTrailer = "Player";
+            follow.distanceNoTrailer = 10; follow.distanceWithTrailer = 18;
+        }
+        Make("camCockpit1", typeof(Camera), typeof(AcelerometerCam));
+        foreach (string cam in new[] { "CamWheel", "CamaraEspejo", "CamaraEspejo2", "EngancheCam", "CamaraBack" })
+            Make(cam, typeof(Camera));
+        Make("CamWaterSplash", typeof(Camera), typeof(CamSmoothFollow));
+        Make("VelocityLabel", typeof(UILabel), typeof(VelocityLabel));
+        Make("LabelGear", typeof(UILabel), typeof(UISprite));
+        Button("EngancheButton", typeof(BotonEnganche));
+        Button("ButtonToolBar", typeof(ToolbarControl));
+        Make("MapSystem", typeof(pg)).GetComponent<pg>().textures = Enumerable.Range(0, 7).Select(i => new Texture()).ToArray();
+        Make("Map", typeof(MeshRenderer));
+        Make("Main Camera", typeof(Camera)).tag = "MainCamera";
+
+        // Translated labels: every language gets the same texts here (no translations are written).
+        Texts("LabelGenericText", Enumerable.Range(0, 80).Select(i => "text " + i).ToArray());
+        foreach (string name in new[] { "LabelOutOfTimePenalty", "LabelInJobHealthPenalty", "LabelInJobFuelPenalty", "LabelLoadCargo",
+                 "LabelToll", "LabelFuelEarned", "LabelTimeEarned", "LabelCapacityBuyHome" })
+            Texts(name, name.Replace("Label", ""), "", "", "", "");
+        Texts("LabelNewLicense", "License B", "License C", "License D");
+        Button("BotonCancelJob", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "time";
+        Button("BotonCancelJobFuel", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "fuel";
+        Button("BotonCancelJobHealth", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "health";
+        Button("BotonPedirGrua", typeof(BotonPedirGrua));
+        Button("BotonGruaStuck", typeof(BotonGruaStuck));
+        Button("ButtonClosePanelStuck", typeof(ButtonClosePanelStuck));
+        Button("ButtonBuyHome", typeof(ButtonBuyHome));
+        Button("BotonRestart", typeof(BotonRestart));
+        Button("botonQuit", typeof(botonQuit));
+        Button("MapButton", typeof(MapButton));
+        Make("CameraMapBig", typeof(Camera));
+        Make("CameraMap", typeof(Camera));
+        Button("ColliderBigMap", typeof(ButtonBigMap));
+        Button("CamMapTrigger", typeof(CamMapTrigger));
+        for (int i = 1; i <= 2; i++)
+        {
+            var bar = Button("ButtonBottomToolBar" + i, typeof(ControlBottomBar), typeof(TweenAlpha)).GetComponent<ControlBottomBar>();
+            bar.controlNbr = i;
+            bar.timerAutoHide = 3;
+        }
+        Button("BotonLockBottomBar", typeof(BotonLockBottomBar)).GetComponent<BotonLockBottomBar>().controlBottomBar = SceneKit.Get<ControlBottomBar>("ButtonBottomToolBar1");
+        var settings = Button("BotonCloseAndOpenPanel", typeof(BotonCloseAndOpenPanel)).GetComponent<BotonCloseAndOpenPanel>();
+        settings.closePanels = new[] { "PanelHud" };
+        settings.openPanels = new[] { "PanelPause" };
+        Button("TollButton", typeof(TollButton));
+        Button("BotonCargaNafta", typeof(BotonCargaNafta));
+        Button("BotonBuyExtraTime", typeof(BotonBuyExtraTime));
+        Button("ButtonCloseResults", typeof(ButonCloseResults), typeof(TweenScale));
+        // Sounds that switch clips.
+        foreach (string name in new[] { "EngineIdle", "EngineMid", "EngineHi", "EngineSlowDown", "Turbo", "StartEngine", "StopMotor", "ChifleGearbox" })
+            Make(name, typeof(AudioSource), typeof(SwitchSoundEngine)).GetComponent<SwitchSoundEngine>().myAudioClip = Clips(4);
+        Make("CrashSound", typeof(AudioSource), typeof(SwitchCrashSound)).GetComponent<SwitchCrashSound>().myAudioClip = Clips(2);
+        var chat = Make("NetworkChat", typeof(NetworkChat)).GetComponent<NetworkChat>();
+        chat.chatLabel = Enumerable.Range(0, 6).Select(i => Make(chat.transform, "ChatLabel" + i, typeof(UILabel)).GetComponent<UILabel>()).ToArray();
+    }
+
+    /// <summary>A HUD button: its scripts, with the collider and sprite NGUI gives it.</summary>
+    static GameObject Button(string name, params Type[] scripts)
+    {
+        GameObject go = Make(name, typeof(BoxCollider), typeof(UISprite));
+        foreach (Type t in scripts) go.AddComponent(t);
+        return go;
+    }
+
+    static void Texts(string name, params string[] texts)
+    {
+        var t = Make(name, typeof(UILabel), typeof(LabelTraductorInGame)).GetComponent<LabelTraductorInGame>();
+        t.label = t.GetComponent<UILabel>();
+        t.spanish = t.english = t.portugues = t.german = t.turkish = t.french = t.italian = t.polish = texts;
+    }
+
+    static AudioClip[] Clips(int n) { return Enumerable.Range(0, n).Select(i => new AudioClip()).ToArray(); }
+
+    /// <summary>A trigger box of that size with its script, under a parent or at the top of the scene; NoCollidable keeps it from counting as a crash.</summary>
+    static GameObject Trigger(Transform parent, string name, Vector3 size, params Type[] scripts)
+    {
+        GameObject go = parent == null ? Make(name, scripts) : Make(parent, name, scripts);
+        var box = go.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        go.AddComponent<NoCollidable>();
+        box.size = size;
+        return go;
+    }
+
+    static BarreraControl Barrier(Transform parent)
+    {
+        var barrier = Make(parent, "Barrera", typeof(BarreraControl)).GetComponent<BarreraControl>();
+        barrier.barrera = barrier.transform;
+        barrier.velocidad = 5;
+        return barrier;
+    }
+
+    static MeshRenderer[] Lamps(SemaforoController control, int n)
+    {
+        return new[] { "Green", "Yellow", "Red" }.Select(c => Make(control.transform, "Semaforo" + n + c, typeof(MeshRenderer)).GetComponent<MeshRenderer>()).ToArray();
+    }
+
+    static void Spot(string name, float x, float y, float z) { GameObject.FindActive(name).transform.position = new Vector3(x, y, z); }
+
+    /// <summary>The prefabs LoadCars loads: "Truck{n}" (the tractor) and "Acoplado{t}" (the trailers).</summary>
+    static void RegisterVehicles()
+    {
+        for (int n = 0; n < 10; n++)
+            Resources.Register("Truck" + n, EngineLoop.MakePrefab("Truck" + n, Truck));
+        foreach (string particle in new[] { "SplashParticle", "OndasWater" })
+            Resources.Register(particle, EngineLoop.MakePrefab(particle, go => go.AddComponent<ParticleEmitter>()));
+        for (int t = 0; t < 9; t++)
+            Resources.Register("Acoplado" + t, EngineLoop.MakePrefab("Acoplado" + t, Trailer));
+    }
+
+    static void Truck(GameObject go)
+    {
+        foreach (Type t in new[] { typeof(Rigidbody), typeof(BoxCollider), typeof(CarControl), typeof(CarSound), typeof(mx), typeof(DashboardManager),
+                 typeof(TruckSetup), typeof(LightsControl), typeof(NeumaticAxle), typeof(ConfigurableJoint), typeof(ConstantForce), typeof(tableromanager), typeof(smokeController) })
+            go.AddComponent(t);
+        var setup = go.GetComponent<TruckSetup>();
+        setup.gearsQtyLow = 12; setup.gearsQtyHi = 6;
+        setup.transmissionRatioLow = 14; setup.transmissionRatioHi = 8;
+        setup.transmissionMaxRPMLo = 4000; setup.transmissionMaxRPMHi = 6000;
+        setup.airDragEnganchado = 0.2f; setup.airDragVacio = 0.1f;
+        setup.consumoVacio = 0.1f; setup.fuelTanks = 600; setup.axles = 3;
+        setup.rpmCurveHi = new[] { 0, 100, 200, 300, 400 };
+        setup.rpmCurveLo = new[] { 0, 50, 100, 150, 200 };
+        setup.speedLimiter = 100; setup.weightFactor = 2; setup.penteMinimumGearUp = 2;
+        var board = go.GetComponent<tableromanager>();
+        board.shiftLightUp = Make(go.transform, "ShiftLightUp", typeof(MeshRenderer));
+        board.shiftLightDown = Make(go.transform, "ShiftLightDown", typeof(MeshRenderer));
+        board.lightRed = Make(go.transform, "LightRed", typeof(Light)).GetComponent<Light>();
+        board.lightYellow = Make(go.transform, "LightYellow", typeof(Light)).GetComponent<Light>();
+        var smoke = go.GetComponent<smokeController>();
+        smoke.smoke = Make(go.transform, "Smoke", typeof(ParticleEmitter));
+        smoke.fireIn = Make(go.transform, "FireIn", typeof(ParticleEmitter));
+        smoke.fireOut = Make(go.transform, "FireOut", typeof(ParticleEmitter));
+        smoke.fireLight = Make(go.transform, "FireLight", typeof(Light)).GetComponent<Light>();
+        GameObject com = Make(go.transform, "CoM");
+        go.GetComponent<CarControl>().centerOfMass = com.transform;
+        Make(go.transform, "SecureNafta", typeof(SecureNafta), typeof(BoxCollider));
+        ParkingChecks(go, 1, -1);
+        Trigger(go.transform, "EngancheTrigger", Vector3.one, typeof(DetectJoint)).transform.localPosition = new Vector3(0, 0, -2);
+        var assist = Make(go.transform, "BrakeAssistSystem", typeof(BrakeAssist)).GetComponent<BrakeAssist>();
+        assist.myTransform = new Transform[3];
+        for (int i = 0; i < 3; i++) Make(go.transform, "Ray" + i).transform.localPosition = new Vector3(i - 1, 1, 4);
+        var dash = go.GetComponent<DashboardManager>();
+        dash.luzBaja = Make(go.transform, "LuzBaja", typeof(Light)).GetComponent<Light>();
+        dash.luzAlta = Make(go.transform, "LuzAlta", typeof(Light)).GetComponent<Light>();
+        dash.littleLights = Make(go.transform, "LittleLightsHalo", typeof(MeshRenderer));
+        dash.cabinLights = Make(go.transform, "CabinLightsHalo", typeof(MeshRenderer));
+        dash.frontLightsHalo = Make(go.transform, "FrontLightsHalo", typeof(MeshRenderer));
+        dash.longLightsHalo = Make(go.transform, "LongLightsHalo", typeof(MeshRenderer));
+        dash.c_haloLittleLights = new Color32[2]; dash.c_haloCabinLights = new Color32[2];
+        dash.c_haloFrontLights = new Color32[2]; dash.c_haloLongLights = new Color32[2];
+        dash.delayStartEngine = 1; dash.velocidadDescensoRPM = 1000;
+        var lights = go.GetComponent<LightsControl>();
+        lights.frontLightSet = Make(go.transform, "FrontLightSet");
+        lights.reglamentaryLightSet = Make(go.transform, "ReglamentaryLightSet");
+        lights.longLightSet = Make(go.transform, "LongLightSet");
+        lights.stopLightSet = Make(go.transform, "StopLightSet");
+        lights.reverseLightSet = Make(go.transform, "ReverseLightSet");
+        lights.littleLightSet = Make(go.transform, "LittleLightSet");
+        lights.cabinLights = Make(go.transform, "CabinLightsSet");
+        lights.balizaLights = Make(go.transform, "BalizaLights");
+        lights.giroRightLights = Make(go.transform, "GiroRightLights");
+        lights.giroLeftLights = Make(go.transform, "GiroLeftLights");
+        Make(go.transform, "WheelFL", typeof(WheelCollider));
+        Make(go.transform, "WheelFR", typeof(WheelCollider));
+        var axle = go.GetComponent<NeumaticAxle>();
+        axle.wheels = new[] { "WheelRL", "WheelRR", "WheelRRL", "WheelRRR" }
+            .Select(w => Make(go.transform, w, typeof(WheelCollider), typeof(CarWheel)).GetComponent<WheelCollider>()).ToArray();
+        axle.speedBalancin = 0.5f; axle.topLimitPosition = 0.3f;
+        var control = go.GetComponent<CarControl>();
+        control.WheelRRL = axle.wheels[2].GetComponent<CarWheel>();
+        control.WheelRRR = axle.wheels[3].GetComponent<CarWheel>();
+        Shadow(go, "ProjectorTriggerPlayer");
+        Make(go.transform, "CheckSecureProjectors", typeof(CheckSecureProjectors), typeof(BoxCollider));
+        // The bumper: what it touches in front of the cab is a crash.
+        Trigger(go.transform, "ApplyDamage", new Vector3(3, 3, 2), typeof(ApplyDamage)).transform.localPosition = new Vector3(0, 0, 3);
+        Trigger(go.transform, "CollisionDetectAI", new Vector3(3, 3, 2), typeof(CollisionDetectAI)).transform.localPosition = new Vector3(0, 0, 3);
+    }
+
+    static void ParkingChecks(GameObject vehicle, params float[] zs)
+    {
+        foreach (float z in zs)
+        {
+            var check = Make(vehicle.transform, "checkSecureParking", typeof(checkSecureParking), typeof(BoxCollider));
+            check.transform.localPosition = new Vector3(0, 0, z);
+            check.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
+        }
+    }
+
+    static void Shadow(GameObject vehicle, string name)
+    {
+        var trigger = Make(vehicle.transform, name, typeof(ProjectorTrigger)).GetComponent<ProjectorTrigger>();
+        trigger.projector = Make(trigger.transform, "Shadow", typeof(Projector)).GetComponent<Projector>();
+    }
+
+    static void Trailer(GameObject go)
+    {
+        foreach (Type t in new[] { typeof(Rigidbody), typeof(ConfigurableJoint), typeof(TrailerControl), typeof(TrailerLightsControl) })
+            go.AddComponent(t);
+        // The kingpin 4 m ahead of the trailer's origin: the truck hitches standing 6 m ahead of it.
+        Make(go.transform, "EngancheCollider", typeof(BoxCollider)).transform.localPosition = new Vector3(0, 0, 4);
+        ParkingChecks(go, 3, -1, -5);
+        var trailer = go.GetComponent<TrailerControl>();
+        trailer.axles = 3; trailer.weightFactor = 2;
+        trailer.wheels = new[] { "TrailerWheel1", "TrailerWheel2" }.Select(w => Make(go.transform, w, typeof(WheelCollider)).GetComponent<WheelCollider>()).ToArray();
+        trailer.legs = Make(go.transform, "Pie");
+        trailer.limSupLegs = 0.3f;
+        var lights = go.GetComponent<TrailerLightsControl>();
+        lights.reglamentary = Make(go.transform, "TrailerReglamentary");
+        lights.stop = Make(go.transform, "TrailerStop");
+        lights.reverse = Make(go.transform, "TrailerReverse");
+        lights.baliza = Make(go.transform, "TrailerBaliza");
+        lights.giroRight = Make(go.transform, "TrailerGiroRight");
+        lights.giroLeft = Make(go.transform, "TrailerGiroLeft");
+        Shadow(go, "ProjectorTriggerTrailer");
+        GameObject com = Make(go.transform, "TrailerCOM", typeof(CenterOfMass));
+        com.GetComponent<CenterOfMass>().@object = go;
     }
 }
