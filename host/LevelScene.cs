@@ -102,34 +102,34 @@ public static partial class Scenes
         lights.timeYellow = 2; lights.timeRedGreen = 10;
 
         // The HUD: the buttons under the names the code finds them by.
-        Button("LlaveArranque", typeof(LlaveArranque)).GetComponent<LlaveArranque>().delay = 1;
+        HudButton("LlaveArranque", typeof(LlaveArranque)).GetComponent<LlaveArranque>().delay = 1;
         Make("BotonArranqueGrande", typeof(BoxCollider), typeof(TweenAlpha));
-        Button("acelerador", typeof(BotonAcelerador));
-        Button("freno", typeof(BotonFreno));
-        Button("shiftGear", typeof(BotonPalancaCambio));
-        Button("HandBrakeButton", typeof(HandBrakeButton));
-        Button("BrakeEngineButton", typeof(BrakeEngineButton)).GetComponent<BrakeEngineButton>().brakeEnginePower = 3;
-        Button("ButtonTruckAxleLift", typeof(ButtonTruckAxleLift));
-        Button("TrailerAxleLiftButton", typeof(ButtonLiftAxle));
+        HudButton("acelerador", typeof(BotonAcelerador));
+        HudButton("freno", typeof(BotonFreno));
+        HudButton("shiftGear", typeof(BotonPalancaCambio));
+        HudButton("HandBrakeButton", typeof(HandBrakeButton));
+        HudButton("BrakeEngineButton", typeof(BrakeEngineButton)).GetComponent<BrakeEngineButton>().brakeEnginePower = 3;
+        HudButton("ButtonTruckAxleLift", typeof(ButtonTruckAxleLift));
+        HudButton("TrailerAxleLiftButton", typeof(ButtonLiftAxle));
         foreach (string side in new[] { "Left", "Right" })
-            Button("Arrow" + side, typeof(ArrowPress)).GetComponent<ArrowPress>().direccion = side.ToLower();
+            HudButton("Arrow" + side, typeof(ArrowPress)).GetComponent<ArrowPress>().direccion = side.ToLower();
         Make("Volante GUI", typeof(SteeringWheel), typeof(RotableGui));
         Make("FondoNegro", typeof(UIPanel), typeof(FadePanel));
         Make("SensivitySlider", typeof(UISlider));
-        Button("ButtonSteerControl", typeof(ButtonSteerControl));
-        Button("BotonPause", typeof(BotonPause));
-        Button("BotonResume", typeof(BotonResume));
-        Button("BotonHorn", typeof(BotonHorn));
-        Button("ButtonLowLights", typeof(BotonLowLights));
-        Button("ButtonLongLightBeam", typeof(LongLightButton));
-        Button("BalizaButton", typeof(BalizaButton), typeof(TweenAlpha));
+        HudButton("ButtonSteerControl", typeof(ButtonSteerControl));
+        HudButton("BotonPause", typeof(BotonPause));
+        HudButton("BotonResume", typeof(BotonResume));
+        HudButton("BotonHorn", typeof(BotonHorn));
+        HudButton("ButtonLowLights", typeof(BotonLowLights));
+        HudButton("ButtonLongLightBeam", typeof(LongLightButton));
+        HudButton("BalizaButton", typeof(BalizaButton), typeof(TweenAlpha));
         foreach (string side in new[] { "Left", "Right" })
-            Button("Giro" + side + "Button", typeof(GiroButton), typeof(TweenAlpha)).GetComponent<GiroButton>().side = side.ToLower();
-        Button("CamButton", typeof(BotonCam), typeof(TweenPosition), typeof(TweenAlpha), typeof(UIAnchor));
-        Button("ButtonMirrors", typeof(ButtonMirrors), typeof(TweenAlpha));
-        Button("ButtonCenterCam", typeof(ButtonCenterCam));
+            HudButton("Giro" + side + "Button", typeof(GiroButton), typeof(TweenAlpha)).GetComponent<GiroButton>().side = side.ToLower();
+        HudButton("CamButton", typeof(BotonCam), typeof(TweenPosition), typeof(TweenAlpha), typeof(UIAnchor));
+        HudButton("ButtonMirrors", typeof(ButtonMirrors), typeof(TweenAlpha));
+        HudButton("ButtonCenterCam", typeof(ButtonCenterCam));
         foreach (string zoom in new[] { "In", "Out" })
-            Button("CamZoom" + zoom, typeof(CamZoom), typeof(TweenAlpha)).GetComponent<CamZoom>().zoomIn = zoom == "In";
+            HudButton("CamZoom" + zoom, typeof(CamZoom), typeof(TweenAlpha)).GetComponent<CamZoom>().zoomIn = zoom == "In";
         foreach (string cam in new[] { "camChase1", "camChase2" })
         {
             var follow = Make(cam, typeof(Camera), typeof(CamSmoothFollow), typeof(AdaptativeCamSmoothFollow)).GetComponent<AdaptativeCamSmoothFollow>();
@@ -142,8 +142,8 @@ public static partial class Scenes
         Make("CamWaterSplash", typeof(Camera), typeof(CamSmoothFollow));
         Make("VelocityLabel", typeof(UILabel), typeof(VelocityLabel));
         Make("LabelGear", typeof(UILabel), typeof(UISprite));
-        Button("EngancheButton", typeof(BotonEnganche));
-        Button("ButtonToolBar", typeof(ToolbarControl));
+        HudButton("EngancheButton", typeof(BotonEnganche));
+        HudButton("ButtonToolBar", typeof(ToolbarControl));
         Make("MapSystem", typeof(pg)).GetComponent<pg>().textures = Enumerable.Range(0, 7).Select(i => new Texture()).ToArray();
         Make("Map", typeof(MeshRenderer));
         Make("Main Camera", typeof(Camera)).tag = "MainCamera";
@@ -154,34 +154,34 @@ public static partial class Scenes
                  "LabelToll", "LabelFuelEarned", "LabelTimeEarned", "LabelCapacityBuyHome" })
             Texts(name, name.Replace("Label", ""), "", "", "", "");
         Texts("LabelNewLicense", "License B", "License C", "License D");
-        Button("BotonCancelJob", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "time";
-        Button("BotonCancelJobFuel", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "fuel";
-        Button("BotonCancelJobHealth", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "health";
-        Button("BotonPedirGrua", typeof(BotonPedirGrua));
-        Button("BotonGruaStuck", typeof(BotonGruaStuck));
-        Button("ButtonClosePanelStuck", typeof(ButtonClosePanelStuck));
-        Button("ButtonBuyHome", typeof(ButtonBuyHome));
-        Button("BotonRestart", typeof(BotonRestart));
-        Button("botonQuit", typeof(botonQuit));
-        Button("MapButton", typeof(MapButton));
+        HudButton("BotonCancelJob", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "time";
+        HudButton("BotonCancelJobFuel", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "fuel";
+        HudButton("BotonCancelJobHealth", typeof(BotonCancelJob)).GetComponent<BotonCancelJob>().cancel = "health";
+        HudButton("BotonPedirGrua", typeof(BotonPedirGrua));
+        HudButton("BotonGruaStuck", typeof(BotonGruaStuck));
+        HudButton("ButtonClosePanelStuck", typeof(ButtonClosePanelStuck));
+        HudButton("ButtonBuyHome", typeof(ButtonBuyHome));
+        HudButton("BotonRestart", typeof(BotonRestart));
+        HudButton("botonQuit", typeof(botonQuit));
+        HudButton("MapButton", typeof(MapButton));
         Make("CameraMapBig", typeof(Camera));
         Make("CameraMap", typeof(Camera));
-        Button("ColliderBigMap", typeof(ButtonBigMap));
-        Button("CamMapTrigger", typeof(CamMapTrigger));
+        HudButton("ColliderBigMap", typeof(ButtonBigMap));
+        HudButton("CamMapTrigger", typeof(CamMapTrigger));
         for (int i = 1; i <= 2; i++)
         {
-            var bar = Button("ButtonBottomToolBar" + i, typeof(ControlBottomBar), typeof(TweenAlpha)).GetComponent<ControlBottomBar>();
+            var bar = HudButton("ButtonBottomToolBar" + i, typeof(ControlBottomBar), typeof(TweenAlpha)).GetComponent<ControlBottomBar>();
             bar.controlNbr = i;
             bar.timerAutoHide = 3;
         }
-        Button("BotonLockBottomBar", typeof(BotonLockBottomBar)).GetComponent<BotonLockBottomBar>().controlBottomBar = SceneKit.Get<ControlBottomBar>("ButtonBottomToolBar1");
-        var settings = Button("BotonCloseAndOpenPanel", typeof(BotonCloseAndOpenPanel)).GetComponent<BotonCloseAndOpenPanel>();
+        HudButton("BotonLockBottomBar", typeof(BotonLockBottomBar)).GetComponent<BotonLockBottomBar>().controlBottomBar = SceneKit.Get<ControlBottomBar>("ButtonBottomToolBar1");
+        var settings = HudButton("BotonCloseAndOpenPanel", typeof(BotonCloseAndOpenPanel)).GetComponent<BotonCloseAndOpenPanel>();
         settings.closePanels = new[] { "PanelHud" };
         settings.openPanels = new[] { "PanelPause" };
-        Button("TollButton", typeof(TollButton));
-        Button("BotonCargaNafta", typeof(BotonCargaNafta));
-        Button("BotonBuyExtraTime", typeof(BotonBuyExtraTime));
-        Button("ButtonCloseResults", typeof(ButonCloseResults), typeof(TweenScale));
+        HudButton("TollButton", typeof(TollButton));
+        HudButton("BotonCargaNafta", typeof(BotonCargaNafta));
+        HudButton("BotonBuyExtraTime", typeof(BotonBuyExtraTime));
+        HudButton("ButtonCloseResults", typeof(ButonCloseResults), typeof(TweenScale));
         // Sounds that switch clips.
         foreach (string name in new[] { "EngineIdle", "EngineMid", "EngineHi", "EngineSlowDown", "Turbo", "StartEngine", "StopMotor", "ChifleGearbox" })
             Make(name, typeof(AudioSource), typeof(SwitchSoundEngine)).GetComponent<SwitchSoundEngine>().myAudioClip = Clips(4);
@@ -191,7 +191,7 @@ public static partial class Scenes
     }
 
     /// <summary>A HUD button: its scripts, with the collider and sprite NGUI gives it.</summary>
-    static GameObject Button(string name, params Type[] scripts)
+    static GameObject HudButton(string name, params Type[] scripts)
     {
         GameObject go = Make(name, typeof(BoxCollider), typeof(UISprite));
         foreach (Type t in scripts) go.AddComponent(t);

@@ -86,7 +86,7 @@ public class LevelJobTests
         game.Do("press BotonCargaNafta", "wait 15", "release BotonCargaNafta", "wait 1");
         Assert.InRange(Status.fuel, 600, 601);
         Assert.Equal(Status.fuel, PlayerPrefs.GetFloat("fuel1"));
-        Assert.Equal(51999, PlayerPrefs.GetInt("money"));
+        Assert.Equal(52000 - 2 * 530, PlayerPrefs.GetInt("money")); // 530 litres at the menu's price of 2
         game.Do("tap LlaveArranque", "wait 3");
         Assert.False(dash.isReserveFuel);
         Assert.False(panels.panelNaftaStatus);

@@ -211,7 +211,6 @@ public class MenuSettingsTests
         Assert.Equal(0, PlayerPrefs.GetInt("limitedFPS"));
         Assert.Equal("tilt", PlayerPrefs.GetString("Direccion"));
         Assert.Equal("tilt", PlayerPrefs.GetString("CamCockpitControl"));
-        Screen.SetResolution(1280, 720, true); // the device's own screen at the next start
         game = game.Restart();
         game.Do("wait 31");
         Assert.True(MenuRun.Get<UIToggle>("ToggleResoLow").value);

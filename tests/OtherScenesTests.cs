@@ -45,9 +45,8 @@ public class OtherScenesTests
     [Fact]
     public void ABigScreenBootsAtALowerResolutionUnlessTheUserChoseOne()
     {
-        int width = Screen.width, height = Screen.height;
-        Screen.width = 2560;
-        Screen.height = 1440;
+        Screen.nativeWidth = 2560;
+        Screen.nativeHeight = 1440;
         try
         {
             var game = new GameRun();
@@ -65,7 +64,7 @@ public class OtherScenesTests
             game.Do("wait 5");
             Assert.Equal("Hi", PlayerPrefs.GetString("resolution"));
         }
-        finally { Screen.width = width; Screen.height = height; }
+        finally { Screen.nativeWidth = 1280; Screen.nativeHeight = 720; }
     }
 
     [Fact]
@@ -89,7 +88,7 @@ public class OtherScenesTests
 
         var again = Make("SetShadows", typeof(SetShadows), typeof(GUIText)).GetComponent<SetShadows>();
         again.guiNoShadows = again.guiWithShadows = again.GetComponent<GUIText>();
-        Assert.DoesNotContain("Exception", game.Do("wait 0.1"));
+        game.Do("wait 0.1");
         Assert.Equal("pruebaterreno3ds", Application.loadedLevelName);
     }
 

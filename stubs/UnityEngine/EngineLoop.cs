@@ -51,6 +51,7 @@ namespace UnityEngine
             pendingLevel = null;
             fixedTime = 0;
             Time.Reset();
+            Screen.Reset();
             Application.persistentDataPath = dataPath;
             Application.loadedLevel = -1;
             Application.loadedLevelName = "";

@@ -19,6 +19,15 @@ namespace UnityEngine
         public static float dpi = 320f;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
         public static bool fullScreen = true;
+        /// <summary>The device's own size, which each start of the game begins with; the host or a test sets it.</summary>
+        public static int nativeWidth = 1280, nativeHeight = 720;
+
+        internal static void Reset()
+        {
+            width = nativeWidth;
+            height = nativeHeight;
+            sleepTimeout = SleepTimeout.SystemSetting;
+        }
 
         public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
 
