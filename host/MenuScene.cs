@@ -6,6 +6,7 @@ public static partial class Scenes
     /// <summary>The menu scene.</summary>
     static void Menu()
     {
+        MultiplayerMenu();
     }
 
     /// <summary>The repair scene.</summary>

@@ -9,7 +9,7 @@ public static class Program
         string data = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
         if (string.IsNullOrEmpty(data))
             data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "truckgame");
-        var session = new Session(data);
+        var session = new Session(data, Array.IndexOf(args, "--server") >= 0);
         string line;
         while (!session.Ended && (line = Console.ReadLine()) != null)
             session.Execute(line);

@@ -21,6 +21,7 @@ public static partial class Scenes
         GameObject camera = Make("Main Camera", typeof(CargaPlayerPref), typeof(ReseteadorLoco));
         camera.tag = "MainCamera";
         camera.GetComponent<CargaPlayerPref>().version = "1.0";
+        camera.GetComponent<CargaPlayerPref>().isServer = Server;
         var control = Make("SplashScreenControl", typeof(SplashScreenControl)).GetComponent<SplashScreenControl>();
         control.panelIXVARO = Make("PanelIXVARO", typeof(UIPanel)).GetComponent<UIPanel>();
         control.panelPulsar = Make("PanelPulsar", typeof(UIPanel), typeof(TweenScale)).GetComponent<UIPanel>();

@@ -11,8 +11,9 @@ public class Session
 {
     public bool Ended { get; private set; }
 
-    public Session(string dataPath)
+    public Session(string dataPath, bool server = false)
     {
+        Scenes.Server = server;
         EngineLoop.Reset(dataPath);
         Application.quitRequested = false;
         Scenes.Register();
@@ -35,6 +36,7 @@ public class Session
                 if (Touch(rest, true, true, true) && Touch(rest, true, true, true)) Send(rest, "OnDoubleClick", null);
                 break;
             case "move": Move(words); break;
+            case "type": Type(words.Length > 1 ? words[1] : "", string.Join(" ", words.Skip(2))); break;
             case "show": Show(); break;
             case "prefs": Prefs(rest); break;
             case "quit": Ended = true; break;
@@ -93,6 +95,13 @@ public class Session
             go.transform.position = other.transform.position;
         }
         EngineLoop.Frame();
+    }
+
+    /// <summary>Typing into a field: the UIInput's value becomes the text.</summary>
+    static void Type(string name, string text)
+    {
+        GameObject go = Target(name);
+        if (go != null) go.GetComponent<UIInput>().value = text;
     }
 
     static void Show()

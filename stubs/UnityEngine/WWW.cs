@@ -1,6 +1,7 @@
-// Stand-in for UnityEngine.WWW: fetches a URL for real (game time waits for it) (http/https through one shared HttpClient, which honours the http_proxy setting; file:// from disk); a coroutine yielding it waits until done.
+// Stand-in for UnityEngine.WWW: fetches a URL for real (game time waits for it) (http/https through a shared HttpClient that honours the http_proxy / https_proxy setting as it is at the request; file:// from disk); a coroutine yielding it waits until done.
 using System;
 using System.IO;
+using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -8,7 +9,8 @@ namespace UnityEngine
 {
     public sealed class WWW : IYieldUntilDone
     {
-        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        static HttpClient client;
+        static string clientProxy;
         readonly Task fetch;
         byte[] data = new byte[0];
         string failure;
@@ -38,7 +40,7 @@ namespace UnityEngine
                     data = await File.ReadAllBytesAsync(uri.LocalPath);
                     return;
                 }
-                using (HttpResponseMessage response = await client.GetAsync(uri))
+                using (HttpResponseMessage response = await Client(uri.Scheme).GetAsync(uri))
                 {
                     data = await response.Content.ReadAsByteArrayAsync();
                     if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
@@ -47,6 +49,22 @@ namespace UnityEngine
             catch (Exception e)
             {
                 failure = e.Message;
+            }
+        }
+
+        /// <summary>.NET reads the proxy settings once a process; the setting is read here at each request instead.</summary>
+        static HttpClient Client(string scheme)
+        {
+            string proxy = Environment.GetEnvironmentVariable(scheme + "_proxy") ?? "";
+            lock (typeof(WWW))
+            {
+                if (client == null || proxy != clientProxy)
+                {
+                    var handler = new HttpClientHandler { UseProxy = proxy != "", Proxy = proxy != "" ? new WebProxy(proxy) : null };
+                    client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) };
+                    clientProxy = proxy;
+                }
+                return client;
             }
         }
     }

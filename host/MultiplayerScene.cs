@@ -1,0 +1,160 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using static SceneKit;
+
+public static partial class Scenes
+{
+    /// <summary>The host's `--server` option: the boot scene's CargaPlayerPref.isServer (the dedicated multiplayer server).</summary>
+    public static bool Server;
+
+    /// <summary>The object of that name the scene's other builders made, or a new one with those scripts.</summary>
+    static GameObject MpOwn(string name, params Type[] scripts)
+    {
+        GameObject go = GameObject.FindActive(name) ?? Make(name);
+        foreach (Type t in scripts)
+            if (go.GetComponent(t) == null) go.AddComponent(t);
+        return go;
+    }
+
+    static UIInput MpInput(Transform parent, string name)
+    {
+        GameObject go = Make(parent, name, typeof(UIInput), typeof(BoxCollider));
+        Make(go.transform, "Label", typeof(UILabel));
+        return go.GetComponent<UIInput>();
+    }
+
+    static GameObject MpPanel(string name)
+    {
+        GameObject go = MpOwn(name, typeof(UIPanel), typeof(TweenAlpha));
+        go.tag = "Panel";
+        return go;
+    }
+
+    /// <summary>
+    /// The menu's multiplayer part: NetworkManager (kept across scenes), the server list (PanelMP, ten
+    /// MPGUIControl rows tagged "LabelArray"), the create panels for a player host and for the dedicated
+    /// server, the password panel, and the inputs their buttons read.
+    /// </summary>
+    static void MultiplayerMenu()
+    {
+        GameObject lm = GameObject.FindActive("LevelManager");
+        if (lm == null) lm = MenuCoreForMultiplayer();
+        MpOwn("LevelManager", typeof(MPGUIControl));
+        var nm = Make("NetworkManager", typeof(NetworkManager)).GetComponent<NetworkManager>();
+        nm.networkingLevel = "level1";
+        nm.disconnectedLevel = "Menu";
+        nm.gameName = "TruckGameMP";
+
+        Transform mp = MpPanel("PanelMP").transform;
+        Make(mp, "ButtonMp", typeof(ButtonMp), typeof(BoxCollider));
+        Make(mp, "ButtonRefreshServers", typeof(ButtonRefreshServers), typeof(BoxCollider));
+        Make(mp, "ButtonPageUp", typeof(ButtonPage), typeof(BoxCollider)).GetComponent<ButtonPage>().page = "up";
+        Make(mp, "ButtonPageDown", typeof(ButtonPage), typeof(BoxCollider)).GetComponent<ButtonPage>().page = "down";
+        Make(mp, "LabelPageNumber", typeof(UILabel));
+        Make(mp, "WifiSpriteMP", typeof(UISprite));
+        MpInput(mp, "InputNameMP");
+        for (int i = 0; i < 10; i++)
+        {
+            GameObject row = Make(mp, "ServerRow" + i);
+            row.tag = "LabelArray";
+            Make(row.transform, "GameName" + i, typeof(UILabel));
+            Make(row.transform, "Players" + i, typeof(UILabel));
+            Make(row.transform, "Checkmark" + i, typeof(UISprite));
+            Make(row.transform, "PassBack" + i, typeof(UISprite));
+            Make(row.transform, "ServerType" + i, typeof(UISprite));
+            Make(row.transform, "Join" + i, typeof(ButtonJoin), typeof(BoxCollider));
+        }
+        MpOpenButton(mp, "ButtonOpenMPCreate", "PanelMPCreate", "PanelMP");
+
+        Transform create = MpPanel("PanelMPCreate").transform;
+        MpInput(create, "InputGameName");
+        MpInput(create, "InputPassword");
+        Make(create, "ButtonCreateGame", typeof(ButtonCreateGame), typeof(BoxCollider));
+
+        Transform password = MpPanel("PanelMPPassword").transform;
+        MpInput(password, "InputPasswordMP");
+        Make(password, "ButtonEnterPass", typeof(ButtonEnterPass), typeof(BoxCollider));
+
+        Transform server = MpPanel("PanelMPServer").transform;
+        MpInput(server, "InputGameNameMPServer");
+        MpInput(server, "InputPasswordMPServer");
+        MpInput(server, "InputPortMPServer").value = "25002";
+        Make(server, "ButtonCreateGameMPServer", typeof(ButtonCreateGameMPServer), typeof(BoxCollider));
+    }
+
+    static void MpOpenButton(Transform parent, string name, string open, string close)
+    {
+        var b = Make(parent, name, typeof(BotonCloseAndOpenPanelsMenu), typeof(BoxCollider)).GetComponent<BotonCloseAndOpenPanelsMenu>();
+        b.openPanels = new[] { open };
+        b.closePanels = new[] { close };
+    }
+
+    /// <summary>
+    /// Only while the menu's own builder is not in this branch: the menu managers the multiplayer
+    /// buttons read (PanelsManager; MenuManager and TruckSelection idle, with the saved truck selected)
+    /// and the generic text label with the multiplayer texts. The menu builder's objects take their place.
+    /// </summary>
+    static GameObject MenuCoreForMultiplayer()
+    {
+        GameObject lm = Make("LevelManager", typeof(MenuManager), typeof(PanelsManager), typeof(TruckSelection));
+        lm.GetComponent<MenuManager>().enabled = false;
+        var trucks = lm.GetComponent<TruckSelection>();
+        trucks.enabled = false;
+        trucks.selectedTruck = PlayerPrefs.GetInt("truck");
+        trucks.truckDataMenu = Make("TruckDataMenu", typeof(TruckDataMenu)).GetComponent<TruckDataMenu>();
+        var text = Make("LabelGenericText", typeof(UILabel), typeof(LabelTraductorMenu)).GetComponent<LabelTraductorMenu>();
+        string[] texts = Enumerable.Range(0, 60).Select(i => "text " + i).ToArray();
+        texts[47] = "Connecting...";
+        texts[48] = "No connection";
+        texts[49] = "Wrong password";
+        texts[50] = "Select a truck first";
+        texts[51] = "The game is full";
+        text.spanish = text.english = text.portugues = text.german = text.turkish = text.french = text.italian = text.polish = texts;
+        MpPanel("PanelGenericText");
+        return lm;
+    }
+
+    /// <summary>
+    /// The level's multiplayer part: the chat, the dedicated server's spectator cameras and buttons,
+    /// NetworkGameManager (what stays only online or only offline) and the server's culling and shadow.
+    /// </summary>
+    static void MultiplayerLevel()
+    {
+        GameObject chatGo = MpOwn("NetworkChat", typeof(NetworkView), typeof(NetworkChat));
+        var chat = chatGo.GetComponent<NetworkChat>();
+        if (chat.chatLabel.Length < 6)
+            chat.chatLabel = Enumerable.Range(0, 6).Select(i => Make(chatGo.transform, "ChatLabel" + i, typeof(UILabel)).GetComponent<UILabel>()).ToArray();
+        chat.delayFadeOut = 3;
+        var portable = Make("ChatPortatil", typeof(NetworkView), typeof(NetworkChat)).GetComponent<NetworkChat>();
+        portable.chatLabel = chat.chatLabel;
+        portable.delayFadeOut = chat.delayFadeOut;
+        GameObject mpHud = Make("MPHud", typeof(DestroyIfMPServer));
+        Make(mpHud.transform, "ButtonChat", typeof(UIInput), typeof(BoxCollider));
+
+        GameObject serverHud = Make("MPServerHud", typeof(DestroyIfNoptMPServer));
+        Make(serverHud.transform, "ChatMPServer", typeof(UIInput));
+        Make(serverHud.transform, "ButtonChatMPServer", typeof(ButtonChatMPServer), typeof(BoxCollider));
+        Make(serverHud.transform, "ButtonKickPlayer", typeof(ButtonKickPlayer), typeof(BoxCollider));
+        Make(serverHud.transform, "LabelNickName", typeof(UILabel));
+        Make(serverHud.transform, "ButtonMPSelectCam", typeof(ButtonMPSelectCam), typeof(BoxCollider)).GetComponent<ButtonMPSelectCam>().next = true;
+        Make(serverHud.transform, "ButtonMPSelectCamPrev", typeof(ButtonMPSelectCam), typeof(BoxCollider));
+        Make(serverHud.transform, "CamZoomMPServer", typeof(CamZoomMPServer), typeof(BoxCollider)).GetComponent<CamZoomMPServer>().zoomIn = true;
+        Make(serverHud.transform, "CamZoomMPServerOut", typeof(CamZoomMPServer), typeof(BoxCollider));
+        Make(serverHud.transform, "ButtonCamMPServer", typeof(ButtonCamMPServer), typeof(UISprite), typeof(BoxCollider)).GetComponent<ButtonCamMPServer>().cam = true;
+        Make(serverHud.transform, "ButtonSoundMPServer", typeof(ButtonCamMPServer), typeof(UISprite), typeof(BoxCollider)).GetComponent<ButtonCamMPServer>().mic = true;
+
+        GameObject cam = Make("camChaseMPServer1", typeof(Camera), typeof(CamSmoothFollow), typeof(AdaptativeCamSmoothFollow), typeof(MPServerLOD), typeof(DestroyIfNoptMPServer));
+        cam.GetComponent<Camera>().farClipPlane = 25000;
+        cam.GetComponent<CamSmoothFollow>().distance = 15;
+        Make(cam.transform, "Alistener", typeof(AudioListener));
+        var lod = cam.GetComponent<MPServerLOD>();
+        lod.distaciaCullingGral = 900; lod.distanciaCars = 400; lod.distanciaProps = 300; lod.distanciaLightHalo = 200; lod.distaciaIgnoreRayCast = 100;
+        Make("ServerMPCamManager", typeof(ServerMPCamManager), typeof(DestroyIfNoptMPServer));
+        Make("ShadowMPServer", typeof(Projector), typeof(TurnOnShadowMPServer)).GetComponent<Projector>().enabled = false;
+
+        var ngm = Make("NetworkGameManager", typeof(NetworkGameManager)).GetComponent<NetworkGameManager>();
+        ngm.goToDestroyNotMP = new[] { mpHud };
+        ngm.goToDestroy = new[] { MpOwn("BotonRestart") };
+    }
+}

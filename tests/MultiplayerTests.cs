@@ -1,0 +1,149 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Multiplayer from the menu's PanelMP to the networked level, on the stand-in network of one process.</summary>
+public class MultiplayerTests
+{
+    /// <summary>A player who owns truck 0 and has it selected, in the menu; `server` boots as the dedicated server.</summary>
+    static GameRun Menu(bool server = false)
+    {
+        var game = new GameRun();
+        game.Do("wait 30");
+        PlayerPrefs.SetInt("truck", 0);
+        PlayerPrefs.SetInt("truck0buyed", 1);
+        game = game.Restart();
+        if (server) game.Session = new Session(game.DataPath, true);
+        game.Do("wait 30");
+        Assert.Equal("Menu", Application.loadedLevelName);
+        return game;
+    }
+
+    /// <summary>The internet check's site: a server on 127.0.0.1, which http_proxy points at, answers 200 to any request.</summary>
+    sealed class Internet : IDisposable
+    {
+        readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+
+        public Internet()
+        {
+            listener.Start();
+            Task.Run(async () =>
+            {
+                while (true)
+                    using (TcpClient c = await listener.AcceptTcpClientAsync())
+                    {
+                        NetworkStream s = c.GetStream();
+                        await s.ReadAsync(new byte[4096]);
+                        await s.WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
+                    }
+            });
+            Environment.SetEnvironmentVariable("http_proxy", "http://" + listener.LocalEndpoint);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
+            listener.Stop();
+        }
+    }
+
+    static HostData Host(string name, int port, int players = 1, int limit = 6)
+    {
+        return new HostData { gameType = "TruckGameMP", gameName = name, ip = new[] { "10.0.0.5" }, port = port, connectedPlayers = players, playerLimit = limit };
+    }
+
+    [Fact]
+    public void TheServerListShowsTenGamesAPageAfterTheInternetCheck()
+    {
+        var game = Menu();
+        game.Do("tap ButtonMp", "wait 8");
+        Assert.Equal("No connection", Get<UILabel>("LabelGenericText").text);
+        Assert.True(Get<PanelsManager>("LevelManager").panelMenuStatus);
+        for (int i = 0; i < 11; i++) MasterServer.AddHost(Host("Game" + i, 25000 + i, i == 10 ? 3 : 1, i == 10 ? 8 : 6), i == 10 ? "pw" : "");
+        using (new Internet()) game.Do("tap ButtonMp", "wait 1");
+        Assert.True(Get<PanelsManager>("LevelManager").panelMPStatus);
+        Assert.Equal("Game0", Get<UILabel>("GameName0").text);
+        Assert.Equal("1 / 6", Get<UILabel>("Players0").text);
+        Assert.Equal("MPCellPhone", Get<UISprite>("ServerType0").spriteName);
+        Assert.Equal("1 / 2", Get<UILabel>("LabelPageNumber").text);
+        game.Do("tap ButtonPageUp");
+        Assert.Equal("2 / 2", Get<UILabel>("LabelPageNumber").text);
+        Assert.Equal("Game10", Get<UILabel>("GameName0").text);
+        Assert.Equal("3 / 8", Get<UILabel>("Players0").text);
+        Assert.Equal("MPPC", Get<UISprite>("ServerType0").spriteName);
+        Assert.True(Get<UISprite>("Checkmark0").enabled);
+        Assert.Null(GameObject.FindActive("Join1"));
+        MasterServer.AddHost(Host("Game11", 25011), "");
+        using (new Internet()) game.Do("tap ButtonRefreshServers", "wait 1");
+        Assert.Equal("1 / 2", Get<UILabel>("LabelPageNumber").text);
+        Assert.Equal(14, Get<NetworkManager>("NetworkManager").totalPlayersOnline);
+    }
+
+    /// <summary>Lists the games (with the site reachable) and opens the create panel.</summary>
+    static void HostAs(GameRun game, string nick, string name, string password)
+    {
+        using (new Internet())
+        {
+            game.Do("type InputNameMP " + nick, "tap ButtonMp", "wait 1", "tap ButtonOpenMPCreate", "type InputGameName " + name);
+            if (password != "") game.Do("type InputPassword " + password);
+            game.Do("tap ButtonCreateGame", "wait 3");
+        }
+    }
+
+    [Fact]
+    public void APlayerHostsAGameAndADedicatedServerHostsOneOnItsPort()
+    {
+        var game = Menu();
+        var manager = Get<NetworkManager>("NetworkManager");
+        HostAs(game, "Ana", "Ana's road", "secret");
+        Assert.True(Network.isServer);
+        Assert.Equal(5, Network.maxConnections);
+        Assert.Equal("Ana", PlayerPrefs.GetString("NickNameMP"));
+        Assert.Equal("level1", Application.loadedLevelName);
+        Assert.Same(manager, Get<NetworkManager>("NetworkManager"));
+        MasterServer.RequestHostList("TruckGameMP");
+        game.Do("wait 0.1");
+        HostData listed = Assert.Single(MasterServer.PollHostList());
+        Assert.Equal("Ana's road", listed.gameName);
+        Assert.True(listed.passwordProtected);
+        Assert.Equal("1 / 6", listed.connectedPlayers + " / " + listed.playerLimit);
+
+        game = Menu(server: true);
+        Assert.True(Get<PanelsManager>("LevelManager").panelMPServerStatus);
+        using (new Internet()) game.Do("type InputGameNameMPServer Night haul", "type InputPortMPServer 26000", "tap ButtonCreateGameMPServer", "wait 3");
+        Assert.True(Network.isServer);
+        Assert.Equal(7, Network.maxConnections);
+        Assert.Equal(26000, Network.player.port);
+        Assert.Equal("Admin", Get<NetworkManager>("NetworkManager").nickName);
+        Assert.Equal("level1", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void JoiningAskesForThePasswordAndAWrongOneShowsItsText()
+    {
+        var game = Menu();
+        MasterServer.AddHost(Host("Locked", 25001), "secret");
+        MasterServer.AddHost(Host("Full", 25002, 6, 6), "");
+        using (new Internet()) game.Do("type InputNameMP Bea", "tap ButtonMp", "wait 1");
+        game.Do("tap Join1", "wait 4");
+        Assert.Equal("The game is full", Get<UILabel>("LabelGenericText").text);
+        Assert.True(Get<PanelsManager>("LevelManager").panelMPStatus);
+        game.Do("tap Join0", "wait 0.1");
+        Assert.True(Get<PanelsManager>("LevelManager").panelMPPasswordStatus);
+        game.Do("type InputPasswordMP guess", "tap ButtonEnterPass", "wait 1");
+        Assert.Equal("Wrong password", Get<UILabel>("LabelGenericText").text);
+        Assert.Equal(NetworkPeerType.Disconnected, Network.peerType);
+        game.Do("wait 6");
+        Assert.True(Get<PanelsManager>("LevelManager").panelMPPasswordStatus);
+        game.Do("type InputPasswordMP secret", "tap ButtonEnterPass", "wait 1");
+        Assert.True(Network.isClient);
+        Assert.Equal("Bea", PlayerPrefs.GetString("NickNameMP"));
+        Assert.Contains("Connected to server", game.Log);
+    }
+
+    static T Get<T>(string name) where T : Component { return GameObject.FindActive(name).GetComponent<T>(); }
+}
