@@ -121,6 +121,10 @@ public static partial class Scenes
     /// </summary>
     static void MultiplayerLevel()
     {
+        // The level's own objects that the multiplayer code reads (the level builder's where it made them).
+        MpOwn("LevelManager", typeof(StatusManager), typeof(PanelsManagerInGame), typeof(SunManager));
+        MpOwn("botonQuit", typeof(botonQuit), typeof(BoxCollider));
+        MpOwn("SPHome0");
         GameObject chatGo = MpOwn("NetworkChat", typeof(NetworkView), typeof(NetworkChat));
         var chat = chatGo.GetComponent<NetworkChat>();
         if (chat.chatLabel.Length < 6)
@@ -152,6 +156,15 @@ public static partial class Scenes
         lod.distaciaCullingGral = 900; lod.distanciaCars = 400; lod.distanciaProps = 300; lod.distanciaLightHalo = 200; lod.distaciaIgnoreRayCast = 100;
         Make("ServerMPCamManager", typeof(ServerMPCamManager), typeof(DestroyIfNoptMPServer));
         Make("ShadowMPServer", typeof(Projector), typeof(TurnOnShadowMPServer)).GetComponent<Projector>().enabled = false;
+
+        // The crossing's lights, switched by the server and sent to the clients.
+        var traffic = Make("NetworkTrafficLights", typeof(NetworkView), typeof(NetworkTrafficLights)).GetComponent<NetworkTrafficLights>();
+        traffic.nview = traffic.GetComponent<NetworkView>();
+        traffic.lightDuration = 10;
+        traffic.yellowLightDuration = 2;
+        Func<string, GameObject[]> lights = n => new[] { Make(traffic.transform, n) };
+        traffic.redA = lights("RedA"); traffic.yellowA = lights("YellowA"); traffic.greenA = lights("GreenA");
+        traffic.redB = lights("RedB"); traffic.yellowB = lights("YellowB"); traffic.greenB = lights("GreenB");
 
         var ngm = Make("NetworkGameManager", typeof(NetworkGameManager)).GetComponent<NetworkGameManager>();
         ngm.goToDestroyNotMP = new[] { mpHud };

@@ -145,5 +145,64 @@ public class MultiplayerTests
         Assert.Contains("Connected to server", game.Log);
     }
 
+    [Fact]
+    public void TheHostLoadsTheNetworkedLevelWithItsTruckAndTheServerRunsTheTrafficLights()
+    {
+        var game = Menu();
+        HostAs(game, "Ana", "Road", "");
+        Assert.Equal("level1", Application.loadedLevelName);
+        Assert.Contains("OnNetworkLoadedLevel", game.Log);
+        Assert.True(Get<StatusManager>("LevelManager").isMp);
+        Assert.Null(GameObject.FindActive("BotonRestart"));
+        Assert.NotNull(GameObject.FindActive("MPHud/ButtonChat"));
+        Assert.Null(GameObject.FindActive("MPServerHud"));
+        game.Do("wait 1");
+        Assert.True(GameObject.FindActive("NetworkTrafficLights/GreenA") != null && GameObject.FindActive("NetworkTrafficLights/RedB") != null);
+        Assert.Null(GameObject.FindActive("NetworkTrafficLights/YellowA"));
+        if (Resources.Load("Truck0") == null) return; // the truck prefab comes with the level's builder
+        NetworkView truck = GameObject.FindActive("Player").GetComponentInChildren<NetworkView>();
+        Assert.True(truck.isMine);
+    }
+
+    [Fact]
+    public void TheDedicatedServerChatsWatchesThePlayersCamerasAndKicksNobodyWhenNoneIsWatched()
+    {
+        var game = Menu(server: true);
+        using (new Internet()) game.Do("type InputGameNameMPServer Night", "tap ButtonCreateGameMPServer", "wait 3");
+        game.Do("wait 2", "type ChatMPServer hello all", "tap ButtonChatMPServer");
+        Assert.Equal("Admin: hello all", Get<UILabel>("ChatLabel3").text);
+        Assert.Equal("", Get<UIInput>("ChatMPServer").value);
+        var cams = Get<ServerMPCamManager>("ServerMPCamManager");
+        Assert.Equal(-1, cams.counter);
+        Assert.Equal(GameObject.FindActive("SPHome0").transform, Get<CamSmoothFollow>("camChaseMPServer1").target);
+        game.Do("tap ButtonMPSelectCam", "tap ButtonKickPlayer", "wait 1");
+        Assert.Equal(-1, cams.counter);
+        Assert.DoesNotContain("was kicked", game.Log);
+        game.Do("tap ButtonCamMPServer", "tap ButtonSoundMPServer", "press CamZoomMPServer", "wait 1", "release CamZoomMPServer");
+        Assert.Equal(0.35f, Get<Camera>("camChaseMPServer1").farClipPlane);
+        Assert.Equal("CameraButtonOffMP", Get<UISprite>("ButtonCamMPServer").spriteName);
+        Assert.Equal(999999, GameObject.FindActive("Alistener").transform.localPosition.y);
+        Assert.Equal(10, Get<CamSmoothFollow>("camChaseMPServer1").distance, 0);
+        Assert.Equal(400, Get<Camera>("camChaseMPServer1").layerCullDistances[21]);
+        Assert.True(Get<Projector>("ShadowMPServer").enabled);
+    }
+
+    [Fact]
+    public void LeavingEndsTheGameAndReturnsToTheMenu()
+    {
+        var game = Menu();
+        HostAs(game, "Ana", "Road", "");
+        PlayerPrefs.SetInt("truck0loaded", 1);
+        game.Do("tap botonQuit", "wait 3");
+        Assert.Contains("Se perdio la conexion con el Server", game.Log);
+        Assert.Equal("Menu", Application.loadedLevelName);
+        Assert.Equal(NetworkPeerType.Disconnected, Network.peerType);
+        Assert.False(PlayerPrefs.HasKey("truck0loaded"));
+        Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(NetworkManager)));
+        MasterServer.RequestHostList("TruckGameMP");
+        game.Do("wait 0.1");
+        Assert.Empty(MasterServer.PollHostList());
+    }
+
     static T Get<T>(string name) where T : Component { return GameObject.FindActive(name).GetComponent<T>(); }
 }

@@ -75,7 +75,10 @@ namespace UnityEngine
                 foreach (Component c in go.components)
                     if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) found.Add(c);
             }
-            return found.ToArray();
+            // As Unity's, the array is of the type asked for, so a cast to GameObject[] (or a script's array) holds.
+            var all = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(all);
+            return all;
         }
 
         public static Object Instantiate(Object original)
