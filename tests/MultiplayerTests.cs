@@ -59,9 +59,12 @@ public class MultiplayerTests
     [Fact]
     public void TheServerListShowsTenGamesAPageAfterTheInternetCheck()
     {
-        var game = Menu();
+        var game = new GameRun();
+        game.Do("wait 30", "tap ButtonMp", "wait 1");
+        Assert.Equal(50, Text()); // "Select a truck first"
+        game = Menu();
         game.Do("tap ButtonMp", "wait 8");
-        Assert.Equal("No connection", Get<UILabel>("LabelGenericText").text);
+        Assert.Equal(48, Text()); // "No connection"
         Assert.True(Get<PanelsManager>("LevelManager").panelMenuStatus);
         for (int i = 0; i < 11; i++) MasterServer.AddHost(Host("Game" + i, 25000 + i, i == 10 ? 3 : 1, i == 10 ? 8 : 6), i == 10 ? "pw" : "");
         using (new Internet()) game.Do("tap ButtonMp", "wait 1");
@@ -123,19 +126,20 @@ public class MultiplayerTests
     }
 
     [Fact]
-    public void JoiningAskesForThePasswordAndAWrongOneShowsItsText()
+    public void JoiningAsksForThePasswordAndAWrongOneShowsItsText()
     {
         var game = Menu();
         MasterServer.AddHost(Host("Locked", 25001), "secret");
         MasterServer.AddHost(Host("Full", 25002, 6, 6), "");
         using (new Internet()) game.Do("type InputNameMP Bea", "tap ButtonMp", "wait 1");
         game.Do("tap Join1", "wait 4");
-        Assert.Equal("The game is full", Get<UILabel>("LabelGenericText").text);
+        Assert.Equal(51, Text()); // "The game is full"
         Assert.True(Get<PanelsManager>("LevelManager").panelMPStatus);
         game.Do("tap Join0", "wait 0.1");
         Assert.True(Get<PanelsManager>("LevelManager").panelMPPasswordStatus);
         game.Do("type InputPasswordMP guess", "tap ButtonEnterPass", "wait 1");
-        Assert.Equal("Wrong password", Get<UILabel>("LabelGenericText").text);
+        Assert.Equal(49, Text()); // "Wrong password"
+        Assert.Equal(Get<LabelTraductorMenu>("LabelGenericText").english[49], Get<UILabel>("LabelGenericText").text);
         Assert.Equal(NetworkPeerType.Disconnected, Network.peerType);
         game.Do("wait 6");
         Assert.True(Get<PanelsManager>("LevelManager").panelMPPasswordStatus);
@@ -203,6 +207,9 @@ public class MultiplayerTests
         game.Do("wait 0.1");
         Assert.Empty(MasterServer.PollHostList());
     }
+
+    /// <summary>The number of the text PanelGenericText shows.</summary>
+    static int Text() { return Get<LabelTraductorMenu>("LabelGenericText").selectedText; }
 
     static T Get<T>(string name) where T : Component { return GameObject.FindActive(name).GetComponent<T>(); }
 }
