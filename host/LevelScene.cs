@@ -188,6 +188,7 @@ public static partial class Scenes
         Make("CrashSound", typeof(AudioSource), typeof(SwitchCrashSound)).GetComponent<SwitchCrashSound>().myAudioClip = Clips(2);
         var chat = Make("NetworkChat", typeof(NetworkChat)).GetComponent<NetworkChat>();
         chat.chatLabel = Enumerable.Range(0, 6).Select(i => Make(chat.transform, "ChatLabel" + i, typeof(UILabel)).GetComponent<UILabel>()).ToArray();
+        MultiplayerLevel();
     }
 
     /// <summary>A HUD button: its scripts, with the collider and sprite NGUI gives it.</summary>

@@ -12,6 +12,7 @@ public static partial class Scenes
         Button("BotonFireworks", typeof(BotonFireworks));
         foreach (var (name, answer) in new[] { ("ContinueGameGroup", "continue"), ("OverwriteGameGroup", "overwrite"), ("LogToFBGroup", "logToFacebook"), ("NoThanksGroup", "noThanks") })
             Button(name, typeof(ButtonParseQuestion)).GetComponent<ButtonParseQuestion>().answer = answer;
+        MultiplayerMenu();
     }
 
     /// <summary>The repair scene: the garage with the truck, the repair button, the way back and the swipe.</summary>
@@ -217,7 +218,7 @@ public static partial class Scenes
         Make("JobButtons");
 
         // Labels the managers fill, and the translated ones.
-        Label("LabelGenericText", Enumerable.Range(0, 50).Select(i => "txt " + i).ToArray());
+        Label("LabelGenericText", Enumerable.Range(0, 52).Select(i => "txt " + i).ToArray());
         foreach (string n in new[] { "KmLabel", "MoneyLabel", "PointsLabel", "Debug", "LabelGraphicsHigh", "LabelGraphicsMed", "LabelGraphicsLow",
             "LabelGraphicsLowest", "LabelMoneyBuyMoney", "TruckName", "LoadName", "LabelPriceXKm", "LabelJobFrom", "LabelJobTo", "LabelKms",
             "LabelJobTime", "Log1", "Log2", "Log3", "LabelTimeFuel", "LabelTimeHealth", "LabelStatusDL", "LabelStatusDLTrailer" })

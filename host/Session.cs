@@ -12,8 +12,9 @@ public class Session
 {
     public bool Ended { get; private set; }
 
-    public Session(string dataPath)
+    public Session(string dataPath, bool server = false)
     {
+        Scenes.Server = server;
         EngineLoop.Reset(dataPath);
         Application.quitRequested = false;
         Scenes.Register();
