@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 using static LevelTests;
@@ -5,12 +6,19 @@ using static LevelTests;
 /// <summary>The level's jobs and services: deliveries, time, fuel, tolls, tows, repairs and houses.</summary>
 public class LevelJobTests
 {
-    /// <summary>A delivery on route 1: its trailer waits at (1000, 0, 0), the truck hitches 6 m ahead of it, the parking lies at z 5000.</summary>
+    /// <summary>The menu's first delivery job taken and its trailer hitched: the truck stands 6 m ahead of it.</summary>
     static GameRun Hitched()
     {
-        var game = Drive(travel: 1);
-        game.Do("tap LlaveArranque", "wait 3", "move Player 1000 0 6", "wait 1", "tap EngancheButton", "wait 2");
+        var game = Drive(job: true);
+        game.Do("tap LlaveArranque", "wait 3", Ahead("Acoplado", 6), "wait 1", "tap EngancheButton", "wait 2");
         return game;
+    }
+
+    /// <summary>The move that puts the truck dz metres ahead of the named object.</summary>
+    static string Ahead(string name, float dz)
+    {
+        Vector3 p = GameObject.Find(name).transform.position;
+        return FormattableString.Invariant($"move Player {p.x} {p.y} {p.z + dz}");
     }
 
     [Fact]
@@ -34,16 +42,18 @@ public class LevelJobTests
     public void ParkingTheTrailerAndUnhitchingDeliversWithPayPointsAndANewLicence()
     {
         var game = Hitched();
-        game.Do("move Player 1000 0 5004", "wait 25");
+        int pay = PlayerPrefs.GetInt("earnings"), points = PlayerPrefs.GetInt("winPoints");
+        // The rig's five parking checks lie from 3 m ahead of the truck to 11 m behind it: 4 m ahead of the zone's middle they all fit.
+        game.Do(Ahead("TriggerPZ", 4), "wait 25");
         Assert.True(Status.parked);
         Assert.Equal(1, SceneKit.Get<UISlider>("ParkingBar").value);
         game.Do("tap EngancheButton", "wait 20");
         Assert.True(Status.winned);
-        Assert.Equal(55000, PlayerPrefs.GetInt("money"));
-        Assert.Equal(100, PlayerPrefs.GetInt("points"));
+        Assert.Equal(32000 + pay, PlayerPrefs.GetInt("money"));
+        Assert.Equal(points, PlayerPrefs.GetInt("points"));
         Assert.Equal("b", PlayerPrefs.GetString("license"));
         Assert.Equal(0, PlayerPrefs.GetInt("IsInMission"));
-        Assert.Equal("$ 3000", SceneKit.Get<UILabel>("LabelTotalNumber").text);
+        Assert.Equal("$ " + pay, SceneKit.Get<UILabel>("LabelTotalNumber").text);
         game.Do("tap ButtonCloseResults", "wait 3");
         Assert.True(Status.GetComponent<PanelsManagerInGame>().panelNewLicenseStatus);
         Assert.Equal("License B", SceneKit.Get<UILabel>("LabelNewLicense").text);
@@ -52,7 +62,8 @@ public class LevelJobTests
     [Fact]
     public void RunningOutOfTimeStopsTheTruckExtraTimeStaysLockedAndCancellingChargesTheBreach()
     {
-        var game = Drive(travel: 1, minutes: 0.5f);
+        var game = Drive(job: true, prefs: () => PlayerPrefs.SetFloat("RestTime", 0.5f)); // the job's time nearly spent
+        int breach = PlayerPrefs.GetInt("earnings") / 2;
         game.Do("wait 20");
         Assert.Equal("00:07", SceneKit.Get<UILabel>("LabelTime").text);
         game.Do("wait 12");
@@ -63,9 +74,9 @@ public class LevelJobTests
         Assert.True(Status.isTimeOut);
         game.Do("tap BotonCancelJob", "wait 20");
         Assert.Equal(1, Time.timeScale);
-        Assert.Equal(50500, PlayerPrefs.GetInt("money"));
+        Assert.Equal(32000 - breach, PlayerPrefs.GetInt("money"));
         Assert.Equal(0, PlayerPrefs.GetInt("IsInMission"));
-        Assert.Equal("$ -1500", SceneKit.Get<UILabel>("LabelTotalNumber").text);
+        Assert.Equal("$ -" + breach, SceneKit.Get<UILabel>("LabelTotalNumber").text);
         game.Do("tap ButtonCloseResults", "wait 3");
         Assert.Equal("Menu", Application.loadedLevelName);
     }
@@ -73,7 +84,7 @@ public class LevelJobTests
     [Fact]
     public void AtThePumpTheFuelPanelWaitsForTheEngineToStopThenHoldingThePumpFillsTheTank()
     {
-        var game = Drive(fuel: 70);
+        var game = Drive(prefs: () => PlayerPrefs.SetFloat("fuel4", 70)); // a tank near empty
         var dash = SceneKit.Get<DashboardManager>("Player");
         var panels = Status.GetComponent<PanelsManagerInGame>();
         game.Do("tap LlaveArranque", "wait 3");
@@ -85,8 +96,8 @@ public class LevelJobTests
         Assert.True(panels.panelNaftaStatus);
         game.Do("press BotonCargaNafta", "wait 15", "release BotonCargaNafta", "wait 1");
         Assert.InRange(Status.fuel, 600, 601);
-        Assert.Equal(Status.fuel, PlayerPrefs.GetFloat("fuel1"));
-        Assert.Equal(52000 - 2 * 530, PlayerPrefs.GetInt("money")); // 530 litres at the menu's price of 2
+        Assert.Equal(Status.fuel, PlayerPrefs.GetFloat("fuel4"));
+        Assert.Equal(32000 - 2 * 530, PlayerPrefs.GetInt("money")); // 530 litres at the menu's price of 2
         game.Do("tap LlaveArranque", "wait 3");
         Assert.False(dash.isReserveFuel);
         Assert.False(panels.panelNaftaStatus);
@@ -100,7 +111,7 @@ public class LevelJobTests
         game.Do("tap LlaveArranque", "wait 3", "move Player AutoTollTrigger", "wait 1");
         Assert.True(Status.GetComponent<PanelsManagerInGame>().panelTollStatus);
         game.Do("tap TollButton", "wait 4");
-        Assert.Equal(52000 - 40 * 3, PlayerPrefs.GetInt("money"));
+        Assert.Equal(32000 - 40 * 3, PlayerPrefs.GetInt("money"));
         Assert.True(toll.greenLight.activeSelf);
         Assert.InRange(SceneKit.Get<BarreraControl>("AutoTollTrigger/Barrera").valor, -80, -70);
         game.Do("move Player PeajeTrigger", "wait 3");
@@ -113,17 +124,17 @@ public class LevelJobTests
     [Fact]
     public void OutOfFuelTheFreeWaitStartsAndAPaidTowRefuelsAndReloads()
     {
-        var game = Drive(fuel: 0.01f);
+        var game = Drive(prefs: () => PlayerPrefs.SetFloat("fuel4", 0.01f)); // the last drops
         game.Do("tap LlaveArranque", "wait 4");
         Assert.False(Status.isAlive);
-        Assert.True(PlayerPrefs.HasKey("initTimeFuel1"));
-        Assert.Equal("29:59", SceneKit.Get<UILabel>("LabelGruaTimeFuel").text);
+        Assert.True(PlayerPrefs.HasKey("initTimeFuel4"));
+        Assert.Equal("14:59", SceneKit.Get<UILabel>("LabelGruaTimeFuel").text);
         game.Do("tap LlaveArranque", "wait 3");
         Assert.True(Status.GetComponent<PanelsManagerInGame>().panelPedirGruaFuelStatus);
         game.Do("tap BotonPedirGrua", "wait 2");
-        Assert.Equal(49500, PlayerPrefs.GetInt("money"));
-        Assert.Equal(300, PlayerPrefs.GetFloat("fuel1"));
-        Assert.False(PlayerPrefs.HasKey("initTimeFuel1"));
+        Assert.Equal(29500, PlayerPrefs.GetInt("money"));
+        Assert.Equal(300, PlayerPrefs.GetFloat("fuel4"));
+        Assert.False(PlayerPrefs.HasKey("initTimeFuel4"));
         game.Do("wait 2");
         Assert.Equal(300, Status.fuel);
     }
@@ -131,11 +142,11 @@ public class LevelJobTests
     [Fact]
     public void TheTowIsRefusedWithoutMoneyAndOffersTheMoneyPanel()
     {
-        var game = Drive(fuel: 0.01f, money: 2000);
+        var game = Drive(prefs: () => { PlayerPrefs.SetFloat("fuel4", 0.01f); PlayerPrefs.SetInt("money", 2000); }); // no fuel, little money
         game.Do("tap LlaveArranque", "wait 4", "tap LlaveArranque", "wait 3", "tap BotonPedirGrua", "wait 2");
         Assert.True(Status.GetComponent<PanelsManagerInGame>().panelBuyMoneyStatus);
         Assert.Equal(2000, PlayerPrefs.GetInt("money"));
-        Assert.Equal(0, PlayerPrefs.GetFloat("fuel1"));
+        Assert.Equal(0, PlayerPrefs.GetFloat("fuel4"));
     }
 
     [Fact]
@@ -148,8 +159,8 @@ public class LevelJobTests
         game.Do("release acelerador", "release freno", "tap ButtonClosePanelStuck", "wait 1");
         Assert.Equal(1, Time.timeScale);
         game.Do("press freno", "press acelerador", "wait 8", "release acelerador", "release freno", "tap BotonGruaStuck", "wait 6");
-        Assert.Equal(51700, PlayerPrefs.GetInt("money"));
-        Assert.Equal("home", PlayerPrefs.GetString("SpawnPointTruck1"));
+        Assert.Equal(31700, PlayerPrefs.GetInt("money"));
+        Assert.Equal("home", PlayerPrefs.GetString("SpawnPointTruck4"));
         Assert.Equal(Vector3.zero, GameObject.Find("Player").transform.position);
     }
 
@@ -166,7 +177,7 @@ public class LevelJobTests
     [Fact]
     public void AHouseForSaleIsRefusedWithoutTheMoneyAndBoughtWithIt()
     {
-        var game = Drive(money: 30000);
+        var game = Drive();
         game.Do("move Player HomeTrigger2", "wait 1");
         Assert.Equal("40000", SceneKit.Get<UILabel>("LabelPriceBuyHome").text);
         game.Do("tap ButtonBuyHome", "wait 1");
@@ -174,7 +185,7 @@ public class LevelJobTests
         Assert.Equal(0, PlayerPrefs.GetInt("house2"));
         game.Do("move Player HomeTrigger1", "wait 1", "tap ButtonBuyHome", "wait 1");
         Assert.Equal(1, PlayerPrefs.GetInt("house1"));
-        Assert.Equal(10000, PlayerPrefs.GetInt("money"));
+        Assert.Equal(12000, PlayerPrefs.GetInt("money"));
         Assert.Null(GameObject.FindActive("House1"));
         Assert.Equal("text 6", SceneKit.Get<UILabel>("LabelGenericText").text);
     }

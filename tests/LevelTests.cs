@@ -4,40 +4,20 @@ using Xunit;
 /// <summary>The driving level, reached as the menu's "go driving" leaves it.</summary>
 public class LevelTests
 {
-    /// <summary>Boots, writes what the menu's truck choice (and a job's choice, when travel is given) saves, and loads the level.</summary>
-    internal static GameRun Drive(int truck = 1, int travel = 0, int trailer = 1, float minutes = 30, float fuel = 500, int money = 52000, System.Action prefs = null)
+    /// <summary>
+    /// Boots into the menu, buys the truck shown first (Truck4, $20000 of the $52000) and selects it unless it is already
+    /// the selected one, takes the first delivery job when asked, makes the menu taps given and taps "go driving". prefs runs
+    /// just before that last tap, for a state no tap gives quickly (low fuel, little money, a short time limit, the sun).
+    /// </summary>
+    internal static GameRun Drive(GameRun game = null, bool job = false, System.Action prefs = null, params string[] menu)
     {
-        return Drive(new GameRun(), truck, travel, trailer, minutes, fuel, money, prefs);
-    }
-
-    internal static GameRun Drive(GameRun game, int truck = 1, int travel = 0, int trailer = 1, float minutes = 30, float fuel = 500, int money = 52000, System.Action prefs = null)
-    {
-        game.Do("wait 40");
-        PlayerPrefs.SetInt("money", money);
-        PlayerPrefs.SetInt("minutosEsperaFuel", 30);
-        PlayerPrefs.SetInt("minutosEsperaHealth", 30);
-        PlayerPrefs.SetInt("truck", truck);
-        PlayerPrefs.SetInt("truck" + truck + "buyed", 1);
-        PlayerPrefs.SetInt("health" + truck, 100);
-        PlayerPrefs.SetFloat("fuel" + truck, fuel);
-        PlayerPrefs.SetFloat("truck" + truck + "km", 0);
-        if (!PlayerPrefs.HasKey("SpawnPointTruck" + truck)) PlayerPrefs.SetString("SpawnPointTruck" + truck, "home");
-        PlayerPrefsX.SetColor("truck" + truck + "FrontLigFull", Color.white);
-        if (travel > 0)
-        {
-            PlayerPrefs.SetFloat("RestTime", minutes);
-            PlayerPrefs.SetInt("trailer", trailer);
-            PlayerPrefs.SetInt("earnings", 3000);
-            PlayerPrefs.SetInt("priceXKm", 10);
-            PlayerPrefs.SetInt("travel", travel);
-            PlayerPrefs.SetInt("IsInMission", 1);
-            PlayerPrefs.SetInt("truckInMission", truck);
-            PlayerPrefs.SetInt("winPoints", 100);
-        }
+        game = game ?? new GameRun();
+        game.Do("wait 31");
+        if (PlayerPrefs.GetInt("truck") != 4) game.Do("tap ButtonSelectTruck", "wait 6", "tap ButtonSelectTruck", "wait 1");
+        if (job) game.Do("tap BotonJobs", "wait 1", "tap BotonSelectJob", "wait 1");
+        game.Do(menu);
         prefs?.Invoke();
-        PlayerPrefs.Save();
-        Application.LoadLevel("pruebaterreno3ds");
-        game.Do("wait 3");
+        game.Do("tap ButtonSelectTruck", "wait 5");
         return game;
     }
 
@@ -48,15 +28,16 @@ public class LevelTests
     {
         var game = Drive();
         var dash = SceneKit.Get<DashboardManager>("Player");
+        float fuel = Status.fuel;
         Assert.False(dash.engineOn);
         game.Do("tap LlaveArranque", "wait 3");
         Assert.True(dash.engineOn);
-        Assert.True(Status.fuel < 500);
+        Assert.True(Status.fuel < fuel);
         game.Do("move Player 10 0 20", "tap LlaveArranque", "wait 1");
         Assert.False(dash.engineOn);
-        Assert.Equal(20, PlayerPrefs.GetFloat("truck1PosZ"));
-        Assert.Equal("coordenadas", PlayerPrefs.GetString("SpawnPointTruck1"));
-        Assert.Equal(Status.fuel, PlayerPrefs.GetFloat("fuel1"));
+        Assert.Equal(20, PlayerPrefs.GetFloat("truck4PosZ"));
+        Assert.Equal("coordenadas", PlayerPrefs.GetString("SpawnPointTruck4"));
+        Assert.Equal(Status.fuel, PlayerPrefs.GetFloat("fuel4"));
     }
 
     [Fact]
@@ -133,7 +114,7 @@ public class LevelTests
         float z = GameObject.Find("Player").transform.position.z;
         game.Do("wait 2");
         Assert.Equal(z, GameObject.Find("Player").transform.position.z);
-        Assert.Equal(z, PlayerPrefs.GetFloat("truck1PosZ"), 0);
+        Assert.Equal(z, PlayerPrefs.GetFloat("truck4PosZ"), 0);
         game.Do("tap BotonResume", "wait 1");
         Assert.Equal(1, Time.timeScale);
         Assert.True(GameObject.Find("Player").transform.position.z > z);
@@ -166,7 +147,7 @@ public class LevelTests
     {
         var game = Drive();
         game.Do("move Player 10 0 20", "wait 31");
-        Assert.Equal("coordenadas", PlayerPrefs.GetString("SpawnPointTruck1"));
+        Assert.Equal("coordenadas", PlayerPrefs.GetString("SpawnPointTruck4"));
         float degrees = PlayerPrefs.GetFloat("degrees");
         Assert.True(degrees > 55.5f);
         game = Drive(game.Restart());
@@ -180,7 +161,7 @@ public class LevelTests
         var game = Drive();
         game.Do("tap LlaveArranque", "wait 3", "move Player -50 0 -54", "wait 1");
         Assert.Equal(90, Status.health);
-        Assert.Equal(90, PlayerPrefs.GetInt("health1"));
+        Assert.Equal(90, PlayerPrefs.GetInt("health4"));
         game.Do("move Player -100 0 -54", "wait 1");
         Assert.Equal(400, PlayerPrefs.GetInt("damageThirdParties"));
         Assert.True(Status.GetComponent<PanelsManagerInGame>().panelDamageThirdStatus);
@@ -196,24 +177,21 @@ public class LevelTests
         Assert.Equal(Vector3.zero, GameObject.Find("Player").transform.position);
         Assert.False(SceneKit.Get<DashboardManager>("Player").engineOn);
         game.Do("move Player WaterTrigger", "wait 1");
-        Assert.Equal(0, PlayerPrefs.GetInt("health1"));
+        Assert.Equal(0, PlayerPrefs.GetInt("health4"));
         Assert.False(Status.isAlive);
         game.Do("wait 4");
         Assert.True(GameObject.Find("Player").rigidbody.isKinematic);
         game.Do("wait 6");
         Assert.Equal("Menu", Application.loadedLevelName);
-        Assert.Equal("home", PlayerPrefs.GetString("SpawnPointTruck1"));
+        Assert.Equal("home", PlayerPrefs.GetString("SpawnPointTruck4"));
     }
 
     [Fact]
     public void TheSunGoesDownFromTheSavedAngleLampsLightAtNightAndTheTrucksModsApply()
     {
-        var game = Drive(prefs: () =>
-        {
-            PlayerPrefs.SetFloat("degrees", 169.8f);
-            PlayerPrefs.SetInt("truck1brakeAssist", 1);
-            PlayerPrefs.SetFloat("truck1suspDistFront", 0.3f);
-        });
+        // The brake assist and the highest front suspension are bought in the menu; the sun is set just before sunset.
+        var game = Drive(prefs: () => PlayerPrefs.SetFloat("degrees", 169.8f), menu: new[] { "tap BrakeAssistButton", "tap ButtonBA",
+            "tap ButtonApplyBrakeAssist", "wait 4", "tap ButtonBrakeAssistBack", "tap BotonSusp", "wait 1", "slide SliderFrontHeight 1", "tap ButtonApplySusp", "wait 4", "tap BotonSuspBack" });
         var sun = SceneKit.Get<SunManager>("LevelManager");
         Assert.True(sun.shadowOff);
         Assert.InRange(sun.degrees, 170, 171);
@@ -222,7 +200,7 @@ public class LevelTests
         game.Do("move Player StreetLamp", "wait 1");
         Assert.True(SceneKit.Get<Light>("LampLight").enabled);
         Assert.True(SceneKit.Get<BrakeAssist>("BrakeAssistSystem").autoBrakeEnabled);
-        Assert.Equal(0.3f, SceneKit.Get<WheelCollider>("WheelFL").suspensionDistance);
+        Assert.Equal(0.5f, SceneKit.Get<WheelCollider>("WheelFL").suspensionDistance, 3);
     }
 
     [Fact]
@@ -238,7 +216,7 @@ public class LevelTests
         Assert.True(panels.toolbarBottomStatus1);
         game.Do("tap BotonLockBottomBar", "wait 2");
         Assert.False(panels.toolbarBottomStatus1);
-        Assert.Equal("52000", SceneKit.Get<UILabel>("LabelMoney").text);
+        Assert.Equal("32000", SceneKit.Get<UILabel>("LabelMoney").text);
         game.Do("tap BotonCloseAndOpenPanel");
         Assert.False(panels.panelHudStatus);
         Assert.True(panels.panelPauseStatus);
