@@ -29,7 +29,10 @@ public static partial class Scenes
             Trigger(level.parkingZone[i].transform, "TriggerPZ", new Vector3(6, 4, 20), typeof(TriggerParking));
             Trigger(level.parkingZone[i].transform, "TriggerPZBig", new Vector3(30, 4, 60), typeof(TriggerParkingBIG));
             level.parkingZone[i].transform.position = new Vector3(1000 * i, 0, 5000);
+            // Chassis jobs load the truck first at a cargo zone, its "TriggerCargo" taking the truck's five checks.
             level.cargoZone[i] = Make("CargoZone" + i);
+            Trigger(level.cargoZone[i].transform, "TriggerCargo", new Vector3(6, 4, 20), typeof(TriggerCargo));
+            level.cargoZone[i].transform.position = new Vector3(1000 * i, 0, 3000);
         }
         Make("Directional light", typeof(Light));
         foreach (string sp in new[] { "SPHome0", "SPFuel", "SPLastPosition", "SPLastPositionTrailer", "SPPlataformaTrailer",
@@ -273,6 +276,8 @@ public static partial class Scenes
         go.GetComponent<CarControl>().centerOfMass = com.transform;
         Make(go.transform, "SecureNafta", typeof(SecureNafta), typeof(BoxCollider));
         ParkingChecks(go, 1, -1);
+        // The chassis' own checks: DestroyPT keeps them only on a chassis job, where the truck alone fills a zone.
+        foreach (Transform check in ParkingChecks(go, -3, -5, -7)) check.gameObject.AddComponent<DestroyPT>();
         Trigger(go.transform, "EngancheTrigger", Vector3.one, typeof(DetectJoint)).transform.localPosition = new Vector3(0, 0, -2);
         var assist = Make(go.transform, "BrakeAssistSystem", typeof(BrakeAssist)).GetComponent<BrakeAssist>();
         assist.myTransform = new Transform[3];
@@ -314,14 +319,15 @@ public static partial class Scenes
         Trigger(go.transform, "CollisionDetectAI", new Vector3(3, 3, 2), typeof(CollisionDetectAI)).transform.localPosition = new Vector3(0, 0, 3);
     }
 
-    static void ParkingChecks(GameObject vehicle, params float[] zs)
+    static Transform[] ParkingChecks(GameObject vehicle, params float[] zs)
     {
-        foreach (float z in zs)
+        return zs.Select(z =>
         {
             var check = Make(vehicle.transform, "checkSecureParking", typeof(checkSecureParking), typeof(BoxCollider));
             check.transform.localPosition = new Vector3(0, 0, z);
             check.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
-        }
+            return check.transform;
+        }).ToArray();
     }
 
     static void Shadow(GameObject vehicle, string name)

@@ -60,6 +60,28 @@ public class LevelJobTests
     }
 
     [Fact]
+    public void AChassisJobLoadsTheTruckAtTheCargoZoneAndDeliversItParkedWithTheEngineOff()
+    {
+        // The menu's garage holds trailers 0 to 2 only: the job's load is made the chassis load (7) in their place.
+        var game = Drive(job: true, prefs: () => PlayerPrefs.SetInt("trailer", 7));
+        var panels = Status.GetComponent<PanelsManagerInGame>();
+        int pay = PlayerPrefs.GetInt("earnings");
+        // The truck's five checks lie from 1 m ahead of it to 7 m behind: 3 m ahead of a zone's middle they all fit.
+        game.Do("tap LlaveArranque", "wait 3", Ahead("TriggerCargo", 3), "wait 25");
+        Assert.True(Status.parked && panels.stopEngineCargoStatus);
+        game.Do("tap LlaveArranque", "wait 28");
+        Assert.True(Status.truckLoaded);
+        Assert.Equal(1, PlayerPrefs.GetInt("truck4loaded"));
+        Assert.Null(GameObject.FindActive("TriggerCargo"));
+        game.Do("tap LlaveArranque", "wait 3", Ahead("TriggerPZ", 3), "wait 25");
+        Assert.True(Status.parked && panels.stopEngineJobStatus);
+        game.Do("tap LlaveArranque", "wait 25");
+        Assert.True(Status.winned);
+        Assert.Equal(32000 + pay, PlayerPrefs.GetInt("money"));
+        Assert.False(PlayerPrefs.HasKey("truck4loaded"));
+    }
+
+    [Fact]
     public void RunningOutOfTimeStopsTheTruckExtraTimeStaysLockedAndCancellingChargesTheBreach()
     {
         var game = Drive(job: true, prefs: () => PlayerPrefs.SetFloat("RestTime", 0.5f)); // the job's time nearly spent
