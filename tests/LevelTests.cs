@@ -65,19 +65,36 @@ public class LevelTests
     }
 
     [Fact]
-    public void TheSteeringModeChosenInThePauseTakesHoldOnResumeAndTheArrowsTurnTheTruck()
+    public void EachSteeringModeChosenInThePauseTakesHoldOnResumeAndTurnsTheTruck()
     {
         var game = Drive();
         var input = SceneKit.Get<InputManager>("LevelManager");
-        game.Do("tap LlaveArranque", "wait 3", "tap BotonPause", "wait 1", "tap ButtonSteerControl", "tap ButtonSteerControl", "tap BotonResume", "wait 1");
+        Transform truck = GameObject.Find("Player").transform;
+        // The turn in degrees (right positive) over the commands given.
+        float Turn(params string[] commands) { float y = truck.eulerAngles.y; game.Do(commands); return Mathf.DeltaAngle(y, truck.eulerAngles.y); }
+        void Next() { game.Do("tap BotonPause", "wait 1", "tap ButtonSteerControl", "tap BotonResume", "wait 1"); }
+        game.Do("tap LlaveArranque", "wait 3", "press acelerador", "wait 5");
+        Assert.Equal("volante", PlayerPrefs.GetString("Direccion"));
+        SceneKit.Get<SteeringWheel>("Volante GUI").angle = 90; // the wheel turned a quarter right
+        Assert.True(Turn("wait 2") > 3);
+        SceneKit.Get<SteeringWheel>("Volante GUI").angle = 0;
+        Next();
+        Assert.Equal("tilt", PlayerPrefs.GetString("Direccion"));
+        Input.acceleration = new Vector3(-0.5f, 0, 0); // the phone tilted left
+        Assert.True(Turn("wait 2") < -3);
+        Input.acceleration = Vector3.zero;
+        Next();
         Assert.Equal("xbox360", input.controller);
         Assert.Equal("joystick", PlayerPrefs.GetString("Direccion"));
-        game.Do("tap BotonPause", "wait 1", "tap ButtonSteerControl", "tap BotonResume", "wait 1");
+        Input.axes["JoystickAccelerator"] = 1;
+        Input.axes["JoystickSteering"] = 0.8f; // the pad's stick pushed right
+        Assert.True(Turn("wait 2") > 3);
+        Input.axes.Clear();
+        Next();
         Assert.Equal("keyboard", input.controller);
         Assert.Equal("arrows", PlayerPrefs.GetString("Direccion"));
         Assert.Equal(0.8f, SceneKit.Get<ArrowMasterControl>("LevelManager").speed, 3);
-        game.Do("press acelerador", "wait 5", "press ArrowLeft", "wait 3", "release ArrowLeft");
-        Assert.InRange(GameObject.Find("Player").transform.eulerAngles.y, 270, 350);
+        Assert.True(Turn("press ArrowLeft", "wait 2", "release ArrowLeft") < -3);
     }
 
     [Fact]
