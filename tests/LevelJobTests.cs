@@ -187,16 +187,6 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void StoppingTheEngineInTheRepairAreaOpensTheRepairScene()
-    {
-        var game = Drive();
-        game.Do("tap LlaveArranque", "wait 3", "move Player RepairTrigger", "wait 1");
-        Assert.True(Status.inRepairArea);
-        game.Do("tap LlaveArranque", "wait 4");
-        Assert.Equal("Repair", Application.loadedLevelName);
-    }
-
-    [Fact]
     public void AHouseForSaleIsRefusedWithoutTheMoneyAndBoughtWithIt()
     {
         var game = Drive();

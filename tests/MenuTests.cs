@@ -159,14 +159,17 @@ public class MenuJobTests
 public class RepairTests
 {
     [Fact]
-    public void TheRepairScenePaysTheDamageAndGoesBackToTheMenu()
+    public void StoppingTheEngineInTheLevelsRepairAreaOpensTheRepairSceneWhichPaysTheDamageAndGoesBackToTheMenu()
     {
-        GameRun game = MenuRun.Owner();
-        PlayerPrefs.SetInt("health4", 70);
-        Application.LoadLevel("Repair"); // as the level's engine-off in the repair area does
+        GameRun game = LevelTests.Drive();
+        game.Do("tap LlaveArranque", "wait 3", "move Player -50 0 -54", "wait 1", "move Player RepairTrigger", "wait 1");
+        Assert.Equal(90, PlayerPrefs.GetInt("health4"));
+        Assert.True(LevelTests.Status.inRepairArea);
+        game.Do("tap LlaveArranque", "wait 4");
+        Assert.Equal("Repair", Application.loadedLevelName);
         game.Do("wait 2", "tap repairButton", "wait 0.1");
         Assert.Equal("txt 27", MenuRun.Message);
-        Assert.Equal(32000 - 600, PlayerPrefs.GetInt("money"));
+        Assert.Equal(32000 - 200, PlayerPrefs.GetInt("money"));
         Assert.Equal(100, PlayerPrefs.GetInt("health4"));
         Assert.Equal("$0", MenuRun.Text("LabelRepair"));
         game.Do("tap ButtonGoMenu", "wait 1.5");
