@@ -102,7 +102,7 @@ public class TimeManager : MonoBehaviour
                     saveManager.SavePosition();
                     PlayerPrefs.DeleteKey(RuntimeServices.op_Addition("initTimeFuel", (object)statusManager.currentTruck));
                     PlayerPrefs.DeleteKey("WatchedAdSpeedUpFuel");
-                    PlayerPrefs.SetString("SpawnPoint", "fuel");
+                    PlayerPrefs.SetString(RuntimeServices.op_Addition("SpawnPointTruck", (object)statusManager.currentTruck), "fuel");
                     PlayerPrefs.SetFloat(RuntimeServices.op_Addition("fuel", (object)statusManager.currentTruck), (float)350);
                     PlayerPrefs.Save();
                     // Restores the unhalved wait, since the ad flag was just removed.

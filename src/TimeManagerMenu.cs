@@ -144,7 +144,7 @@ public class TimeManagerMenu : MonoBehaviour
                 // clears a speed-up made for another truck.
                 PlayerPrefs.DeleteKey("WatchedAdSpeedUpFuel");
 
-                PlayerPrefs.SetString("SpawnPoint", "fuel");
+                PlayerPrefs.SetString("SpawnPointTruck" + truckSelection.currentTruck, "fuel");
                 PlayerPrefs.SetFloat("fuel" + truckSelection.currentTruck, menuManager.fuelCurrent);
                 PlayerPrefs.Save();
 

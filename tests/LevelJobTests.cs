@@ -162,6 +162,16 @@ public class LevelJobTests
     }
 
     [Fact]
+    public void AFreeWaitRunOutInTheLevelRefuelsTheTruckAtTheStation()
+    {
+        // Out of fuel, its free wait begun an hour ago.
+        var game = Drive(prefs: () => { PlayerPrefs.SetFloat("fuel4", 0); PlayerPrefs.SetString("initTimeFuel4", DateTime.Now.AddHours(-1).ToBinary().ToString()); });
+        game.Do("wait 3");
+        Assert.Equal(350, Status.fuel);
+        Assert.Equal(new Vector3(200, 0, 0), GameObject.Find("Player").transform.position);
+    }
+
+    [Fact]
     public void TheTowIsRefusedWithoutMoneyAndOffersTheMoneyPanel()
     {
         var game = Drive(prefs: () => { PlayerPrefs.SetFloat("fuel4", 0.01f); PlayerPrefs.SetInt("money", 2000); }); // no fuel, little money

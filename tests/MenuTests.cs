@@ -277,6 +277,8 @@ public class MenuLookTests
         Assert.Equal(350f, MenuRun.Get<MenuManager>().fuelCurrent);
         Assert.StartsWith("19:", MenuRun.Text("LabelTimeHealth"));
         Assert.True(MenuRun.Get<TimeManagerMenu>().timerOnHealth);
+        game.Do("tap ButtonSelectTruck", "wait 3");
+        Assert.Equal(new Vector3(200, 0, 0), GameObject.Find("Player").transform.position); // refuelled at the station
     }
 
     [Fact]
