@@ -43,6 +43,7 @@ public class HandBrakeButton : MonoBehaviour
     {
         hbSprite.spriteName = "handBrakeOff";
         handBrakeOn = false;
+        carControl.Braking(0);
 
         // Releasing the handbrake plays the air sound only when more than 0.65 of pressure has
         // built up.

@@ -56,7 +56,7 @@ public class LevelTests
         game.Do("tap HandBrakeButton", "wait 3");
         Assert.Equal(0, Status.velocity);
         float z = truck.position.z;
-        game.Do("tap HandBrakeButton", "tap freno", "tap shiftGear", "press acelerador", "wait 5");
+        game.Do("tap HandBrakeButton", "tap shiftGear", "press acelerador", "wait 5");
         Assert.Equal("R", SceneKit.Get<UILabel>("LabelGear").text);
         Assert.True(truck.position.z < z);
         game.Do("release acelerador", "tap ButtonTruckAxleLift", "tap BrakeEngineButton", "wait 3");
