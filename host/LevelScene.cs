@@ -16,7 +16,7 @@ public static partial class Scenes
             typeof(InputManager), typeof(SunManager), typeof(ArrowMasterControl), typeof(TiltMasterControl), typeof(JoystickMasterControl),
             typeof(AutomaticLOD), typeof(CamSwipe), typeof(CamSwipeCockpit), typeof(MuteSound), typeof(SetMods));
         var results = lm.GetComponent<ResultsManager>();
-        results.pointsForB = 20; results.pointsForC = 1000; results.pointsForD = 5000;
+        results.pointsForB = 100; results.pointsForC = 1000; results.pointsForD = 5000;
         var save = lm.GetComponent<SaveManager>();
         save.enableSave = true; save.saveTime = 30;
         var level = lm.GetComponent<LevelManager>();

@@ -147,8 +147,8 @@ public class BotonEnganche : MonoBehaviour
 			// needs parkedBig.
 			if(triggerParking.qtyTriggers == 1)
 			{
-				StartCoroutine(statusManager.Win());
 				resultsManager.extraParkingPoints = 200;
+				StartCoroutine(statusManager.Win());
 			}
 			else if(statusManager.parkedBig)
 			{

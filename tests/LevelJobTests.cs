@@ -50,7 +50,7 @@ public class LevelJobTests
         game.Do("tap EngancheButton", "wait 20");
         Assert.True(Status.winned);
         Assert.Equal(32000 + pay, PlayerPrefs.GetInt("money"));
-        Assert.Equal(points, PlayerPrefs.GetInt("points"));
+        Assert.Equal(points + 200, PlayerPrefs.GetInt("points")); // the job's points and the bonus for parking within the marks
         Assert.Equal("b", PlayerPrefs.GetString("license"));
         Assert.Equal(0, PlayerPrefs.GetInt("IsInMission"));
         Assert.Equal("$ " + pay, SceneKit.Get<UILabel>("LabelTotalNumber").text);
