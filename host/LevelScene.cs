@@ -312,6 +312,7 @@ public static partial class Scenes
         // The bumper: what it touches in front of the cab is a crash.
         Trigger(go.transform, "ApplyDamage", new Vector3(3, 3, 2), typeof(ApplyDamage)).transform.localPosition = new Vector3(0, 0, 3);
         Trigger(go.transform, "CollisionDetectAI", new Vector3(3, 3, 2), typeof(CollisionDetectAI)).transform.localPosition = new Vector3(0, 0, 3);
+        MultiplayerTruck(go);
     }
 
     static void ParkingChecks(GameObject vehicle, params float[] zs)
@@ -352,5 +353,6 @@ public static partial class Scenes
         Shadow(go, "ProjectorTriggerTrailer");
         GameObject com = Make(go.transform, "TrailerCOM", typeof(CenterOfMass));
         com.GetComponent<CenterOfMass>().@object = go;
+        MultiplayerTrailer(go);
     }
 }

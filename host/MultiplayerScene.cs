@@ -143,4 +143,127 @@ public static partial class Scenes
         ngm.goToDestroyNotMP = new[] { mpHud };
         ngm.goToDestroy = new[] { MpOwn("BotonRestart") };
     }
+    /// <summary>A child of the vehicle with a network view of its own and those scripts.</summary>
+    static GameObject MpView(Transform parent, string name, params Type[] scripts)
+    {
+        return Make(parent, name, new[] { typeof(NetworkView) }.Concat(scripts).ToArray());
+    }
+
+    static AudioSource MpSound(Transform parent, string name) { return Make(parent, name, typeof(AudioSource)).GetComponent<AudioSource>(); }
+
+    /// <summary>
+    /// The truck prefab's network parts: a network view on the truck (its state, and what DestroyPlayerObjects
+    /// removes) and on SecureNafta; CarNetworkControl with its networking part (removed offline), where each sync
+    /// script has a network view of its own; the spawn trigger; the tag the server's cameras look for.
+    /// </summary>
+    static void MultiplayerTruck(GameObject truck)
+    {
+        Transform t = truck.transform;
+        truck.tag = "OtherPlayer";
+        truck.AddComponent<NetworkView>();
+        truck.AddComponent<checkSecurePlayer>();
+        truck.AddComponent<MpSpawnSecure>();
+        t.Find("SecureNafta").gameObject.AddComponent<NetworkView>();
+        var control = truck.AddComponent<CarNetworkControl>();
+        control.triggerMPSpawn = Trigger(t, "TriggerMPSpawn", new Vector3(3, 3, 8), typeof(TriggerMPSpawn)).GetComponent<TriggerMPSpawn>();
+        control.triggerMPSpawn.go = truck;
+        Transform net = (control.networkingGO = Make(t, "Networking")).transform;
+        MpView(net, "NickName", typeof(NetworkNickName));
+        MpView(net, "Skin", typeof(NetworkSkin)).GetComponent<NetworkSkin>().bodyMat = new Material();
+
+        var horn = MpView(net, "Horn", typeof(NetworkHornSync)).GetComponent<NetworkHornSync>();
+        horn.hornStart = MpSound(horn.transform, "HornStart");
+        horn.hornLoop = MpSound(horn.transform, "HornLoop");
+        horn.hornEnd = MpSound(horn.transform, "HornEnd");
+
+        var sound = MpView(net, "EngineSound", typeof(CarSoundNetwork)).GetComponent<CarSoundNetwork>();
+        sound.carControl = truck.GetComponent<CarControl>();
+        sound.carSound = truck.GetComponent<CarSound>();
+        sound.EngineAudio = MpSound(sound.transform, "EngineAudio");
+        sound.EngineExtraAudio = MpSound(sound.transform, "EngineExtraAudio");
+        sound.engineSlowDownAudio = MpSound(sound.transform, "EngineSlowDownAudio");
+        sound.EngineExtraAudio2 = MpSound(sound.transform, "EngineExtraAudio2");
+        var soundSync = MpView(net, "EngineSoundSync", typeof(NetworkEngineSoundSync)).GetComponent<NetworkEngineSoundSync>();
+        soundSync.audioSource1 = sound.EngineAudio; soundSync.audioSource2 = sound.EngineExtraAudio;
+        soundSync.audioSource3 = sound.engineSlowDownAudio; soundSync.audioSource4 = sound.EngineExtraAudio2;
+        var start = MpView(net, "EngineStart", typeof(NetworkEngineStart)).GetComponent<NetworkEngineStart>();
+        start.startEngine = MpSound(start.transform, "StartEngine");
+        start.stopEngine = MpSound(start.transform, "StopEngine");
+        start.carSoundNetwork = sound;
+        MpView(net, "TruckBack", typeof(NetworkTruckBackSync)).GetComponent<NetworkTruckBackSync>().audioBack = MpSound(net, "AudioBack");
+
+        // The light sets are the truck's own (LightsControl's), so the code sent is the state the player sees.
+        var own = truck.GetComponent<LightsControl>();
+        var lights = MpView(net, "Lights", typeof(LightsControlNetwork)).GetComponent<LightsControlNetwork>();
+        lights.frontLightSet = own.frontLightSet; lights.reglamentaryLightSet = own.reglamentaryLightSet; lights.longLightSet = own.longLightSet;
+        lights.stopLightSet = own.stopLightSet; lights.reverseLightSet = own.reverseLightSet; lights.littleLightSet = own.littleLightSet;
+        lights.cabinLights = own.cabinLights; lights.balizaLights = own.balizaLights;
+        lights.giroRightLights = own.giroRightLights; lights.giroLeftLights = own.giroLeftLights;
+        lights.reverseLight = Make(t, "ReverseLight", typeof(Light));
+        lights.brakeLight = Make(t, "BrakeLight", typeof(Light));
+        lights.reglamentaryRearLight = Make(t, "ReglamentaryRearLight", typeof(Light));
+        MpView(net, "Hook", typeof(NetworkEnganchado)).GetComponent<NetworkEnganchado>().lightsControlNetwork = lights;
+        var dash = truck.GetComponent<DashboardManager>();
+        var colors = MpView(net, "LightsColor", typeof(NetworkLightsColorSync)).GetComponent<NetworkLightsColorSync>();
+        colors.littleLights = dash.littleLights; colors.cabinLights = dash.cabinLights;
+        colors.frontLightsHalo = dash.frontLightsHalo; colors.longLightsHalo = dash.longLightsHalo;
+        colors.luzBaja = dash.luzBaja; colors.luzAlta = dash.luzAlta;
+
+        // The wheels: each syncs its tire (the child that spins) and itself; the master sends the six at once.
+        Func<string, Transform> wheel = name =>
+        {
+            Transform w = t.Find(name);
+            w.gameObject.AddComponent<NetworkView>();
+            w.gameObject.AddComponent<WheelsNetworkSync>().SCTire = Make(w, "Tire").transform;
+            return w;
+        };
+        var master = MpView(net, "Wheels", typeof(MasterWheelSync)).GetComponent<MasterWheelSync>();
+        master.type_6x4 = true;
+        master.SCBrakeFrontL = wheel("WheelFL"); master.SCBrakeFrontR = wheel("WheelFR");
+        master.SCBrakeRearL1 = wheel("WheelRL"); master.SCBrakeRearR1 = wheel("WheelRR");
+        master.SCBrakeRearL2 = wheel("WheelRRL"); master.SCBrakeRearR2 = wheel("WheelRRR");
+        master.SCTireFrontL = master.SCBrakeFrontL.Find("Tire"); master.SCTireFrontR = master.SCBrakeFrontR.Find("Tire");
+        master.SCTireRearL1 = master.SCBrakeRearL1.Find("Tire"); master.SCTireRearR1 = master.SCBrakeRearR1.Find("Tire");
+        master.SCTireRearL2 = master.SCBrakeRearL2.Find("Tire"); master.SCTireRearR2 = master.SCBrakeRearR2.Find("Tire");
+    }
+
+    /// <summary>
+    /// The trailer prefab's network parts: a network view on the trailer, TrailerNetworkControl with what a remote
+    /// copy loses and its networking part (the wheels' master sync, kept on a client alone), the lights' and the
+    /// wheels' syncs, the spawn trigger, and SecureTrailer.
+    /// </summary>
+    static void MultiplayerTrailer(GameObject trailer)
+    {
+        Transform t = trailer.transform;
+        trailer.AddComponent<NetworkView>();
+        var control = trailer.AddComponent<TrailerNetworkControl>();
+        GameObject kingpin = t.Find("EngancheCollider").gameObject;
+        control.triggerRigidBody = kingpin.AddComponent<TriggerRigidBody>();
+        control.collidersToDelay = new Collider[] { kingpin.GetComponent<BoxCollider>() };
+        control.goToDestroy = new[] { t.Find("TrailerCOM").gameObject, t.Find("ProjectorTriggerTrailer/Shadow").gameObject };
+        control.goToChangeLayer = new[] { trailer };
+        control.rbsToDestroy = new[] { trailer.GetComponent<Rigidbody>() };
+        control.cfjsToDestroy = new[] { trailer.GetComponent<ConfigurableJoint>() };
+        control.triggerMPSpawnTrailer = Trigger(t, "TriggerMPSpawnTrailer", new Vector3(3, 3, 12), typeof(TriggerMPSpawnTrailer)).GetComponent<TriggerMPSpawnTrailer>();
+        control.triggerMPSpawnTrailer.go = trailer;
+        Trigger(t, "SecureTrailer", Vector3.one, typeof(SecureTrailer));
+
+        var own = trailer.GetComponent<TrailerLightsControl>();
+        var lights = MpView(t, "TrailerLightsSync", typeof(NetworkTrailerLightsSync)).GetComponent<NetworkTrailerLightsSync>();
+        lights.trailerReglamentaryLightSet = own.reglamentary; lights.trailerStopLightSet = own.stop; lights.trailerReverseLightSet = own.reverse;
+        lights.trailerBalizaLightSet = own.baliza; lights.trailerGiroRightLightSet = own.giroRight; lights.trailerGiroLeftLightSet = own.giroLeft;
+        lights.reverseLight = Make(t, "TrailerReverseLight", typeof(Light));
+        lights.brakeLight = Make(t, "TrailerBrakeLight", typeof(Light));
+        lights.reglamentaryRearLight = Make(t, "TrailerReglamentaryRearLight", typeof(Light));
+
+        var master = MpView(t, "NetworkingTrailer", typeof(MasterTrailerWheelSync)).GetComponent<MasterTrailerWheelSync>();
+        control.networkingGO = master.gameObject;
+        master.SCTireL1 = t.Find("TrailerWheel1");
+        master.SCTireR1 = t.Find("TrailerWheel2");
+        foreach (Transform w in new[] { master.SCTireL1, master.SCTireR1 })
+        {
+            w.gameObject.AddComponent<NetworkView>();
+            w.gameObject.AddComponent<WheelTrailerNetworkSync>();
+        }
+    }
 }

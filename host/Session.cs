@@ -39,6 +39,7 @@ public class Session
             case "move": Move(words); break;
             case "type": Type(words); break;
             case "slide": Slide(words); break;
+            case "submit": Submit(rest); break;
             case "show": Show(); break;
             case "prefs": Prefs(rest); break;
             case "quit": Ended = true; break;
@@ -109,6 +110,15 @@ public class Session
         go.GetComponent<UIInput>().value = text;
         UILabel label = go.GetComponentInChildren<UILabel>();
         if (label != null) label.text = text;
+        EngineLoop.Frame();
+    }
+
+    /// <summary>The Enter of a field: its onSubmit link runs; a frame.</summary>
+    static void Submit(string name)
+    {
+        GameObject go = Target(name);
+        if (go == null) return;
+        go.GetComponent<UIInput>().onSubmit?.Invoke();
         EngineLoop.Frame();
     }
 

@@ -153,6 +153,8 @@ public class MultiplayerTests
     public void TheHostLoadsTheNetworkedLevelWithItsTruckAndTheServerRunsTheTrafficLights()
     {
         var game = Menu();
+        PlayerPrefs.SetInt("IsInMission", 1);
+        PlayerPrefs.SetInt("travel", 1); // the trailer waits at (1000, 0, 0)
         HostAs(game, "Ana", "Road", "");
         Assert.Equal("level1", Application.loadedLevelName);
         Assert.Contains("OnNetworkLoadedLevel", game.Log);
@@ -163,9 +165,16 @@ public class MultiplayerTests
         game.Do("wait 1");
         Assert.True(GameObject.FindActive("NetworkTrafficLights/GreenA") != null && GameObject.FindActive("NetworkTrafficLights/RedB") != null);
         Assert.Null(GameObject.FindActive("NetworkTrafficLights/YellowA"));
-        if (Resources.Load("Truck0") == null) return; // the truck prefab comes with the level's builder
-        NetworkView truck = GameObject.FindActive("Player").GetComponentInChildren<NetworkView>();
-        Assert.True(truck.isMine);
+        GameObject truck = GameObject.FindActive("Player");
+        Assert.True(truck.GetComponent<NetworkView>().isMine);
+        game.Do("tap LlaveArranque", "wait 3", "press BotonHorn", "wait 1", "release BotonHorn", "tap ButtonLowLights", "move Player 1000 0 6", "wait 1", "tap EngancheButton", "wait 1");
+        // The truck's own RPCs: to the server (here) its nickname, to all its engine's data and its hitch (the trailer, in a job, is networked too).
+        Assert.True(GameObject.FindActive("Acoplado").GetComponent<NetworkView>().isMine);
+        Assert.Equal("Ana", truck.GetComponentInChildren<NetworkNickName>().nickName);
+        Assert.True(truck.GetComponentInChildren<CarSoundNetwork>().engineRPM > 0);
+        Assert.True(truck.GetComponentInChildren<LightsControlNetwork>().enganchado);
+        Assert.DoesNotContain("RPC call failed", game.Log);
+        Assert.DoesNotContain("Exception", game.Log);
     }
 
     [Fact]

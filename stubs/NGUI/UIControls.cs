@@ -1,4 +1,4 @@
-// Stand-in for NGUI's controls (UIProgressBar, UISlider, UIToggle, UIInput, UIAnchor, UIButton): values kept; a change of a bar's or toggle's value calls onChange, the link the scene makes to a game method; a toggle switched on turns off the others of its group; a click switches a toggle (a radio one only on) and calls a button's onClick link.
+// Stand-in for NGUI's controls (UIProgressBar, UISlider, UIToggle, UIInput, UIAnchor, UIButton): values kept; a change of a bar's or toggle's value calls onChange, the link the scene makes to a game method; a toggle switched on turns off the others of its group; a click switches a toggle (a radio one only on) and calls a button's onClick link; a field's submit (the host's) calls its onSubmit link.
 using System;
 using UnityEngine;
 
@@ -50,6 +50,7 @@ public class UIToggle : MonoBehaviour
 public class UIInput : MonoBehaviour
 {
     public string value = "";
+    public Action onSubmit;
 }
 
 public class UIAnchor : MonoBehaviour

@@ -132,7 +132,7 @@ namespace UnityEngine
     public static class Network
     {
         static NetworkPlayer me;
-        static int listenPort, nextView, attempt;
+        static int listenPort, nextView, attempt, lastClient;
         static MasterServer.Listing joined;
         static readonly List<NetworkPlayer> clients = new List<NetworkPlayer>();
         static readonly Dictionary<NetworkView, NetworkViewID> views = new Dictionary<NetworkView, NetworkViewID>(ReferenceEqualityComparer.Instance);
@@ -154,6 +154,7 @@ namespace UnityEngine
             me = new NetworkPlayer(0, LocalAddress(), 0);
             listenPort = 0;
             nextView = 0;
+            lastClient = 0;
             attempt++;
             joined = null;
             clients.Clear();
@@ -266,6 +267,7 @@ namespace UnityEngine
                 clients.Add(new NetworkPlayer(0, ip, hostPort));
                 peerType = NetworkPeerType.Client;
                 Send("OnConnectedToServer", null);
+                foreach (var rpc in host.buffered) GameObject.FindActive(rpc.view)?.GetComponent<NetworkView>()?.Run(rpc.method, rpc.args);
             });
             return NetworkConnectionError.NoError;
         }
@@ -294,18 +296,33 @@ namespace UnityEngine
         /// <summary>Instantiates locally; the copy's network views belong to this peer, then it gets OnNetworkInstantiate.</summary>
         public static Object Instantiate(Object prefab, Vector3 position, Quaternion rotation, int group)
         {
+            return InstantiateFrom(me, prefab, position, rotation, group);
+        }
+
+        /// <summary>For the host: a client joins this server, which gets OnPlayerConnected; returns the client's player.</summary>
+        public static NetworkPlayer AddClient()
+        {
+            var client = new NetworkPlayer(++lastClient, "10.0.0." + (100 + lastClient), 0);
+            clients.Add(client);
+            Send("OnPlayerConnected", client);
+            return client;
+        }
+
+        /// <summary>What a Network.Instantiate made by that peer makes here: the copy's views belong to it.</summary>
+        public static Object InstantiateFrom(NetworkPlayer sender, Object prefab, Vector3 position, Quaternion rotation, int group)
+        {
             if (peerType != NetworkPeerType.Server && peerType != NetworkPeerType.Client)
             {
                 Debug.LogError("Failed Network.Instantiate because we are not connected.");
                 return null;
             }
             Object copy;
-            instantiatingFor = me;
+            instantiatingFor = sender;
             try { copy = Object.Instantiate(prefab, position, rotation); }
             finally { instantiatingFor = null; }
             GameObject go = copy as GameObject ?? ((Component)copy).gameObject;
             foreach (NetworkView view in go.GetComponentsInChildren(typeof(NetworkView), true)) view.group = group;
-            var info = new NetworkMessageInfo { sender = me, timestamp = Time.time };
+            var info = new NetworkMessageInfo { sender = sender, timestamp = Time.time };
             foreach (Transform t in go.GetComponentsInChildren(typeof(Transform)))
                 EngineLoop.Deliver(t.gameObject, "OnNetworkInstantiate", info);
             return copy;
@@ -318,7 +335,7 @@ namespace UnityEngine
                 if (!pair.Key.destroyed && pair.Value.owner == playerID) Object.Destroy(pair.Key.gameObject);
         }
 
-        // No other peer ever joins this process's server, so nothing is buffered, sent or prefixed for one.
+        // No message ever leaves this process, so nothing is buffered, sent or prefixed for another peer.
         public static void RemoveRPCs(NetworkViewID viewID) { }
 
         public static void RemoveRPCs(NetworkPlayer playerID) { }
@@ -383,6 +400,7 @@ namespace UnityEngine
             public HostData data;
             public string password;
             public bool own;
+            public (string view, string method, object[] args)[] buffered = new (string, string, object[])[0];
         }
 
         static readonly List<Listing> listings = new List<Listing>();
@@ -406,11 +424,14 @@ namespace UnityEngine
             port = 0;
         }
 
-        /// <summary>For the host: a game that another player hosts, with its password ("" for none).</summary>
-        public static void AddHost(HostData host, string password)
+        /// <summary>
+        /// For the host: a game that another player hosts, with its password ("" for none) and the RPCs its server
+        /// buffered (the view's object, the method, the arguments), which a client that connects runs, as Unity's server sends them.
+        /// </summary>
+        public static void AddHost(HostData host, string password, params (string view, string method, object[] args)[] buffered)
         {
             host.passwordProtected = password != "";
-            listings.Add(new Listing { data = host, password = password });
+            listings.Add(new Listing { data = host, password = password, buffered = buffered });
         }
 
         internal static Listing Find(string ip, int hostPort)

@@ -35,7 +35,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the first script of this object that has an [RPC] method of that name; a last NetworkMessageInfo parameter gets an info.</summary>
-        void Run(string name, object[] args)
+        internal void Run(string name, object[] args)
         {
             foreach (MonoBehaviour b in gameObject.GetComponents(typeof(MonoBehaviour)))
             {
