@@ -107,7 +107,8 @@ public static partial class Scenes
         portable.chatLabel = chat.chatLabel;
         portable.delayFadeOut = chat.delayFadeOut;
         GameObject mpHud = Make("MPHud", typeof(DestroyIfMPServer));
-        Make(mpHud.transform, "ButtonChat", typeof(UIInput), typeof(BoxCollider));
+        // The chat field: its submit (Enter) sends the line, the link the scene made to NetworkChat.SendChat.
+        Make(mpHud.transform, "ButtonChat", typeof(UIInput), typeof(BoxCollider)).GetComponent<UIInput>().onSubmit = chat.SendChat;
 
         GameObject serverHud = Make("MPServerHud", typeof(DestroyIfNoptMPServer));
         Make(serverHud.transform, "ChatMPServer", typeof(UIInput));
@@ -154,7 +155,8 @@ public static partial class Scenes
     /// <summary>
     /// The truck prefab's network parts: a network view on the truck (its state, and what DestroyPlayerObjects
     /// removes) and on SecureNafta; CarNetworkControl with its networking part (removed offline), where each sync
-    /// script has a network view of its own; the spawn trigger; the tag the server's cameras look for.
+    /// script has a network view of its own; the spawn trigger; the tag the server's cameras look for. The parts'
+    /// names are apart from those the level's scripts find (HornLoop, StartEngine, Lights, ...).
     /// </summary>
     static void MultiplayerTruck(GameObject truck)
     {
@@ -172,11 +174,11 @@ public static partial class Scenes
         MpView(net, "Skin", typeof(NetworkSkin)).GetComponent<NetworkSkin>().bodyMat = new Material();
 
         var horn = MpView(net, "Horn", typeof(NetworkHornSync)).GetComponent<NetworkHornSync>();
-        horn.hornStart = MpSound(horn.transform, "HornStart");
-        horn.hornLoop = MpSound(horn.transform, "HornLoop");
-        horn.hornEnd = MpSound(horn.transform, "HornEnd");
+        horn.hornStart = MpSound(horn.transform, "NetHornStart");
+        horn.hornLoop = MpSound(horn.transform, "NetHornLoop");
+        horn.hornEnd = MpSound(horn.transform, "NetHornEnd");
 
-        var sound = MpView(net, "EngineSound", typeof(CarSoundNetwork)).GetComponent<CarSoundNetwork>();
+        var sound = MpView(net, "EngineSoundNet", typeof(CarSoundNetwork)).GetComponent<CarSoundNetwork>();
         sound.carControl = truck.GetComponent<CarControl>();
         sound.carSound = truck.GetComponent<CarSound>();
         sound.EngineAudio = MpSound(sound.transform, "EngineAudio");
@@ -187,14 +189,14 @@ public static partial class Scenes
         soundSync.audioSource1 = sound.EngineAudio; soundSync.audioSource2 = sound.EngineExtraAudio;
         soundSync.audioSource3 = sound.engineSlowDownAudio; soundSync.audioSource4 = sound.EngineExtraAudio2;
         var start = MpView(net, "EngineStart", typeof(NetworkEngineStart)).GetComponent<NetworkEngineStart>();
-        start.startEngine = MpSound(start.transform, "StartEngine");
-        start.stopEngine = MpSound(start.transform, "StopEngine");
+        start.startEngine = MpSound(start.transform, "NetStartEngine");
+        start.stopEngine = MpSound(start.transform, "NetStopEngine");
         start.carSoundNetwork = sound;
         MpView(net, "TruckBack", typeof(NetworkTruckBackSync)).GetComponent<NetworkTruckBackSync>().audioBack = MpSound(net, "AudioBack");
 
         // The light sets are the truck's own (LightsControl's), so the code sent is the state the player sees.
         var own = truck.GetComponent<LightsControl>();
-        var lights = MpView(net, "Lights", typeof(LightsControlNetwork)).GetComponent<LightsControlNetwork>();
+        var lights = MpView(net, "LightsNet", typeof(LightsControlNetwork)).GetComponent<LightsControlNetwork>();
         lights.frontLightSet = own.frontLightSet; lights.reglamentaryLightSet = own.reglamentaryLightSet; lights.longLightSet = own.longLightSet;
         lights.stopLightSet = own.stopLightSet; lights.reverseLightSet = own.reverseLightSet; lights.littleLightSet = own.littleLightSet;
         lights.cabinLights = own.cabinLights; lights.balizaLights = own.balizaLights;

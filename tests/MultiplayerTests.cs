@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -129,7 +130,7 @@ public class MultiplayerTests
     public void JoiningAsksForThePasswordAndAWrongOneShowsItsText()
     {
         var game = Menu();
-        MasterServer.AddHost(Host("Locked", 25001), "secret");
+        MasterServer.AddHost(Host("Locked", 25001), "secret", ("NetworkManager", "LoadLevel", new object[] { "level1", 1 }));
         MasterServer.AddHost(Host("Full", 25002, 6, 6), "");
         using (new Internet()) game.Do("type InputNameMP Bea", "tap ButtonMp", "wait 1");
         game.Do("tap Join1", "wait 4");
@@ -147,6 +148,15 @@ public class MultiplayerTests
         Assert.True(Network.isClient);
         Assert.Equal("Bea", PlayerPrefs.GetString("NickNameMP"));
         Assert.Contains("Connected to server", game.Log);
+        // The server's buffered LoadLevel: the client's truck is its own; its lights go out as a code, and it chats.
+        game.Do("wait 2", "tap ButtonLowLights", "type ButtonChat hello all", "submit ButtonChat");
+        Assert.Equal("level1", Application.loadedLevelName);
+        Assert.True(GameObject.FindActive("Player").GetComponent<NetworkView>().isMine);
+        Assert.NotEqual(0, Network.player.GetHashCode());
+        Assert.Equal("Bea: hello all", Get<UILabel>("ChatLabel0").text);
+        Assert.Equal("", Get<UIInput>("ButtonChat").value);
+        Assert.DoesNotContain("RPC call failed", game.Log);
+        Assert.DoesNotContain("Exception", game.Log);
     }
 
     [Fact]
@@ -198,6 +208,37 @@ public class MultiplayerTests
         Assert.Equal(10, Get<CamSmoothFollow>("camChaseMPServer1").distance, 0);
         Assert.Equal(400, Get<Camera>("camChaseMPServer1").layerCullDistances[21]);
         Assert.True(Get<Projector>("ShadowMPServer").enabled);
+    }
+
+    [Fact]
+    public void TheDedicatedServerWatchesTwoPlayersHearsOnesHornAndKicksTheOther()
+    {
+        var game = Menu(server: true);
+        using (new Internet()) game.Do("type InputGameNameMPServer Night", "tap ButtonCreateGameMPServer");
+        while (Application.loadedLevelName != "level1") game.Do("wait 0.1");
+        // Two clients join and spawn their trucks here, each then telling the server its nickname, as their NetworkNickName does.
+        var trucks = new[] { "Bea", "Cid" }.Select((nick, i) =>
+        {
+            NetworkPlayer client = Network.AddClient();
+            var truck = (GameObject)Network.InstantiateFrom(client, Resources.Load("Truck0"), new Vector3(50 * i, 0, 0), Quaternion.identity, 0);
+            truck.GetComponentInChildren<NetworkNickName>().networkView.RPC("SendNickNameRPC", RPCMode.Server, nick, client);
+            return truck;
+        }).ToArray();
+        game.Do("wait 2", "tap ButtonMPSelectCam");
+        Assert.Equal("Cid", Get<UILabel>("LabelNickName").text);
+        Assert.Equal(trucks[1].transform, Get<CamSmoothFollow>("camChaseMPServer1").target);
+        game.Do("tap ButtonMPSelectCamPrev");
+        Assert.Equal("Bea", Get<UILabel>("LabelNickName").text);
+        // Cid sounds the horn and starts the engine on his machine: the RPCs reach his truck here.
+        trucks[1].GetComponentInChildren<NetworkHornSync>().StartHornRPC();
+        trucks[1].GetComponentInChildren<NetworkEngineStart>().StartEngineRPC();
+        game.Do("tap ButtonKickPlayer", "wait 3");
+        Assert.True(trucks[1].GetComponentInChildren<NetworkHornSync>().hornLoop.isPlaying);
+        Assert.True(trucks[1].GetComponentInChildren<CarSoundNetwork>().EngineAudio.isPlaying);
+        Assert.Equal("Bea was kicked by admin", Get<UILabel>("ChatLabel4").text);
+        Assert.Single(Network.connections);
+        Assert.True(trucks[0] == null);
+        Assert.Equal("Cid", Get<UILabel>("LabelNickName").text);
     }
 
     [Fact]
