@@ -95,7 +95,22 @@ public static partial class Scenes
     static void MultiplayerLevel()
     {
         // The level's own objects that the multiplayer code reads (the level builder's where it made them).
-        MpOwn("LevelManager", typeof(StatusManager), typeof(PanelsManagerInGame), typeof(SunManager));
+        GameObject lm = MpOwn("LevelManager", typeof(StatusManager), typeof(PanelsManagerInGame), typeof(SunManager));
+        // The online spawn points, where a truck or a job's trailer goes on while its spot is taken: 20 m apart on x.
+        var cars = lm.GetComponent<LoadCars>();
+        if (cars != null)
+        {
+            Func<string, Transform[]> points = at => Enumerable.Range(0, 6).Select(i =>
+            {
+                Transform p = Make("SPMP" + at + i).transform;
+                p.position = GameObject.FindActive(at).transform.position + new Vector3(20 * i, 0, 0);
+                return p;
+            }).ToArray();
+            cars.mpSpawnPoints = points("SPHome0");
+            cars.mpLog1SpawnPoints = points("SPLogistica1Trailer0");
+            cars.mpLog2SpawnPoints = points("SPLogistica2Trailer0");
+            cars.mpLog3SpawnPoints = points("SPLogistica3Trailer0");
+        }
         MpOwn("botonQuit", typeof(botonQuit), typeof(BoxCollider));
         MpOwn("SPHome0");
         GameObject chatGo = MpOwn("NetworkChat", typeof(NetworkView), typeof(NetworkChat));

@@ -94,8 +94,16 @@ public class MultiplayerTests
         {
             game.Do("type InputNameMP " + nick, "tap ButtonMp", "wait 1", "tap ButtonOpenMPCreate", "type InputGameName " + name);
             if (password != "") game.Do("type InputPassword " + password);
-            game.Do("tap ButtonCreateGame", "wait 3");
+            game.Do("tap ButtonCreateGame");
         }
+        UntilLevel(game);
+    }
+
+    /// <summary>Runs the game until the networked level is up.</summary>
+    static void UntilLevel(GameRun game)
+    {
+        for (int i = 0; i < 200 && Application.loadedLevelName != "level1"; i++) game.Do("wait 0.02");
+        game.Do("wait 0.02");
     }
 
     [Fact]
@@ -164,20 +172,23 @@ public class MultiplayerTests
     {
         var game = Menu();
         PlayerPrefs.SetInt("IsInMission", 1);
-        PlayerPrefs.SetInt("travel", 1); // the trailer waits at (1000, 0, 0)
+        PlayerPrefs.SetInt("travel", 1); // the trailer's spot is (1000, 0, 0)
         HostAs(game, "Ana", "Road", "");
         Assert.Equal("level1", Application.loadedLevelName);
-        Assert.Contains("OnNetworkLoadedLevel", game.Log);
         Assert.True(Get<StatusManager>("LevelManager").isMp);
         Assert.Null(GameObject.FindActive("BotonRestart"));
         Assert.NotNull(GameObject.FindActive("MPHud/ButtonChat"));
         Assert.Null(GameObject.FindActive("MPServerHud"));
-        game.Do("wait 1");
+        // A client's truck stands on the job trailer's spot: the trailer goes on to the next spawn point.
+        Network.InstantiateFrom(Network.AddClient(), Resources.Load("Truck0"), new Vector3(1000, 0, 0), Quaternion.identity, 0);
+        game.Do("wait 2.5");
+        Assert.Contains("OnNetworkLoadedLevel", game.Log);
+        Assert.Equal(1020, GameObject.FindActive("Acoplado").transform.position.x);
         Assert.True(GameObject.FindActive("NetworkTrafficLights/GreenA") != null && GameObject.FindActive("NetworkTrafficLights/RedB") != null);
         Assert.Null(GameObject.FindActive("NetworkTrafficLights/YellowA"));
         GameObject truck = GameObject.FindActive("Player");
         Assert.True(truck.GetComponent<NetworkView>().isMine);
-        game.Do("tap LlaveArranque", "wait 3", "press BotonHorn", "wait 1", "release BotonHorn", "tap ButtonLowLights", "move Player 1000 0 6", "wait 1", "tap EngancheButton", "wait 1");
+        game.Do("tap LlaveArranque", "wait 3", "press BotonHorn", "wait 1", "release BotonHorn", "tap ButtonLowLights", "move Player 1020 0 6", "wait 1", "tap EngancheButton", "wait 1");
         // The truck's own RPCs: to the server (here) its nickname, to all its engine's data and its hitch (the trailer, in a job, is networked too).
         Assert.True(GameObject.FindActive("Acoplado").GetComponent<NetworkView>().isMine);
         Assert.Equal("Ana", truck.GetComponentInChildren<NetworkNickName>().nickName);
@@ -215,7 +226,7 @@ public class MultiplayerTests
     {
         var game = Menu(server: true);
         using (new Internet()) game.Do("type InputGameNameMPServer Night", "tap ButtonCreateGameMPServer");
-        while (Application.loadedLevelName != "level1") game.Do("wait 0.1");
+        UntilLevel(game);
         // Two clients join and spawn their trucks here, each then telling the server its nickname, as their NetworkNickName does.
         var trucks = new[] { "Bea", "Cid" }.Select((nick, i) =>
         {
