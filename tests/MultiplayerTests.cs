@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -93,8 +94,16 @@ public class MultiplayerTests
         {
             game.Do("type InputNameMP " + nick, "tap ButtonMp", "wait 1", "tap ButtonOpenMPCreate", "type InputGameName " + name);
             if (password != "") game.Do("type InputPassword " + password);
-            game.Do("tap ButtonCreateGame", "wait 3");
+            game.Do("tap ButtonCreateGame");
         }
+        UntilLevel(game);
+    }
+
+    /// <summary>Runs the game until the networked level is up.</summary>
+    static void UntilLevel(GameRun game)
+    {
+        for (int i = 0; i < 200 && Application.loadedLevelName != "level1"; i++) game.Do("wait 0.02");
+        game.Do("wait 0.02");
     }
 
     [Fact]
@@ -129,7 +138,7 @@ public class MultiplayerTests
     public void JoiningAsksForThePasswordAndAWrongOneShowsItsText()
     {
         var game = Menu();
-        MasterServer.AddHost(Host("Locked", 25001), "secret");
+        MasterServer.AddHost(Host("Locked", 25001), "secret", ("NetworkManager", "LoadLevel", new object[] { "level1", 1 }));
         MasterServer.AddHost(Host("Full", 25002, 6, 6), "");
         using (new Internet()) game.Do("type InputNameMP Bea", "tap ButtonMp", "wait 1");
         game.Do("tap Join1", "wait 4");
@@ -147,25 +156,46 @@ public class MultiplayerTests
         Assert.True(Network.isClient);
         Assert.Equal("Bea", PlayerPrefs.GetString("NickNameMP"));
         Assert.Contains("Connected to server", game.Log);
+        // The server's buffered LoadLevel: the client's truck is its own; its lights go out as a code, and it chats.
+        game.Do("wait 2", "tap ButtonLowLights", "type ButtonChat hello all", "submit ButtonChat");
+        Assert.Equal("level1", Application.loadedLevelName);
+        Assert.True(GameObject.FindActive("Player").GetComponent<NetworkView>().isMine);
+        Assert.NotEqual(0, Network.player.GetHashCode());
+        Assert.Equal("Bea: hello all", Get<UILabel>("ChatLabel0").text);
+        Assert.Equal("", Get<UIInput>("ButtonChat").value);
+        Assert.DoesNotContain("RPC call failed", game.Log);
+        Assert.DoesNotContain("Exception", game.Log);
     }
 
     [Fact]
     public void TheHostLoadsTheNetworkedLevelWithItsTruckAndTheServerRunsTheTrafficLights()
     {
         var game = Menu();
+        PlayerPrefs.SetInt("IsInMission", 1);
+        PlayerPrefs.SetInt("travel", 1); // the trailer's spot is (1000, 0, 0)
         HostAs(game, "Ana", "Road", "");
         Assert.Equal("level1", Application.loadedLevelName);
-        Assert.Contains("OnNetworkLoadedLevel", game.Log);
         Assert.True(Get<StatusManager>("LevelManager").isMp);
         Assert.Null(GameObject.FindActive("BotonRestart"));
         Assert.NotNull(GameObject.FindActive("MPHud/ButtonChat"));
         Assert.Null(GameObject.FindActive("MPServerHud"));
-        game.Do("wait 1");
+        // A client's truck stands on the job trailer's spot: the trailer goes on to the next spawn point.
+        Network.InstantiateFrom(Network.AddClient(), Resources.Load("Truck0"), new Vector3(1000, 0, 0), Quaternion.identity, 0);
+        game.Do("wait 2.5");
+        Assert.Contains("OnNetworkLoadedLevel", game.Log);
+        Assert.Equal(1020, GameObject.FindActive("Acoplado").transform.position.x);
         Assert.True(GameObject.FindActive("NetworkTrafficLights/GreenA") != null && GameObject.FindActive("NetworkTrafficLights/RedB") != null);
         Assert.Null(GameObject.FindActive("NetworkTrafficLights/YellowA"));
-        if (Resources.Load("Truck0") == null) return; // the truck prefab comes with the level's builder
-        NetworkView truck = GameObject.FindActive("Player").GetComponentInChildren<NetworkView>();
-        Assert.True(truck.isMine);
+        GameObject truck = GameObject.FindActive("Player");
+        Assert.True(truck.GetComponent<NetworkView>().isMine);
+        game.Do("tap LlaveArranque", "wait 3", "press BotonHorn", "wait 1", "release BotonHorn", "tap ButtonLowLights", "move Player 1020 0 6", "wait 1", "tap EngancheButton", "wait 1");
+        // The truck's own RPCs: to the server (here) its nickname, to all its engine's data and its hitch (the trailer, in a job, is networked too).
+        Assert.True(GameObject.FindActive("Acoplado").GetComponent<NetworkView>().isMine);
+        Assert.Equal("Ana", truck.GetComponentInChildren<NetworkNickName>().nickName);
+        Assert.True(truck.GetComponentInChildren<CarSoundNetwork>().engineRPM > 0);
+        Assert.True(truck.GetComponentInChildren<LightsControlNetwork>().enganchado);
+        Assert.DoesNotContain("RPC call failed", game.Log);
+        Assert.DoesNotContain("Exception", game.Log);
     }
 
     [Fact]
@@ -189,6 +219,37 @@ public class MultiplayerTests
         Assert.Equal(10, Get<CamSmoothFollow>("camChaseMPServer1").distance, 0);
         Assert.Equal(400, Get<Camera>("camChaseMPServer1").layerCullDistances[21]);
         Assert.True(Get<Projector>("ShadowMPServer").enabled);
+    }
+
+    [Fact]
+    public void TheDedicatedServerWatchesTwoPlayersHearsOnesHornAndKicksTheOther()
+    {
+        var game = Menu(server: true);
+        using (new Internet()) game.Do("type InputGameNameMPServer Night", "tap ButtonCreateGameMPServer");
+        UntilLevel(game);
+        // Two clients join and spawn their trucks here, each then telling the server its nickname, as their NetworkNickName does.
+        var trucks = new[] { "Bea", "Cid" }.Select((nick, i) =>
+        {
+            NetworkPlayer client = Network.AddClient();
+            var truck = (GameObject)Network.InstantiateFrom(client, Resources.Load("Truck0"), new Vector3(50 * i, 0, 0), Quaternion.identity, 0);
+            truck.GetComponentInChildren<NetworkNickName>().networkView.RPC("SendNickNameRPC", RPCMode.Server, nick, client);
+            return truck;
+        }).ToArray();
+        game.Do("wait 2", "tap ButtonMPSelectCam");
+        Assert.Equal("Cid", Get<UILabel>("LabelNickName").text);
+        Assert.Equal(trucks[1].transform, Get<CamSmoothFollow>("camChaseMPServer1").target);
+        game.Do("tap ButtonMPSelectCamPrev");
+        Assert.Equal("Bea", Get<UILabel>("LabelNickName").text);
+        // Cid sounds the horn and starts the engine on his machine: the RPCs reach his truck here.
+        trucks[1].GetComponentInChildren<NetworkHornSync>().StartHornRPC();
+        trucks[1].GetComponentInChildren<NetworkEngineStart>().StartEngineRPC();
+        game.Do("tap ButtonKickPlayer", "wait 3");
+        Assert.True(trucks[1].GetComponentInChildren<NetworkHornSync>().hornLoop.isPlaying);
+        Assert.True(trucks[1].GetComponentInChildren<CarSoundNetwork>().EngineAudio.isPlaying);
+        Assert.Equal("Bea was kicked by admin", Get<UILabel>("ChatLabel4").text);
+        Assert.Single(Network.connections);
+        Assert.True(trucks[0] == null);
+        Assert.Equal("Cid", Get<UILabel>("LabelNickName").text);
     }
 
     [Fact]
