@@ -146,7 +146,7 @@ public static partial class Scenes
         Make("VelocityLabel", typeof(UILabel), typeof(VelocityLabel));
         Make("LabelGear", typeof(UILabel), typeof(UISprite));
         HudButton("EngancheButton", typeof(BotonEnganche));
-        HudButton("ButtonToolBar", typeof(ToolbarControl));
+        HudButton("ButtonToolBar", typeof(ToolbarControl), typeof(DestroyIfMPServer)); // the player's toolbar; the dedicated server has none
         Make("MapSystem", typeof(pg)).GetComponent<pg>().textures = Enumerable.Range(0, 7).Select(i => new Texture()).ToArray();
         Make("Map", typeof(MeshRenderer));
         Make("Main Camera", typeof(Camera)).tag = "MainCamera";
