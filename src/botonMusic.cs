@@ -14,8 +14,7 @@ public class botonMusic : MonoBehaviour {
 
 	void Refresh () {
 
-		// An unset key gives neither "on" nor "off", leaving the sprites and music as they are and
-		// making OnClick do nothing.
+		// The key holds 1 for music on; 0, or no key, reads as off.
 		music = PlayerPrefs.GetInt("music") == 1 ? "on" : "off";
 		
 		if(music=="on"){

@@ -36,4 +36,32 @@ public class BootTests
         Assert.Equal(1234, PlayerPrefs.GetInt("money"));
         Assert.Contains("not First boot", game.Log);
     }
+
+    [Fact]
+    public void TheSplashLabelShowsTheTextOfTheSystemLanguage()
+    {
+        Application.systemLanguage = SystemLanguage.Spanish;
+        try
+        {
+            var game = new GameRun();
+            Assert.Contains("LabelPulsar: Pulsa", game.Do("wait 1", "show"));
+        }
+        finally { Application.systemLanguage = SystemLanguage.English; }
+    }
+
+    [Fact]
+    public void PrefsWithoutALicenceAreWipedAndTheSplashStartsAgainAsAFirstBoot()
+    {
+        var game = new GameRun();
+        game.Do("wait 30");
+        PlayerPrefs.SetInt("money", 1234);
+        PlayerPrefs.DeleteKey("license");
+        PlayerPrefs.Save();
+        game = game.Restart();
+        string log = game.Do("wait 1");
+        Assert.Contains("[scene] SplashScreen", log);
+        Assert.Contains("First boot", log);
+        Assert.Equal(52000, PlayerPrefs.GetInt("money"));
+        Assert.Equal("a", PlayerPrefs.GetString("license"));
+    }
 }
