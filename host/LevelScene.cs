@@ -113,7 +113,9 @@ public static partial class Scenes
         HudButton("HandBrakeButton", typeof(HandBrakeButton));
         HudButton("BrakeEngineButton", typeof(BrakeEngineButton)).GetComponent<BrakeEngineButton>().brakeEnginePower = 3;
         HudButton("ButtonTruckAxleLift", typeof(ButtonTruckAxleLift));
-        HudButton("TrailerAxleLiftButton", typeof(ButtonLiftAxle));
+        HudButton("TrailerAxleLiftButton", typeof(ButtonLiftAxle)).GetComponent<BoxCollider>().enabled = false; // hitching a trailer with a lifting axle enables it
+        foreach (string name in new[] { "BalancinFadeAudio", "BalancinLoopAudio", "GreenLedATrailer" })
+            Make(name, name.EndsWith("Audio") ? typeof(AudioSource) : typeof(UISprite));
         foreach (string side in new[] { "Left", "Right" })
             HudButton("Arrow" + side, typeof(ArrowPress)).GetComponent<ArrowPress>().direccion = side.ToLower();
         Make("Volante GUI", typeof(SteeringWheel), typeof(RotableGui));
@@ -347,6 +349,12 @@ public static partial class Scenes
         var trailer = go.GetComponent<TrailerControl>();
         trailer.axles = 3; trailer.weightFactor = 2;
         trailer.wheels = new[] { "TrailerWheel1", "TrailerWheel2" }.Select(w => Make(go.transform, w, typeof(WheelCollider)).GetComponent<WheelCollider>()).ToArray();
+        // Its lifting axle (the HUD's TrailerAxleLiftButton, usable once hitched), 0.3 m up.
+        trailer.isBalancin = true;
+        trailer.balancinL = Make(go.transform, "BalancinL", typeof(WheelCollider)).GetComponent<WheelCollider>();
+        trailer.balancinR = Make(go.transform, "BalancinR", typeof(WheelCollider)).GetComponent<WheelCollider>();
+        trailer.balancinL.transform.localPosition = trailer.balancinR.transform.localPosition = new Vector3(0, 0.3f, -6);
+        trailer.speedBalancin = 0.5f; trailer.limSupBalancin = 0.3f;
         trailer.legs = Make(go.transform, "Pie");
         trailer.limSupLegs = 0.3f;
         var lights = go.GetComponent<TrailerLightsControl>();

@@ -28,6 +28,8 @@ public class LevelJobTests
         Assert.True(SceneKit.Get<BotonEnganche>("EngancheButton").enganchado);
         Assert.True(SceneKit.Get<TruckSetup>("Player").baja);
         Assert.Equal(6, Status.totalAxles);
+        game.Do("tap TrailerAxleLiftButton", "wait 3");
+        Assert.True(SceneKit.Get<TrailerControl>("Acoplado").balancinL.transform.localPosition.y < 0); // the lifting axle lowered
         Assert.Equal("cam1", SceneKit.Get<CamaraManager>("LevelManager").currentCam);
         game.Do("move Player 1000 0 2006", "wait 1");
         Assert.Equal(2000, GameObject.Find("Acoplado").transform.position.z);
