@@ -28,6 +28,7 @@ public static partial class Scenes
             level.parkingZone[i] = Make("ParkingZone" + i);
             Trigger(level.parkingZone[i].transform, "TriggerPZ", new Vector3(6, 4, 20), typeof(TriggerParking));
             Trigger(level.parkingZone[i].transform, "TriggerPZBig", new Vector3(30, 4, 60), typeof(TriggerParkingBIG));
+            Trigger(level.parkingZone[i].transform, "TriggerCameraParking", new Vector3(30, 10, 60), typeof(TriggerCameraParking)); // the trailer's kingpin in the zone: the top view
             level.parkingZone[i].transform.position = new Vector3(1000 * i, 0, 5000);
             // Chassis jobs load the truck first at a cargo zone, its "TriggerCargo" taking the truck's five checks.
             level.cargoZone[i] = Make("CargoZone" + i);
@@ -35,6 +36,7 @@ public static partial class Scenes
             level.cargoZone[i].transform.position = new Vector3(1000 * i, 0, 3000);
         }
         Make("Directional light", typeof(Light));
+        Make("CameraTop", typeof(Camera)).GetComponent<Camera>().enabled = false;
         foreach (string sp in new[] { "SPHome0", "SPFuel", "SPLastPosition", "SPLastPositionTrailer", "SPPlataformaTrailer",
                  "SPLogistica1Trailer0", "SPLogistica2Trailer0", "SPLogistica3Trailer0" })
             Make(sp);

@@ -49,6 +49,7 @@ public class LevelJobTests
         game.Do(Ahead("TriggerPZ", 4), "wait 25");
         Assert.True(Status.parked);
         Assert.Equal(1, SceneKit.Get<UISlider>("ParkingBar").value);
+        Assert.True(SceneKit.Get<Camera>("CameraTop").enabled);
         game.Do("tap EngancheButton", "wait 20");
         Assert.True(Status.winned);
         Assert.Equal(32000 + pay, PlayerPrefs.GetInt("money"));
