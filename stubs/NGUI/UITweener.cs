@@ -27,14 +27,6 @@ public abstract class UITweener : MonoBehaviour
 
     public void Toggle() { Play(direction < 0); }
 
-    public void ResetToBeginning()
-    {
-        tweenFactor = direction > 0 ? 0f : 1f;
-        Sample(tweenFactor);
-    }
-
-    public void Sample(float factor) { OnUpdate(factor); }
-
     public virtual void Update()
     {
         float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;

@@ -24,14 +24,12 @@ namespace UnityEngine
         public static string dataPath { get { return persistentDataPath; } }
         public static int loadedLevel { get; internal set; } = -1;
         public static string loadedLevelName { get; internal set; } = "";
-        public static bool isLoadingLevel { get { return false; } }
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
         /// <summary>The host sets the platform and language the game sees.</summary>
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static SystemLanguage systemLanguage = SystemLanguage.English;
         public static int targetFrameRate = -1;
-        public static bool runInBackground;
         public static string version = "1.0";
         public static bool quitRequested;
 

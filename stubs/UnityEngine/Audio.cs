@@ -13,7 +13,6 @@ namespace UnityEngine
         public float pitch = 1f;
         public bool loop;
         public bool mute;
-        public bool playOnAwake = true;
         public float time;
         public float minDistance = 1f;
         public bool isPlaying { get; private set; }

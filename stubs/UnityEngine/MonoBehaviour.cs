@@ -47,11 +47,6 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.finished = true; }
 
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in EngineLoop.coroutines.Where(c => c.owner == this)) c.finished = true;
-        }
-
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)

@@ -108,8 +108,6 @@ namespace UnityEngine
 
         public bool isWriting { get; }
 
-        public bool isReading { get { return !isWriting; } }
-
         public void Serialize(ref float value) { value = (float)Pass(value); }
 
         public void Serialize(ref Quaternion value) { value = (Quaternion)Pass(value); }

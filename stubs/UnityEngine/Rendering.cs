@@ -146,9 +146,6 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>The bytes LoadImage was given, as they were (no re-encoding is done).</summary>
-        public byte[] EncodeToPNG() { return image == null ? null : (byte[])image.Clone(); }
-
         public void LoadRawTextureData(byte[] data) { raw = (byte[])data.Clone(); }
 
         public void Apply() { }

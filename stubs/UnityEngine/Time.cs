@@ -9,14 +9,11 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float unscaledTime { get { return realtimeSinceStartup; } }
         public static float timeSinceLevelLoad { get; internal set; }
         public static float fixedTime { get { return time; } }
         public static float fixedDeltaTime = 0.02f;
-        public static float maximumDeltaTime = 0.3333333f;
         public static float timeScale = 1f;
         public static int frameCount { get; private set; }
-        public static float smoothDeltaTime { get { return deltaTime; } }
 
         internal static void Reset()
         {

@@ -41,22 +41,7 @@ namespace UnityEngine
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
-
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in children.ToList()) child.parent = null;
-        }
-
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t.parentTransform) if (t == other) return true;
-            return false;
-        }
 
         /// <summary>A child by name or "a/b" path, active or not.</summary>
         public Transform Find(string path)
@@ -69,8 +54,6 @@ namespace UnityEngine
             }
             return t;
         }
-
-        public Transform FindChild(string path) { return Find(path); }
 
         public Vector3 position
         {
