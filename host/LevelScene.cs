@@ -83,6 +83,46 @@ public static partial class Scenes
         bulb.GetComponent<MeshRenderer>().enabled = false;
         lamp.transform.position = new Vector3(-300, 0, 300);
 
+        // The repair area's lamp: it lights at night while the truck's tank (SecureNafta) is under it.
+        GameObject repairLamp = Trigger(null, "RepairLamp", new Vector3(20, 4, 20), typeof(RepairLightsTrigger), typeof(LightsControlMap));
+        repairLamp.GetComponent<LightsControlMap>().repairLightsTrigger = repairLamp.GetComponent<RepairLightsTrigger>();
+        GameObject repairBulb = Make(repairLamp.transform, "RepairLampLight", typeof(Light), typeof(MeshRenderer));
+        repairBulb.GetComponent<Light>().enabled = false;
+        repairBulb.GetComponent<MeshRenderer>().enabled = false;
+        repairLamp.transform.position = new Vector3(-300, 0, 600);
+
+        // A parked car of the traffic: its halos light at night while the truck's projectors are near.
+        GameObject aiCar = Make("AICarParked", typeof(BoxCollider), typeof(LightsControlAI));
+        var aiLights = aiCar.GetComponent<LightsControlAI>();
+        aiLights.lightsHalos = new[] { Make(aiCar.transform, "AICarHalo") };
+        aiLights.lightsHalos[0].SetActive(false);
+        aiLights.spotLight = Make(aiCar.transform, "AICarSpot", typeof(Light)).GetComponent<Light>();
+        aiLights.spotLight.enabled = false;
+        Trigger(aiCar.transform, "AILightsTrigger", new Vector3(30, 4, 30), typeof(AILightsTrigger)).transform.localPosition = new Vector3(0, 0, 20);
+        aiCar.transform.position = new Vector3(-500, 0, 600);
+
+        // A part of the terrain: the truck (CheckPart) entering shows its part, hides the next and records the zone.
+        GameObject partTrigger = Trigger(null, "TriggerTerrainParts", new Vector3(20, 4, 20), typeof(TriggerTerrainParts));
+        var part = partTrigger.GetComponent<TriggerTerrainParts>();
+        part.zoneNumber = 2;
+        part.enableParts = new[] { Make("TerrainPart2", typeof(MeshRenderer)) };
+        part.disableParts = new[] { Make("TerrainPart1", typeof(MeshRenderer)) };
+        part.enableParts[0].GetComponent<MeshRenderer>().enabled = false;
+        part.enableTraffic = part.disableTraffic = new int[0];
+        Make("WaterSurface", typeof(MeshRenderer));
+        partTrigger.transform.position = new Vector3(-700, 0, 600);
+
+        // A jump: the trailer's kingpin (TriggerRigidBody) in it switches to the jump's camera, and back on leaving.
+        var jump = Trigger(null, "TriggerCameraJump", new Vector3(20, 10, 20), typeof(TriggerCameraJump)).GetComponent<TriggerCameraJump>();
+        jump.cameraJump = Make("CameraJump", typeof(Camera)).GetComponent<Camera>();
+        jump.cameraJump.enabled = false;
+        jump.transform.position = new Vector3(-900, 0, 600);
+
+        // Thunder: two flashes of its light, then its sound, every 30 s or so.
+        Make("Thunder", typeof(Thunder)).GetComponent<Thunder>().enableTrueno = true;
+        Make("TruenoSound", typeof(AudioSource));
+        Make("TruenoLight", typeof(Light)).GetComponent<Light>().enabled = false;
+
         // The automatic toll: its barrier, its lights; and the manual booth with its way out.
         GameObject toll = Trigger(null, "AutoTollTrigger", new Vector3(10, 4, 4), typeof(AutoTollTrigger));
         Barrier(toll.transform);
@@ -321,6 +361,13 @@ public static partial class Scenes
         // The bumper: what it touches in front of the cab is a crash.
         Trigger(go.transform, "ApplyDamage", new Vector3(3, 3, 2), typeof(ApplyDamage)).transform.localPosition = new Vector3(0, 0, 3);
         Trigger(go.transform, "CollisionDetectAI", new Vector3(3, 3, 2), typeof(CollisionDetectAI)).transform.localPosition = new Vector3(0, 0, 3);
+        // The windscreen breaks (its shards show) and the side windows crack on what they touch; CheckPart marks the truck for the terrain's parts.
+        var screen = Trigger(go.transform, "Parabrisas", new Vector3(3, 3, 2), typeof(AudioSource), typeof(roturaParabrisas)).GetComponent<roturaParabrisas>();
+        screen.transform.localPosition = new Vector3(0, 1, 3);
+        screen.astillas = Make(screen.transform, "Astillas", typeof(MeshRenderer));
+        foreach (float x in new[] { -1.5f, 1.5f })
+            Trigger(go.transform, x < 0 ? "VentanillaLeft" : "VentanillaRight", new Vector3(1, 2, 2), typeof(AudioSource), typeof(roturaVentanilla)).transform.localPosition = new Vector3(x, 1, 1);
+        Make(go.transform, "CheckPart", typeof(CheckPart), typeof(BoxCollider));
         MultiplayerTruck(go);
     }
 

@@ -31,8 +31,11 @@ public class LevelJobTests
         game.Do("tap TrailerAxleLiftButton", "wait 3");
         Assert.True(SceneKit.Get<TrailerControl>("Acoplado").balancinL.transform.localPosition.y < 0); // the lifting axle lowered
         Assert.Equal("cam1", SceneKit.Get<CamaraManager>("LevelManager").currentCam);
+        game.Do("move Player -900 0 606", "wait 1"); // the kingpin over the jump: its camera takes over
+        Assert.True(SceneKit.Get<Camera>("CameraJump").enabled && !SceneKit.Get<CamaraManager>("LevelManager").cam1.enabled);
         game.Do("move Player 1000 0 2006", "wait 1");
         Assert.Equal(2000, GameObject.Find("Acoplado").transform.position.z);
+        Assert.True(!SceneKit.Get<Camera>("CameraJump").enabled && SceneKit.Get<CamaraManager>("LevelManager").cam1.enabled);
         game.Do("tap EngancheButton", "wait 4", "move Player 1000 0 2100", "wait 1");
         Assert.False(SceneKit.Get<BotonEnganche>("EngancheButton").enganchado);
         Assert.False(SceneKit.Get<TruckSetup>("Player").baja);

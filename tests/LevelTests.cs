@@ -179,6 +179,9 @@ public class LevelTests
         game.Do("tap LlaveArranque", "wait 3", "move Player -50 0 -54", "wait 1");
         Assert.Equal(90, Status.health);
         Assert.Equal(90, PlayerPrefs.GetInt("health4"));
+        Assert.True(SceneKit.Get<MeshRenderer>("Astillas").enabled); // the windscreen broke
+        game.Do("move Player -51.5 0 -50", "wait 1");
+        Assert.True(SceneKit.Get<roturaVentanilla>("VentanillaRight").crashed);
         game.Do("move Player -100 0 -54", "wait 1");
         Assert.Equal(400, PlayerPrefs.GetInt("damageThirdParties"));
         Assert.True(Status.GetComponent<PanelsManagerInGame>().panelDamageThirdStatus);
@@ -216,6 +219,15 @@ public class LevelTests
         Assert.False(SceneKit.Get<Light>("LampLight").enabled);
         game.Do("move Player StreetLamp", "wait 1");
         Assert.True(SceneKit.Get<Light>("LampLight").enabled);
+        game.Do("move Player RepairLamp", "wait 1");
+        Assert.True(SceneKit.Get<Light>("RepairLampLight").enabled);
+        game.Do("move Player -500 0 620", "wait 1"); // near the parked car
+        Assert.True(GameObject.FindActive("AICarHalo").activeSelf);
+        game.Do("move Player TriggerTerrainParts", "wait 2");
+        Assert.True(SceneKit.Get<MeshRenderer>("TerrainPart2").enabled && !SceneKit.Get<MeshRenderer>("TerrainPart1").enabled);
+        Assert.Equal("parte2", Status.playerLocation);
+        game.Do("wait 30");
+        Assert.True(SceneKit.Get<AudioSource>("TruenoSound").isPlaying); // the thunder's sound after its flashes
         Assert.True(SceneKit.Get<BrakeAssist>("BrakeAssistSystem").autoBrakeEnabled);
         Assert.Equal(0.5f, SceneKit.Get<WheelCollider>("WheelFL").suspensionDistance, 3);
     }
