@@ -8,7 +8,7 @@ public static partial class Scenes
     /// <summary>The host's `--server` option: the boot scene's CargaPlayerPref.isServer (the dedicated multiplayer server).</summary>
     public static bool Server;
 
-    /// <summary>The object of that name the scene's other builders made, or a new one with those scripts.</summary>
+    /// <summary>The object of that name the scene's other builders made, or a new one, with those scripts added where missing.</summary>
     static GameObject MpOwn(string name, params Type[] scripts)
     {
         GameObject go = GameObject.FindActive(name) ?? Make(name);
@@ -94,29 +94,20 @@ public static partial class Scenes
     /// </summary>
     static void MultiplayerLevel()
     {
-        // The level's own objects that the multiplayer code reads (the level builder's where it made them).
-        GameObject lm = MpOwn("LevelManager", typeof(StatusManager), typeof(PanelsManagerInGame), typeof(SunManager));
         // The online spawn points, where a truck or a job's trailer goes on while its spot is taken: 20 m apart on x.
-        var cars = lm.GetComponent<LoadCars>();
-        if (cars != null)
+        var cars = Get<LoadCars>("LevelManager");
+        Func<string, Transform[]> points = at => Enumerable.Range(0, 6).Select(i =>
         {
-            Func<string, Transform[]> points = at => Enumerable.Range(0, 6).Select(i =>
-            {
-                Transform p = Make("SPMP" + at + i).transform;
-                p.position = GameObject.FindActive(at).transform.position + new Vector3(20 * i, 0, 0);
-                return p;
-            }).ToArray();
-            cars.mpSpawnPoints = points("SPHome0");
-            cars.mpLog1SpawnPoints = points("SPLogistica1Trailer0");
-            cars.mpLog2SpawnPoints = points("SPLogistica2Trailer0");
-            cars.mpLog3SpawnPoints = points("SPLogistica3Trailer0");
-        }
-        MpOwn("botonQuit", typeof(botonQuit), typeof(BoxCollider));
-        MpOwn("SPHome0");
+            Transform p = Make("SPMP" + at + i).transform;
+            p.position = GameObject.FindActive(at).transform.position + new Vector3(20 * i, 0, 0);
+            return p;
+        }).ToArray();
+        cars.mpSpawnPoints = points("SPHome0");
+        cars.mpLog1SpawnPoints = points("SPLogistica1Trailer0");
+        cars.mpLog2SpawnPoints = points("SPLogistica2Trailer0");
+        cars.mpLog3SpawnPoints = points("SPLogistica3Trailer0");
         GameObject chatGo = MpOwn("NetworkChat", typeof(NetworkView), typeof(NetworkChat));
         var chat = chatGo.GetComponent<NetworkChat>();
-        if (chat.chatLabel.Length < 6)
-            chat.chatLabel = Enumerable.Range(0, 6).Select(i => Make(chatGo.transform, "ChatLabel" + i, typeof(UILabel)).GetComponent<UILabel>()).ToArray();
         chat.delayFadeOut = 3;
         var portable = Make("ChatPortatil", typeof(NetworkView), typeof(NetworkChat)).GetComponent<NetworkChat>();
         portable.chatLabel = chat.chatLabel;

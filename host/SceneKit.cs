@@ -18,7 +18,5 @@ public static class SceneKit
         return go;
     }
 
-    public static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
-
     public static T Get<T>(string name) where T : Component { return GameObject.FindActive(name).GetComponent<T>(); }
 }

@@ -17,9 +17,6 @@ public class OtherScenesTests
         return game;
     }
 
-    /// <summary>The object as the scene holds it, or made here with those scripts.</summary>
-    static GameObject Held(string name, params Type[] scripts) { return GameObject.FindActive(name) ?? Make(name, scripts); }
-
     /// <summary>From the menu: BotonFireworks, then the fireworks scene's way back to "selectCar".</summary>
     static void ToSelectCar(GameRun game)
     {
@@ -71,7 +68,6 @@ public class OtherScenesTests
     public void TheShadowsTestMeasuresBothWaysSavesItsChoiceAndTheNextTestGoesStraightToTheLevel()
     {
         var game = Menu();
-        Held("Directional light", typeof(Light));
         var test = Make("SetShadowsFalla", typeof(SetShadowsFalla)).GetComponent<SetShadowsFalla>();
         test.guiInfo = Make("LabelInfo", typeof(UILabel)).GetComponent<UILabel>();
         test.guiNoShadows = Make("LabelNoShadows", typeof(UILabel)).GetComponent<UILabel>();
