@@ -120,7 +120,7 @@ public static partial class Scenes
 
         // Thunder: two flashes of its light, then its sound, every 30 s or so.
         Make("Thunder", typeof(Thunder)).GetComponent<Thunder>().enableTrueno = true;
-        Make("TruenoSound", typeof(AudioSource));
+        Sound(null, "TruenoSound", false, 8);
         Make("TruenoLight", typeof(Light)).GetComponent<Light>().enabled = false;
 
         // The automatic toll: its barrier, its lights; and the manual booth with its way out.
@@ -233,6 +233,17 @@ public static partial class Scenes
         foreach (string name in new[] { "EngineIdle", "EngineMid", "EngineHi", "EngineSlowDown", "Turbo", "StartEngine", "StopMotor", "ChifleGearbox" })
             Make(name, typeof(AudioSource), typeof(SwitchSoundEngine)).GetComponent<SwitchSoundEngine>().myAudioClip = Clips(4);
         Make("CrashSound", typeof(AudioSource), typeof(SwitchCrashSound)).GetComponent<SwitchCrashSound>().myAudioClip = Clips(2);
+        // What the HUD and the panels show (labels and bars the level's scripts fill), and the sounds whose play the scripts wait on.
+        foreach (string name in new[] { "City1Label", "City2Label", "City3Label", "Debug", "LabelBreachContractNumber", "LabelCostNumber", "LabelCruiseControl",
+                 "LabelDamageThirdPartiesNumber", "LabelEarningsNumber", "LabelFPS", "LabelFuelNumber", "LabelFuelPricexLts", "LabelGruaTimeFuel",
+                 "LabelGruaTimeHealth", "LabelLateDeliveryNumber", "LabelMoney", "LabelMoneyBuyMoney", "LabelMoneyNaftaNumber", "LabelPointsNumber",
+                 "LabelPriceBuyHome", "LabelTime", "LabelTotalNumber", "LabelTowCostNumber", "LabelTrafficTicketsNumber", "PointsContainerLabel" })
+            Make(name, typeof(UILabel));
+        foreach (string name in new[] { "FuelBar", "ParkingBar", "PointsBar" }) Make(name, typeof(UISlider));
+        foreach (string name in new[] { "LabelResultsTitle", "LabelResultsTitleNo" }) Make(name, typeof(UILabel), typeof(TweenScale));
+        Sound(null, "HornLoop", true);
+        Sound(null, "RegisterCash");
+        Sound(null, "LegsScratch"); // the trailer's legs: TrailerControl.UpLegs plays it
         var chat = Make("NetworkChat", typeof(NetworkChat)).GetComponent<NetworkChat>();
         chat.chatLabel = Enumerable.Range(0, 6).Select(i => Make(chat.transform, "ChatLabel" + i, typeof(UILabel)).GetComponent<UILabel>()).ToArray();
         MultiplayerLevel();

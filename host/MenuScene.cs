@@ -74,8 +74,9 @@ public static partial class Scenes
         GameObject camera = Make("Main Camera", typeof(Camera), typeof(autoCamCorrectMenu));
         camera.tag = "MainCamera";
         Make("CockpitCamera", typeof(Camera)).GetComponent<Camera>().enabled = false;
-        foreach (string n in new[] { "Music", "Cash", "EngineSound", "AutoCharge", "TypeWritter", "PenteSound", "TurboSound", "Shiup", "CatoLoop" })
+        foreach (string n in new[] { "Music", "Cash", "EngineSound", "AutoCharge", "TypeWritter", "PenteSound", "TurboSound", "Shiup" })
             Make(n, typeof(AudioSource));
+        Sound(null, "CatoLoop", true);
 
         GameObject lm = Make("LevelManager", typeof(MenuManager), typeof(PanelsManager), typeof(TruckSelection), typeof(JobManager),
             typeof(DriversManager), typeof(ModsManagerMenu), typeof(ModsManagerTrailerMenu), typeof(SuspManagerMenu), typeof(BulbsManager),

@@ -181,7 +181,7 @@ public static partial class Scenes
 
         var horn = MpView(net, "Horn", typeof(NetworkHornSync)).GetComponent<NetworkHornSync>();
         horn.hornStart = MpSound(horn.transform, "NetHornStart");
-        horn.hornLoop = MpSound(horn.transform, "NetHornLoop");
+        horn.hornLoop = Sound(horn.transform, "NetHornLoop", true);
         horn.hornEnd = MpSound(horn.transform, "NetHornEnd");
 
         var sound = MpView(net, "EngineSoundNet", typeof(CarSoundNetwork)).GetComponent<CarSoundNetwork>();

@@ -18,5 +18,14 @@ public static class SceneKit
         return go;
     }
 
+    /// <summary>A sound with its clip (blank: the art is not here), looping or not.</summary>
+    public static AudioSource Sound(Transform parent, string name, bool loop = false, float length = 1f)
+    {
+        var sound = Make(parent, name, typeof(AudioSource)).GetComponent<AudioSource>();
+        sound.clip = new AudioClip { length = length };
+        sound.loop = loop;
+        return sound;
+    }
+
     public static T Get<T>(string name) where T : Component { return GameObject.FindActive(name).GetComponent<T>(); }
 }

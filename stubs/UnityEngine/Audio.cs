@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's AudioSource, AudioClip, AudioListener and ParticleEmitter: play state and settings kept, no sound made.
+// Stand-in for UnityEngine's AudioSource, AudioClip, AudioListener and ParticleEmitter: play state and settings kept, no sound made; a sound that does not loop stops at the end of its clip.
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -15,12 +15,18 @@ namespace UnityEngine
         public bool mute;
         public float time;
         public float minDistance = 1f;
-        public bool isPlaying { get; private set; }
+        bool playing;
+        float startedAt;
 
-        public void Play() { isPlaying = true; time = 0; }
+        public bool isPlaying
+        {
+            get { return playing && (loop || clip != null && Time.realtimeSinceStartup < startedAt + clip.length / Mathf.Abs(pitch)); }
+        }
+
+        public void Play() { playing = true; startedAt = Time.realtimeSinceStartup; time = 0; }
         public void Play(ulong delay) { Play(); }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
+        public void Stop() { playing = false; }
+        public void Pause() { playing = false; }
         public void PlayOneShot(AudioClip c) { }
         public void PlayOneShot(AudioClip c, float volumeScale) { }
     }

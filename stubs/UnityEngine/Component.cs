@@ -15,6 +15,8 @@ namespace UnityEngine
 
         public Transform transform { get { return owner.transform; } }
 
+        internal override bool missing { get { return destroyed || owner != null && owner.isPlaceholder; } }
+
         public override string name
         {
             get { return owner.name; }

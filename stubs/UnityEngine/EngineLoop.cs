@@ -49,6 +49,7 @@ namespace UnityEngine
             builders.Clear();
             levels.Clear();
             pendingLevel = null;
+            GameObject.ForgetPlaceholders();
             fixedTime = 0;
             Time.Reset();
             Screen.Reset();
@@ -131,6 +132,7 @@ namespace UnityEngine
         internal static bool Deliver(GameObject go, string name, object value)
         {
             bool any = false;
+            if (go.isPlaceholder) return false;
             foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList())
             {
                 if (value != null && Method(b.GetType(), name, 1) is MethodInfo one && one.GetParameters()[0].ParameterType.IsInstanceOfType(value))
@@ -255,6 +257,7 @@ namespace UnityEngine
             foreach (GameObject go in Live().Where(g => g.transform.parent == null && !g.keepOnLoad)) DestroyNow(go);
             destroys.RemoveAll(d => d.Key.destroyed);
             invokes.RemoveAll(i => i.owner.destroyed);
+            GameObject.ForgetPlaceholders();
             Out.WriteLine("[scene] " + name);
             Application.loadedLevel = levels.IndexOf(name);
             Application.loadedLevelName = name;
@@ -280,9 +283,10 @@ namespace UnityEngine
                 if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Call(b, name);
         }
 
+        /// <summary>Resumes the coroutines waiting for this moment, in the order they yielded.</summary>
         static void Resume(Coroutine.Wait phase)
         {
-            foreach (Coroutine c in coroutines.ToList())
+            foreach (Coroutine c in coroutines.OrderBy(c => c.yieldOrder).ToList())
                 if (c.Ready(phase)) c.Step();
             coroutines.RemoveAll(c => c.finished);
         }
@@ -291,6 +295,7 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.BeginFrame();
+            DestroyDue(); // what was destroyed since the last frame, in an Awake among others, gets no Start and no updates
             foreach (MonoBehaviour b in Running().Where(b => b.mainPending))
             {
                 b.mainPending = false;
@@ -324,12 +329,17 @@ namespace UnityEngine
             CallAll("LateUpdate");
             CallAll("OnGUI");
             Resume(Coroutine.Wait.EndOfFrame);
+            DestroyDue();
+            if (pendingLevel != null) LoadLevelNow(pendingLevel);
+        }
+
+        static void DestroyDue()
+        {
             foreach (var d in destroys.Where(d => Time.time >= d.Value).ToList())
             {
                 destroys.Remove(d);
                 DestroyNow(d.Key);
             }
-            if (pendingLevel != null) LoadLevelNow(pendingLevel);
         }
 
         /// <summary>Runs frames for that many seconds of unscaled game time.</summary>

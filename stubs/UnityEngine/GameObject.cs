@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.GameObject: components, activity, tags, Find, SendMessage; a name no scene made is found as a blank placeholder.
+// Stand-in for UnityEngine.GameObject: components, activity, tags, Find, SendMessage; a name no scene made is found as a blank placeholder that Unity's null check sees as missing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,8 +12,9 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool keepOnLoad;
-        /// <summary>Made on demand for a name that no scene builder made: components asked of it are added blank.</summary>
-        public bool isPlaceholder;
+        /// <summary>Made on demand for a name that no scene builder made, outside the scene: components asked of it are added blank, never run, and it and they compare equal to null.</summary>
+        internal bool isPlaceholder;
+        static readonly Dictionary<string, GameObject> placeholders = new Dictionary<string, GameObject>();
         public string tag = "Untagged";
         public int layer;
         public bool activeSelf = true;
@@ -36,6 +37,10 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
+
+        internal override bool missing { get { return destroyed || isPlaceholder; } }
+
+        internal static void ForgetPlaceholders() { placeholders.Clear(); }
 
         public GameObject gameObject { get { return this; } }
 
@@ -149,25 +154,14 @@ namespace UnityEngine
             return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
         }
 
-        /// <summary>The active object of that name (or "a/b" path); a name that no scene made gets a blank placeholder.</summary>
+        /// <summary>The active object of that name (or "a/b" path); a name that no active object has gets a blank placeholder, null to Unity's check.</summary>
         public static GameObject Find(string name)
         {
             GameObject found = FindActive(name);
             if (found != null) return found;
-            string[] parts = name.Trim('/').Split('/');
-            Transform parent = null;
-            for (int i = 0; i < parts.Length; i++)
-            {
-                Transform next = parent == null ? FindActive(parts[i])?.transform : parent.Find(parts[i]);
-                if (next == null)
-                {
-                    var placeholder = new GameObject(parts[i]) { isPlaceholder = true };
-                    if (parent != null) placeholder.transform.parent = parent;
-                    next = placeholder.transform;
-                }
-                parent = next;
-            }
-            return parent.gameObject;
+            if (!placeholders.TryGetValue(name, out found))
+                placeholders[name] = found = new GameObject(name.Trim('/').Split('/').Last(), true) { isPlaceholder = true };
+            return found;
         }
 
         /// <summary>Find without placeholders: the active object of that name or path, or null.</summary>

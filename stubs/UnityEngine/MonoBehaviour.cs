@@ -95,6 +95,8 @@ namespace UnityEngine
         internal Wait wait;
         internal float resumeAt;
         internal int resumeFrame;
+        internal long yieldOrder;
+        static long yields;
         Func<bool> until;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -120,7 +122,7 @@ namespace UnityEngine
         {
             while (!finished)
             {
-                if (owner.destroyed) { finished = true; return; }
+                if (owner.missing) { finished = true; return; }
                 IEnumerator top = stack.Peek();
                 bool more;
                 try { more = top.MoveNext(); }
@@ -137,6 +139,7 @@ namespace UnityEngine
                     continue;
                 }
                 object y = top.Current;
+                yieldOrder = ++yields;
                 resumeFrame = Time.frameCount + 1;
                 switch (y)
                 {

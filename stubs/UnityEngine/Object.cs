@@ -22,7 +22,10 @@ namespace UnityEngine
 
         public int GetInstanceID() { return instanceId; }
 
-        static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
+        /// <summary>Gone as Unity sees it: destroyed, or a placeholder for what no scene holds.</summary>
+        internal virtual bool missing { get { return destroyed; } }
+
+        static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.missing; }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -35,7 +38,7 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) { return !IsNull(o); }
 
-        public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
+        public override bool Equals(object other) { return other is Object o ? this == o : other == null && missing; }
 
         public override int GetHashCode() { return instanceId; }
 

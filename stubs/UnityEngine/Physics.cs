@@ -295,17 +295,18 @@ namespace UnityEngine
                 foreach (ConfigurableJoint joint in go.components.OfType<ConfigurableJoint>().ToList()) joint.Follow();
 
             List<Collider> all = Colliders();
-            var boxes = all.ToDictionary(c => c, c => c.bounds);
+            Bounds[] boxes = all.Select(c => c.bounds).ToArray();
+            Rigidbody[] bodies = all.Select(c => c.attachedRigidbody).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
                     if (!a.isTrigger && !b.isTrigger) continue;
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    Rigidbody ra = bodies[i], rb = bodies[j];
                     // Unity reports a trigger only where a Rigidbody takes part, and never between colliders of one body.
-                    if ((ra == null && rb == null) || ra == rb) continue;
-                    if (boxes[a].Intersects(boxes[b])) now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
+                    if ((ReferenceEquals(ra, null) && ReferenceEquals(rb, null)) || ReferenceEquals(ra, rb)) continue;
+                    if (boxes[i].Intersects(boxes[j])) now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
                 }
 
             var ended = touching.Where(p => !now.Contains(p)).ToList();
