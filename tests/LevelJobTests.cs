@@ -129,6 +129,8 @@ public class LevelJobTests
         game.Do("tap LlaveArranque", "wait 3");
         Assert.False(dash.isReserveFuel);
         Assert.False(panels.panelNaftaStatus);
+        game.Do("move Player AutoTollTrigger", "wait 1"); // the pump's cash sound has ended: the toll opens its panel
+        Assert.True(panels.panelTollStatus);
     }
 
     [Fact]

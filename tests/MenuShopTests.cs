@@ -47,7 +47,8 @@ public class MenuPaintTests
     [Fact]
     public void ATruckSkinIsDownloadedChosenPaidForAndDeleted()
     {
-        GameRun game = MenuRun.Owner("tap PaintButton", "wait 1", "type InputURL " + MenuRun.Skin(), "tap GetFileButton", "wait 4");
+        GameRun game = MenuRun.Owner("tap PaintButton", "wait 1", "type InputURL " + MenuRun.Skin(), "tap GetFileButton", "wait 4",
+            "type InputURL " + MenuRun.Skin(), "tap GetFileButton", "wait 4");
         Assert.True(MenuRun.Get<PanelsManager>().panelModsStatus);
         Assert.Equal("Skin_0.jpg", MenuRun.Text("LabelMods2"));
         Assert.True(System.IO.File.Exists(game.DataPath + "/truck4/Skin_0.jpg"));
@@ -59,7 +60,9 @@ public class MenuPaintTests
         Assert.Equal("txt 11", MenuRun.Message);
         Assert.Equal("Skin_0.jpg", PlayerPrefs.GetString("Truck4Tex"));
         Assert.Equal(30000, PlayerPrefs.GetInt("money"));
-        game.Do("wait 4", "tap ButtonDelTexture2", "wait 1");
+        game.Do("wait 4", "tap ButtonDelTexture3", "wait 1"); // an unused skin: the paid one stays
+        Assert.Equal("Skin_0.jpg", PlayerPrefs.GetString("Truck4Tex"));
+        game.Do("tap ButtonDelTexture2", "wait 1");
         Assert.False(System.IO.File.Exists(game.DataPath + "/truck4/Skin_0.jpg"));
         Assert.Equal("GTS Default Texture", PlayerPrefs.GetString("Truck4Tex"));
         game.Do("tap ButtonModsBack", "wait 1");

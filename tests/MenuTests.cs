@@ -174,6 +174,7 @@ public class RepairTests
         Assert.Equal("$0", MenuRun.Text("LabelRepair"));
         game.Do("tap ButtonGoMenu", "wait 1.5");
         Assert.Equal("Menu", Application.loadedLevelName);
+        Assert.DoesNotContain("LabelRepair", game.Do("show")); // the menu has no repair label
         Assert.DoesNotContain("Exception", game.Log);
     }
 }

@@ -219,6 +219,7 @@ public class MultiplayerTests
         Assert.Equal(10, Get<CamSmoothFollow>("camChaseMPServer1").distance, 0);
         Assert.Equal(400, Get<Camera>("camChaseMPServer1").layerCullDistances[21]);
         Assert.True(Get<Projector>("ShadowMPServer").enabled);
+        Assert.DoesNotContain("Exception", game.Log); // nothing runs of a truck the server lacks, nor of the map and toolbar it destroys
     }
 
     [Fact]
