@@ -14,7 +14,8 @@ public static partial class Scenes
         GameObject lm = Make("LevelManager", typeof(LoadCars), typeof(LevelManager), typeof(StatusManager), typeof(PanelsManagerInGame),
             typeof(PauseManager), typeof(TimeManager), typeof(SaveManager), typeof(ResultsManager), typeof(CamaraManager),
             typeof(InputManager), typeof(SunManager), typeof(ArrowMasterControl), typeof(TiltMasterControl), typeof(JoystickMasterControl),
-            typeof(AutomaticLOD), typeof(CamSwipe), typeof(CamSwipeCockpit), typeof(MuteSound), typeof(SetMods));
+            typeof(AutomaticLOD), typeof(CamSwipe), typeof(CamSwipeCockpit), typeof(MuteSound), typeof(SetMods), typeof(TrafficManager), typeof(ParseManagerInGame));
+        lm.GetComponent<TrafficManager>().limitCars = 10;
         var results = lm.GetComponent<ResultsManager>();
         results.pointsForB = 100; results.pointsForC = 1000; results.pointsForD = 5000;
         var save = lm.GetComponent<SaveManager>();
@@ -62,12 +63,14 @@ public static partial class Scenes
         {
             GameObject house = Make("House" + i);
             var home = Trigger(house.transform, "HomeTrigger" + i, new Vector3(10, 4, 10), typeof(HomeTrigger)).GetComponent<HomeTrigger>();
-            home.pprefName = "house" + i; home.price = 20000 * i; home.capacity = 2 * i;
+            home.pprefName = "house" + i; home.price = 20000 * i; home.capacity = 2 * i + 2; // the menu's housesSizes[i]
             house.transform.position = new Vector3(-200 * i, 0, 0);
         }
 
         // Hazards: a wall, a car of the traffic, the river, the map's top limit and a speed check.
-        Make("Wall", typeof(BoxCollider)).transform.position = new Vector3(-50, 0, -50);
+        GameObject wall = Make("Wall", typeof(BoxCollider));
+        wall.GetComponent<BoxCollider>().size = new Vector3(1, 4, 1); // as high as the brake assist's rays
+        wall.transform.position = new Vector3(-50, 0, -50);
         Make("TrafficCar", typeof(BoxCollider), typeof(DamageAISecure)).transform.position = new Vector3(-100, 0, -50);
         Trigger(null, "WaterTrigger", new Vector3(50, 4, 10), typeof(WaterTrigger)).transform.position = new Vector3(0, 0, -1000);
         Trigger(null, "TopLimitTrigger", new Vector3(50, 4, 10), typeof(TopLimitTrigger)).transform.position = new Vector3(0, 0, -2000);
@@ -108,7 +111,9 @@ public static partial class Scenes
         part.enableParts = new[] { Make("TerrainPart2", typeof(MeshRenderer)) };
         part.disableParts = new[] { Make("TerrainPart1", typeof(MeshRenderer)) };
         part.enableParts[0].GetComponent<MeshRenderer>().enabled = false;
-        part.enableTraffic = part.disableTraffic = new int[0];
+        part.enableTraffic = new[] { 1 };
+        part.disableTraffic = new int[0];
+        Make(Make("TrafficSP").transform, "SPTraffic1").transform.position = new Vector3(-700, 0, 700);
         Make("WaterSurface", typeof(MeshRenderer));
         partTrigger.transform.position = new Vector3(-700, 0, 600);
 
@@ -124,7 +129,7 @@ public static partial class Scenes
         Make("TruenoLight", typeof(Light)).GetComponent<Light>().enabled = false;
 
         // The automatic toll: its barrier, its lights; and the manual booth with its way out.
-        GameObject toll = Trigger(null, "AutoTollTrigger", new Vector3(10, 4, 4), typeof(AutoTollTrigger));
+        GameObject toll = Trigger(null, "AutoTollTrigger", new Vector3(10, 4, 4), typeof(AutoTollTrigger), typeof(NetworkView));
         Barrier(toll.transform);
         var auto = toll.GetComponent<AutoTollTrigger>();
         auto.greenLight = Make(toll.transform, "GreenLight");
@@ -153,7 +158,7 @@ public static partial class Scenes
         HudButton("freno", typeof(BotonFreno));
         HudButton("shiftGear", typeof(BotonPalancaCambio));
         HudButton("HandBrakeButton", typeof(HandBrakeButton));
-        HudButton("BrakeEngineButton", typeof(BrakeEngineButton)).GetComponent<BrakeEngineButton>().brakeEnginePower = 3;
+        HudButton("BrakeEngineButton", typeof(BrakeEngineButton)).GetComponent<BrakeEngineButton>().brakeEnginePower = 0.75f; // under the accelerator's 1.5: a stronger engine brake
         HudButton("ButtonTruckAxleLift", typeof(ButtonTruckAxleLift));
         HudButton("TrailerAxleLiftButton", typeof(ButtonLiftAxle)).GetComponent<BoxCollider>().enabled = false; // hitching a trailer with a lifting axle enables it
         foreach (string name in new[] { "BalancinFadeAudio", "BalancinLoopAudio", "GreenLedATrailer" })
@@ -162,7 +167,7 @@ public static partial class Scenes
             HudButton("Arrow" + side, typeof(ArrowPress)).GetComponent<ArrowPress>().direccion = side.ToLower();
         Make("Volante GUI", typeof(SteeringWheel), typeof(RotableGui));
         Make("FondoNegro", typeof(UIPanel), typeof(FadePanel));
-        Make("SensivitySlider", typeof(UISlider));
+        Make("SensivitySlider", typeof(UISlider)).GetComponent<UISlider>().onChange = level.SetSensivity;
         HudButton("ButtonSteerControl", typeof(ButtonSteerControl));
         HudButton("BotonPause", typeof(BotonPause));
         HudButton("BotonResume", typeof(BotonResume));
@@ -193,6 +198,7 @@ public static partial class Scenes
         HudButton("ButtonToolBar", typeof(ToolbarControl), typeof(DestroyIfMPServer)); // the player's toolbar; the dedicated server has none
         Make("MapSystem", typeof(pg)).GetComponent<pg>().textures = Enumerable.Range(0, 7).Select(i => new Texture()).ToArray();
         Make("Map", typeof(MeshRenderer));
+        Make("PlayerMap", typeof(MeshRenderer)); // the minimap's marker of the truck
         Make("Main Camera", typeof(Camera)).tag = "MainCamera";
 
         // Translated labels: every language gets the same texts here (no translations are written).
@@ -301,6 +307,7 @@ public static partial class Scenes
             Resources.Register(particle, EngineLoop.MakePrefab(particle, go => go.AddComponent<ParticleEmitter>()));
         for (int t = 0; t < 9; t++)
             Resources.Register("Acoplado" + t, EngineLoop.MakePrefab("Acoplado" + t, Trailer));
+        Resources.Register("Traffic1", EngineLoop.MakePrefab("Traffic1", Traffic));
     }
 
     static void Truck(GameObject go)
@@ -328,6 +335,7 @@ public static partial class Scenes
         smoke.fireOut = Make(go.transform, "FireOut", typeof(ParticleEmitter));
         smoke.fireLight = Make(go.transform, "FireLight", typeof(Light)).GetComponent<Light>();
         GameObject com = Make(go.transform, "CoM");
+        Make(go.transform, "ShadowGO"); // what the minimap follows
         go.GetComponent<CarControl>().centerOfMass = com.transform;
         Make(go.transform, "SecureNafta", typeof(SecureNafta), typeof(BoxCollider));
         ParkingChecks(go, 1, -1);
@@ -336,6 +344,8 @@ public static partial class Scenes
         Trigger(go.transform, "EngancheTrigger", Vector3.one, typeof(DetectJoint)).transform.localPosition = new Vector3(0, 0, -2);
         var assist = Make(go.transform, "BrakeAssistSystem", typeof(BrakeAssist)).GetComponent<BrakeAssist>();
         assist.myTransform = new Transform[3];
+        assist.layerMask.value = 1; // the Default layer
+        assist.minSpeed = 20; assist.rayDistanceMax = 100; assist.relationDistanceMax = 2; assist.relSpeed = 0.25f;
         for (int i = 0; i < 3; i++) Make(go.transform, "Ray" + i).transform.localPosition = new Vector3(i - 1, 1, 4);
         var dash = go.GetComponent<DashboardManager>();
         dash.luzBaja = Make(go.transform, "LuzBaja", typeof(Light)).GetComponent<Light>();
@@ -397,6 +407,18 @@ public static partial class Scenes
     {
         var trigger = Make(vehicle.transform, name, typeof(ProjectorTrigger)).GetComponent<ProjectorTrigger>();
         trigger.projector = Make(trigger.transform, "Shadow", typeof(Projector)).GetComponent<Projector>();
+    }
+
+    /// <summary>A part of the traffic: its lane and two AI cars, which TrafficManager finds by tag.</summary>
+    static void Traffic(GameObject go)
+    {
+        Make(go.transform, "TrafficLane").tag = "TrafficLane";
+        for (int i = 0; i < 2; i++)
+        {
+            GameObject car = Make(go.transform, "AICar" + i, typeof(BoxCollider));
+            car.tag = "AICar";
+            car.transform.localPosition = new Vector3(10 * i, 0, 0);
+        }
     }
 
     static void Trailer(GameObject go)

@@ -780,6 +780,7 @@ public class StatusManager : MonoBehaviour
 			PlayerPrefs.SetInt("travel", -1);
 			PlayerPrefs.DeleteKey("SpawnPointTrailer");
 			PlayerPrefs.SetString(RuntimeServices.op_Addition("SpawnPointTruck", currentTruck), "home");
+			saveManager.dontChangeSpawn = true;
 			PlayerPrefs.Save();
 		}
 		else
@@ -796,6 +797,7 @@ public class StatusManager : MonoBehaviour
 		if (!isMp)
 		{
 			PlayerPrefs.SetString(RuntimeServices.op_Addition("SpawnPointTruck", currentTruck), "home");
+			saveManager.dontChangeSpawn = true;
 			PlayerPrefs.Save();
 			yield return new WaitForSeconds(4f);
 			panelsManagerInGame.OpenPanelLoading();

@@ -213,7 +213,9 @@ public class LevelJobTests
         game.Do("tap ButtonBuyHome", "wait 1");
         Assert.True(Status.GetComponent<PanelsManagerInGame>().panelBuyMoneyStatus);
         Assert.Equal(0, PlayerPrefs.GetInt("house2"));
-        game.Do("move Player HomeTrigger1", "wait 1", "tap ButtonBuyHome", "wait 1");
+        game.Do("move Player HomeTrigger1", "wait 1");
+        Assert.EndsWith(" 4", SceneKit.Get<UILabel>("LabelCapacityBuyHome").text); // the space the menu counts for house1
+        game.Do("tap ButtonBuyHome", "wait 1");
         Assert.Equal(1, PlayerPrefs.GetInt("house1"));
         Assert.Equal(12000, PlayerPrefs.GetInt("money"));
         Assert.Null(GameObject.FindActive("House1"));

@@ -59,9 +59,14 @@ public class LevelTests
         game.Do("tap HandBrakeButton", "tap shiftGear", "press acelerador", "wait 5");
         Assert.Equal("R", SceneKit.Get<UILabel>("LabelGear").text);
         Assert.True(truck.position.z < z);
-        game.Do("release acelerador", "tap ButtonTruckAxleLift", "tap BrakeEngineButton", "wait 3");
+        game.Do("release acelerador", "tap ButtonTruckAxleLift", "wait 3");
         Assert.Equal("up", SceneKit.Get<NeumaticAxle>("Player").balancinPos);
-        Assert.Equal(3, SceneKit.Get<BotonAcelerador>("acelerador").engineBrakeForce);
+        // Coasting from the same speed loses more of it with the engine brake on.
+        float Coast() { game.Do("press acelerador", "wait 8", "release acelerador"); float v = Status.velocity; game.Do("wait 2"); return v - Status.velocity; }
+        game.Do("tap shiftGear");
+        float free = Coast();
+        game.Do("tap BrakeEngineButton");
+        Assert.True(Coast() > free);
     }
 
     [Fact]
@@ -146,8 +151,10 @@ public class LevelTests
     {
         var game = Drive();
         var map = SceneKit.Get<pg>("MapSystem");
-        game.Do("tap CamMapTrigger", "wait 1");
+        game.Do("move Player 100 0 200", "tap CamMapTrigger", "wait 1");
         Assert.True(map.camMap.enabled);
+        Transform marker = GameObject.FindActive("PlayerMap").transform;
+        Assert.Equal((100f, 200f), (marker.position.x, marker.position.z)); // the minimap's marker is where the truck is
         int zoom = map.mapZoom;
         game.Do("tap CamMapTrigger", "wait 1");
         Assert.NotEqual(zoom, map.mapZoom);
@@ -196,7 +203,7 @@ public class LevelTests
         game.Do("tap LlaveArranque", "wait 3", "move Player TopLimitTrigger", "wait 1");
         Assert.Equal(Vector3.zero, GameObject.Find("Player").transform.position);
         Assert.False(SceneKit.Get<DashboardManager>("Player").engineOn);
-        game.Do("move Player WaterTrigger", "wait 1");
+        game.Do("wait 23", "move Player WaterTrigger", "wait 1"); // the autosave falls due before the menu loads
         Assert.Equal(0, PlayerPrefs.GetInt("health4"));
         Assert.False(Status.isAlive);
         game.Do("wait 4");
@@ -226,9 +233,14 @@ public class LevelTests
         game.Do("move Player TriggerTerrainParts", "wait 2");
         Assert.True(SceneKit.Get<MeshRenderer>("TerrainPart2").enabled && !SceneKit.Get<MeshRenderer>("TerrainPart1").enabled);
         Assert.Equal("parte2", Status.playerLocation);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("AICar").Length); // the part's traffic (trafficOn is 1 from the first boot)
         game.Do("wait 30");
         Assert.True(SceneKit.Get<AudioSource>("TruenoSound").isPlaying); // the thunder's sound after its flashes
         Assert.True(SceneKit.Get<BrakeAssist>("BrakeAssistSystem").autoBrakeEnabled);
+        // Driving at the wall: the brake assist brakes the truck to a stop short of it.
+        game.Do("tap LlaveArranque", "wait 3", "move Player -50 0 -300", "press acelerador", "wait 25");
+        Assert.InRange(GameObject.Find("Player").transform.position.z, -150, -53);
+        Assert.Equal(0, Status.velocity, 1);
         Assert.Equal(0.5f, SceneKit.Get<WheelCollider>("WheelFL").suspensionDistance, 3);
     }
 
@@ -248,6 +260,8 @@ public class LevelTests
         Assert.Equal("32000", SceneKit.Get<UILabel>("LabelMoney").text);
         game.Do("tap BotonCloseAndOpenPanel");
         Assert.False(panels.panelHudStatus);
+        game.Do("slide SensivitySlider 1"); // the steering wheel's sensitivity
+        Assert.Equal(1, PlayerPrefs.GetFloat("sensivityVolante"));
         Assert.True(panels.panelPauseStatus);
     }
 }

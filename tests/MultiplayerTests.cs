@@ -194,6 +194,8 @@ public class MultiplayerTests
         Assert.Equal("Ana", truck.GetComponentInChildren<NetworkNickName>().nickName);
         Assert.True(truck.GetComponentInChildren<CarSoundNetwork>().engineRPM > 0);
         Assert.True(truck.GetComponentInChildren<LightsControlNetwork>().enganchado);
+        game.Do("move Player AutoTollTrigger", "wait 1", "tap TollButton", "wait 3"); // the toll online: its barrier state goes to the others
+        Assert.True(GameObject.FindActive("AutoTollTrigger/GreenLight") != null);
         Assert.DoesNotContain("RPC call failed", game.Log);
         Assert.DoesNotContain("Exception", game.Log);
     }

@@ -28,15 +28,16 @@ public class OtherScenesTests
     public void TheCloudSaveFindsNoUserAndContinuingDropsThePendingSave()
     {
         var game = Menu();
-        var parse = Make("ParseManagerInGame", typeof(ParseManagerInGame)).GetComponent<ParseManagerInGame>();
-        parse.SendMessage("SaveMoney");
-        Assert.Equal("No se puede salvar. Not Logged to Parse", parse.debugLabel.text);
-
         // "continue" drops the pending local save and asks LevelManager (no receiver) for the cloud data;
         // the other answers open the menu's "Trucks", which the Menu builder holds.
         PlayerPrefs.SetInt("ParseSavePendiente", 1);
         Assert.Matches("(?s)CONTINUE.*GetUserDataQuestion has no receiver", game.Do("tap ContinueGameGroup"));
         Assert.False(PlayerPrefs.HasKey("ParseSavePendiente"));
+
+        // The level's ParseManagerInGame (on its LevelManager; nothing sends it SaveMoney while parseOn stays false).
+        LevelTests.Drive(game);
+        GameObject.Find("LevelManager").SendMessage("SaveMoney");
+        Assert.Equal("No se puede salvar. Not Logged to Parse", Get<UILabel>("Debug").text);
     }
 
     [Fact]
