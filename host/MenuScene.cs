@@ -8,7 +8,7 @@ public static partial class Scenes
     /// <summary>The menu scene.</summary>
     static void Menu()
     {
-        Garage();
+        Garage("PanelMP", "PanelMPCreate", "PanelMPPassword", "PanelMPServer");
         Button("BotonFireworks", typeof(BotonFireworks));
         foreach (var (name, answer) in new[] { ("ContinueGameGroup", "continue"), ("OverwriteGameGroup", "overwrite"), ("LogToFBGroup", "logToFacebook"), ("NoThanksGroup", "noThanks") })
             Button(name, typeof(ButtonParseQuestion)).GetComponent<ButtonParseQuestion>().answer = answer;
@@ -67,9 +67,9 @@ public static partial class Scenes
 
     /// <summary>
     /// What the "Menu" and "Repair" scenes share: "LevelManager" with the menu's managers, the trucks and
-    /// trailers under "Trucks", the panels, labels, buttons and the inspector values the jobs read.
+    /// trailers under "Trucks", the panels (and the menu's multiplayer ones), labels, buttons and the inspector values the jobs read.
     /// </summary>
-    static void Garage()
+    static void Garage(params string[] mpPanels)
     {
         GameObject camera = Make("Main Camera", typeof(Camera), typeof(autoCamCorrectMenu));
         camera.tag = "MainCamera";
@@ -99,9 +99,9 @@ public static partial class Scenes
         mods.origBodyTex = Texs(5);
         mods.currentBodyTex = new string[5];
         var trailerMods = lm.GetComponent<ModsManagerTrailerMenu>();
-        trailerMods.bodyMats = Mats(3);
-        trailerMods.origBodyTex = Texs(3);
-        trailerMods.currentBodyTex = new string[3];
+        trailerMods.bodyMats = Mats(9);
+        trailerMods.origBodyTex = Texs(9);
+        trailerMods.currentBodyTex = new string[9];
         lm.GetComponent<BulbsManager>().frontColor = new[] { Color.white, Color.yellow, Color.blue, Color.white, Color.red };
         var time = lm.GetComponent<TimeManagerMenu>();
         time.minutosEsperaFuel = 15;
@@ -154,7 +154,7 @@ public static partial class Scenes
             d.tanks = 600;
             d.traction = "6x4";
             d.licensesNeed = licences[i];
-            d.jobs = new[] { 0, 1, 2 };
+            d.jobs = i == 0 ? new[] { 7, 8 } : new[] { 0, 1, 2 }; // Truck0 carries the chassis loads
             d.noJobs = new[] { 2 };
             d.suspDistFrontLim = new[] { 0.1f, 0.5f };
             d.suspSpringFrontLim = new[] { 20000f, 60000f };
@@ -181,8 +181,10 @@ public static partial class Scenes
             }
             Make(truck.transform, "CockpitCameraSP");
         }
-        string[][] trailerLicences = { new[] { "a", "b", "c", "d" }, new[] { "a", "b", "c", "d" }, new[] { "c", "d" } };
-        for (int i = 0; i < 3; i++)
+        // Trailers 0-8 as the level's Acoplado0-8: 0 and 6 double trailers, 7 and 8 the chassis loads.
+        string[] all = { "a", "b", "c", "d" }, cd = { "c", "d" };
+        string[][] trailerLicences = { all, all, cd, all, all, cd, cd, all, all };
+        for (int i = 0; i < 9; i++)
         {
             GameObject trailer = Make(trucks, "Trailer" + i, typeof(TrailerDataMenu));
             trailer.tag = "Trailer";
@@ -203,8 +205,7 @@ public static partial class Scenes
         // Panels, tagged "Panel" for PanelsManager.CloseAll; each fades by its TweenAlpha.
         foreach (string p in new[] { "PanelLoading", "PanelSelectTruck", "PanelGenericText", "PanelSetup", "PanelSelectJobs", "PanelMenuJobs",
             "PanelMenu", "PanelMap", "PanelMods", "PanelModsTrailer", "PanelSusp", "PanelLights", "PanelMoney", "PanelTurbo", "PanelBrakeAssist",
-            "PanelDrivers", "PanelFireDriver", "PanelDriverJobResult", "PanelYouTubeHelpGenericText", "PanelParseQuestion", "PanelParseSugestion",
-            "PanelMP", "PanelMPCreate", "PanelMPPassword", "PanelMPServer" })
+            "PanelDrivers", "PanelFireDriver", "PanelDriverJobResult", "PanelYouTubeHelpGenericText", "PanelParseQuestion", "PanelParseSugestion" }.Concat(mpPanels))
         {
             GameObject panel = Make(p, typeof(UIPanel), typeof(TweenAlpha));
             panel.tag = "Panel";
@@ -216,7 +217,7 @@ public static partial class Scenes
             tween.duration = 0.3f;
             panel.GetComponent<UIPanel>().alpha = reverse ? 1f : 0f;
         }
-        Make("JobButtons");
+        Transform jobButtons = Make("JobButtons").transform;
 
         // Labels the managers fill, and the translated ones.
         Label("LabelGenericText", Enumerable.Range(0, 52).Select(i => "txt " + i).ToArray());
@@ -237,7 +238,7 @@ public static partial class Scenes
         Make("LicenseSprite", typeof(UISprite));
         Make("HealthBar", typeof(UISlider));
         Make("FuelBar", typeof(UISlider));
-        Make("InfoBars");
+        Transform infoBars = Make("InfoBars").transform;
         Make("MapReal", typeof(UISprite));
         Make("MapJobs", typeof(UISprite));
         foreach (string n in new[] { "ButtonSpeedFuel", "ButtonSpeedHealth" }) Make(n, typeof(UISprite), typeof(BoxCollider));
@@ -274,9 +275,9 @@ public static partial class Scenes
 
         // Jobs.
         Button("BotonJobs", typeof(BotonJobs));
-        Make("ButtonNextJob", typeof(buttonNextJob)).GetComponent<buttonNextJob>().forward = true;
-        Make("ButtonLastJob", typeof(buttonNextJob));
-        Button("BotonSelectJob", typeof(BotonSelectJob));
+        Make(jobButtons, "ButtonNextJob", typeof(buttonNextJob)).GetComponent<buttonNextJob>().forward = true;
+        Make(jobButtons, "ButtonLastJob", typeof(buttonNextJob));
+        Button("BotonSelectJob", typeof(BotonSelectJob)).transform.parent = jobButtons;
         Panels("ButtonJobsBack", new[] { "PanelMenuJobs", "PanelSelectJobs", "Trailers" }, MenuPanels);
         Button("BotonMoreJobs", typeof(BotonMoreJobs));
         foreach (string n in new[] { "Trailer1Job", "Trailer2Job", "Trailer3Job" }) Make(n, typeof(UISprite));
@@ -433,5 +434,10 @@ public static partial class Scenes
         Make("BotonCredits", typeof(BotonCredits));
         Make("BotonChangeTruck", typeof(BotonChangeTruck));
         Make("DarmeMoneyPoints", typeof(DarmeMoneyPoints)).GetComponent<DarmeMoneyPoints>().soloEditor = true;
+
+        // What TruckSelection.SetTruck shows only for an owned truck: its bars, its shops and its driver.
+        foreach (string n in new[] { "HealthBar", "FuelBar", "PaintButton", "BotonSusp", "botonBulbs", "TurboButton", "BrakeAssistButton",
+            "DriverButton", "DrvStatusLabel", "DrvStatus", "ButtonGetPaid" })
+            GameObject.FindActive(n).transform.parent = infoBars;
     }
 }

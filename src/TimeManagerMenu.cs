@@ -137,6 +137,7 @@ public class TimeManagerMenu : MonoBehaviour
                 labelFuelTime.text = string.Empty;
                 // Refill values are fixed. Fuel is set to 350 and health to 40.
                 menuManager.fuelCurrent = 350;
+                if (truckSelection.currentTruck == truckSelection.selectedTruck) menuManager.fuelSelected = menuManager.fuelCurrent;
                 autoChargeSound.Play();
 
                 PlayerPrefs.DeleteKey("initTimeFuel" + truckSelection.currentTruck);
@@ -168,6 +169,7 @@ public class TimeManagerMenu : MonoBehaviour
                 CloseButtonHealth();
                 labelHealthTime.text = string.Empty;
                 menuManager.healthCurrent = 40;
+                if (truckSelection.currentTruck == truckSelection.selectedTruck) menuManager.healthSelected = menuManager.healthCurrent;
                 autoChargeSound.Play();
 
                 PlayerPrefs.DeleteKey("initTimeHealth" + truckSelection.currentTruck);

@@ -68,23 +68,25 @@ public class LevelJobTests
     [Fact]
     public void AChassisJobLoadsTheTruckAtTheCargoZoneAndDeliversItParkedWithTheEngineOff()
     {
-        // The menu's garage holds trailers 0 to 2 only: the job's load is made the chassis load (7) in their place.
-        var game = Drive(job: true, prefs: () => PlayerPrefs.SetInt("trailer", 7));
+        // Truck 0 carries the chassis loads: bought beside Truck 4 and selected, it takes its first job from the board.
+        var game = Drive(menu: new[] { "tap ButtonNextTruck", "wait 1", "tap ButtonSelectTruck", "wait 6", "tap ButtonSelectTruck", "wait 1",
+            "tap BotonJobs", "wait 1", "tap BotonSelectJob", "wait 1" });
         var panels = Status.GetComponent<PanelsManagerInGame>();
+        Assert.True(Status.onlyChasisJob);
         int pay = PlayerPrefs.GetInt("earnings");
         // The truck's five checks lie from 1 m ahead of it to 7 m behind: 3 m ahead of a zone's middle they all fit.
         game.Do("tap LlaveArranque", "wait 3", Ahead("TriggerCargo", 3), "wait 25");
         Assert.True(Status.parked && panels.stopEngineCargoStatus);
         game.Do("tap LlaveArranque", "wait 28");
         Assert.True(Status.truckLoaded);
-        Assert.Equal(1, PlayerPrefs.GetInt("truck4loaded"));
+        Assert.Equal(1, PlayerPrefs.GetInt("truck0loaded"));
         Assert.Null(GameObject.FindActive("TriggerCargo"));
         game.Do("tap LlaveArranque", "wait 3", Ahead("TriggerPZ", 3), "wait 25");
         Assert.True(Status.parked && panels.stopEngineJobStatus);
         game.Do("tap LlaveArranque", "wait 25");
         Assert.True(Status.winned);
-        Assert.Equal(32000 + pay, PlayerPrefs.GetInt("money"));
-        Assert.False(PlayerPrefs.HasKey("truck4loaded"));
+        Assert.Equal(2000 + pay, PlayerPrefs.GetInt("money"));
+        Assert.False(PlayerPrefs.HasKey("truck0loaded"));
     }
 
     [Fact]

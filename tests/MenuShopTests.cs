@@ -136,7 +136,11 @@ public class MenuTuningTests
     [Fact]
     public void TheTurboAndTheBrakeAssistAreInstalledAndRemoved()
     {
-        GameRun game = MenuRun.Owner("tap TurboButton", "tap PenteTestSound", "tap ButtonApplyTurbo", "wait 4");
+        // Truck 4 not bought yet: its shops are out of reach.
+        GameRun game = MenuRun.Boot("tap PaintButton", "tap BotonSusp", "tap botonBulbs", "tap TurboButton", "tap BrakeAssistButton", "wait 1");
+        var panels = MenuRun.Get<PanelsManager>();
+        Assert.False(panels.panelModsStatus || panels.panelSuspStatus || panels.panelLightsStatus || panels.panelTurboStatus || panels.panelBrakeAssistStatus);
+        game.Do("tap ButtonSelectTruck", "wait 6", "tap ButtonSelectTruck", "wait 1", "tap TurboButton", "tap PenteTestSound", "tap ButtonApplyTurbo", "wait 4");
         Assert.Equal(1, PlayerPrefs.GetInt("truck4pente"));
         Assert.Equal("PenteNaTurbinaOut", MenuRun.Get<UISprite>("SpritePente").spriteName);
         game.Do("tap PenteTestSound", "tap ButtonApplyTurbo", "wait 0.1");

@@ -142,6 +142,11 @@ public class MenuJobTests
         Assert.Equal(jobs.from + " -> " + jobs.to, MenuRun.Text("LabelCurrentJob"));
         Assert.Equal("Mapa512_travel" + jobs.travel, MenuRun.Get<UISprite>("MapReal").spriteName);
         Assert.True(MenuRun.Get<UIPanel>("PanelTravel" + jobs.travel).enabled && !MenuRun.Get<UIPanel>("PanelTravel0").enabled);
+        game = game.Restart(); // in the mission the board shows the job taken, without its buttons
+        game.Do("wait 31", "tap BotonJobs", "wait 1", "tap BotonSelectJob", "wait 1");
+        Assert.Equal(jobs.reward, PlayerPrefs.GetInt("earnings"));
+        Assert.Equal(jobs.timeLimit, PlayerPrefs.GetFloat("RestTime"));
+        Assert.Null(GameObject.FindActive("BotonSelectJob"));
     }
 
     [Fact]
@@ -277,6 +282,8 @@ public class MenuLookTests
         Assert.Equal(350f, MenuRun.Get<MenuManager>().fuelCurrent);
         Assert.StartsWith("19:", MenuRun.Text("LabelTimeHealth"));
         Assert.True(MenuRun.Get<TimeManagerMenu>().timerOnHealth);
+        game.Do("tap BotonJobs", "wait 1");
+        Assert.True(MenuRun.Get<PanelsManager>().panelMenuJobsStatus); // the refuelled truck takes jobs
         game.Do("tap ButtonSelectTruck", "wait 3");
         Assert.Equal(new Vector3(200, 0, 0), GameObject.Find("Player").transform.position); // refuelled at the station
     }
