@@ -6,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// One run of the game: resets the stand-in engine on a data folder, registers the scenes, loads
 /// "SplashScreen" and carries out the typed commands, playing the touch part of NGUI's UICamera and,
-/// on an object with a collider, Unity's own (Input.touches, OnMouseDown, OnMouseUp).
+/// on an object with a collider, Unity's own (Input.touches, OnMouseDown, OnMouseUp); a finger reaches
+/// only an active object whose colliders, where it has any, are not all disabled.
 /// </summary>
 public class Session
 {
@@ -57,6 +58,16 @@ public class Session
         return go;
     }
 
+    /// <summary>The active object a finger can reach: refused, with a line saying so, where its colliders are all disabled.</summary>
+    static GameObject Reach(string name)
+    {
+        GameObject go = Target(name);
+        Component[] boxes = go == null ? new Component[0] : go.GetComponents(typeof(Collider));
+        if (boxes.Length == 0 || boxes.Any(c => ((Collider)c).enabled)) return go;
+        EngineLoop.Out.WriteLine("refused: " + name + " has no enabled collider");
+        return null;
+    }
+
     static void Send(string name, string message, object value)
     {
         GameObject go = Target(name);
@@ -66,7 +77,7 @@ public class Session
     /// <summary>A touch on the object: OnPress(true), a frame, OnPress(false) and OnClick, a frame.</summary>
     static bool Touch(string name, bool down, bool up, bool click)
     {
-        GameObject go = Target(name);
+        GameObject go = Reach(name);
         if (go == null) return false;
         var box = go.GetComponents(typeof(Collider)).FirstOrDefault() as Collider;
         if (down)

@@ -14,6 +14,7 @@ public class MenuDriverTests
         Assert.Equal("Ana", drivers.drvsNames[driver]);
         Assert.True(drivers.drvSelection[driver].enabled);
         game.Do("tap ButtonHireDrv", "wait 6");
+        Assert.Contains("refused: ButtonHireDrv", game.Do("tap ButtonHireDrv", "wait 1")); // hired: its collider is off
         Assert.Equal("txt 33", MenuRun.Message);
         Assert.Equal(30500, PlayerPrefs.GetInt("money"));
         Assert.Equal(4, PlayerPrefs.GetInt("driver" + driver));
