@@ -163,6 +163,8 @@ public class Session
     static void Show()
     {
         EngineLoop.Out.WriteLine("scene: " + Application.loadedLevelName);
+        var open = UnityEngine.Object.FindObjectsOfType(typeof(UIPanel)).Cast<UIPanel>().Where(p => p.alpha > 0).Select(p => p.name);
+        EngineLoop.Out.WriteLine("open panels: " + string.Join(", ", open));
         foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)).Cast<UILabel>())
             EngineLoop.Out.WriteLine("  " + label.name + ": " + label.text);
     }

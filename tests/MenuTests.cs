@@ -46,6 +46,7 @@ public class MenuTests
         Assert.True(panels.panelSetupStatus);
         Assert.False(panels.panelMenuStatus);
         Assert.Equal(1f, MenuRun.Get<UIPanel>("PanelSetup").alpha);
+        Assert.Matches("open panels: .*PanelSetup", game.Do("show"));
         Assert.Null(GameObject.FindActive("Truck4"));
         game.Do("tap ButtonClosePanelSetup", "wait 1");
         Assert.False(panels.panelSetupStatus);
