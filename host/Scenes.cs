@@ -15,7 +15,11 @@ public static partial class Scenes
         EngineLoop.AddScene("fireworks", Fireworks);
     }
 
-    /// <summary>The boot scene: CargaPlayerPref, ReseteadorLoco, ScreenResolution (the first "resolution", read by the menu) and NeverSleepScreen on "Main Camera", the intro panels, a translated label.</summary>
+    /// <summary>
+    /// The boot scene: CargaPlayerPref, ReseteadorLoco, ScreenResolution (the first "resolution", read by the menu)
+    /// and NeverSleepScreen on "Main Camera", the intro panels, the low video memory notice (PanelLowMem, fading
+    /// in), a translated label.
+    /// </summary>
     static void SplashScreen()
     {
         GameObject camera = Make("Main Camera", typeof(CargaPlayerPref), typeof(ReseteadorLoco), typeof(ScreenResolution), typeof(NeverSleepScreen));
@@ -25,6 +29,8 @@ public static partial class Scenes
         var control = Make("SplashScreenControl", typeof(SplashScreenControl)).GetComponent<SplashScreenControl>();
         control.panelIXVARO = Make("PanelIXVARO", typeof(UIPanel)).GetComponent<UIPanel>();
         control.panelPulsar = Make("PanelPulsar", typeof(UIPanel), typeof(TweenScale)).GetComponent<UIPanel>();
+        GameObject lowMem = Make("PanelLowMem", typeof(UIPanel), typeof(TweenAlpha));
+        lowMem.GetComponent<UIPanel>().alpha = lowMem.GetComponent<TweenAlpha>().from = 0;
         var label = Make("LabelPulsar", typeof(UILabel), typeof(LabelTraductorSplash)).GetComponent<LabelTraductorSplash>();
         label.spanish = new[] { "Pulsa" };
         label.english = new[] { "Press" };

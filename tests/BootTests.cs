@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +22,22 @@ public class BootTests
     }
 
     [Fact]
+    public void LowVideoMemoryShowsItsNoticeAndSetsTheLowestQualityAndLowTextures()
+    {
+        Environment.SetEnvironmentVariable("VIDEO_MEMORY", "64");
+        try
+        {
+            var game = new GameRun();
+            Assert.Matches("open panels: .*PanelLowMem", game.Do("wait 27", "show"));
+            Assert.Equal(0, QualitySettings.GetQualityLevel());
+            Assert.Equal("Lo", PlayerPrefs.GetString("textures"));
+            game.Do("wait 4");
+            Assert.Equal("Menu", Application.loadedLevelName);
+        }
+        finally { Environment.SetEnvironmentVariable("VIDEO_MEMORY", null); }
+    }
+
+    [Fact]
     public void ALaterBootKeepsThePrefsAndDeletesTheKeyboardFlag()
     {
         var game = new GameRun();
@@ -40,13 +57,14 @@ public class BootTests
     [Fact]
     public void TheSplashLabelShowsTheTextOfTheSystemLanguage()
     {
-        Application.systemLanguage = SystemLanguage.Spanish;
+        string lang = Environment.GetEnvironmentVariable("LANG");
+        Environment.SetEnvironmentVariable("LANG", "es_ES.UTF-8");
         try
         {
             var game = new GameRun();
             Assert.Contains("LabelPulsar: Pulsa", game.Do("wait 1", "show"));
         }
-        finally { Application.systemLanguage = SystemLanguage.English; }
+        finally { Environment.SetEnvironmentVariable("LANG", lang); }
     }
 
     [Fact]

@@ -42,8 +42,8 @@ public class OtherScenesTests
     [Fact]
     public void ABigScreenBootsAtALowerResolutionUnlessTheUserChoseOne()
     {
-        Screen.nativeWidth = 2560;
-        Screen.nativeHeight = 1440;
+        Environment.SetEnvironmentVariable("SCREEN_WIDTH", "2560");
+        Environment.SetEnvironmentVariable("SCREEN_HEIGHT", "1440");
         try
         {
             var game = new GameRun();
@@ -61,7 +61,7 @@ public class OtherScenesTests
             game.Do("wait 5");
             Assert.Equal("Hi", PlayerPrefs.GetString("resolution"));
         }
-        finally { Screen.nativeWidth = 1280; Screen.nativeHeight = 720; }
+        finally { Environment.SetEnvironmentVariable("SCREEN_WIDTH", null); Environment.SetEnvironmentVariable("SCREEN_HEIGHT", null); }
     }
 
     [Fact]

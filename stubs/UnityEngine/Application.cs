@@ -1,5 +1,6 @@
-// Stand-in for UnityEngine.Application: scene loads through the host's builders, the data folder, the platform facts, OpenURL.
+// Stand-in for UnityEngine.Application: scene loads through the host's builders, the data folder, the platform facts (the language read at each start from the machine's LANG), OpenURL.
 using System;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -26,12 +27,20 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; } = "";
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        /// <summary>The host sets the platform and language the game sees.</summary>
+        /// <summary>The platform the game sees, and the machine's language, read at each start.</summary>
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static SystemLanguage systemLanguage = SystemLanguage.English;
         public static int targetFrameRate = -1;
         public static string version = "1.0";
         public static bool quitRequested;
+
+        /// <summary>The machine's language: LANG's language code by its English name ("es_ES.UTF-8" is Spanish); C, POSIX or none is English.</summary>
+        internal static SystemLanguage MachineLanguage()
+        {
+            string code = (Environment.GetEnvironmentVariable("LANG") ?? "").Split('_', '.', '@')[0];
+            if (code == "" || code == "C" || code == "POSIX") return SystemLanguage.English;
+            return Enum.TryParse(new CultureInfo(code).EnglishName.Split(' ')[0], out SystemLanguage language) ? language : SystemLanguage.Unknown;
+        }
 
         public static void LoadLevel(string name) { EngineLoop.RequestLevel(name); }
 

@@ -39,7 +39,7 @@ namespace UnityEngine
         /// <summary>Run when the engine is reset, for the stand-ins that keep state between scenes.</summary>
         public static Action OnReset;
 
-        /// <summary>Forgets every object, the prefs and the clock, and reads the prefs of that data folder.</summary>
+        /// <summary>Forgets every object, the prefs and the clock, reads the device's facts from the machine and the prefs of that data folder.</summary>
         public static void Reset(string dataPath)
         {
             objects.Clear();
@@ -54,6 +54,7 @@ namespace UnityEngine
             Time.Reset();
             Screen.Reset();
             Application.persistentDataPath = dataPath;
+            Application.systemLanguage = Application.MachineLanguage();
             Application.loadedLevel = -1;
             Application.loadedLevelName = "";
             PlayerPrefs.Load();

@@ -1,4 +1,6 @@
-// Stand-in for UnityEngine.Screen, SystemInfo and QualitySettings: the device's facts, which the host may set.
+// Stand-in for UnityEngine.Screen, SystemInfo and QualitySettings: the device's facts, the screen size and video memory read at each start from the machine's settings SCREEN_WIDTH, SCREEN_HEIGHT and VIDEO_MEMORY (1280x720 and 512 MB without them).
+using System;
+
 namespace UnityEngine
 {
     public static class SleepTimeout
@@ -11,15 +13,17 @@ namespace UnityEngine
         public static int width = 1280;
         public static int height = 720;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
-        /// <summary>The device's own size, which each start of the game begins with; the host or a test sets it.</summary>
-        public static int nativeWidth = 1280, nativeHeight = 720;
 
+        /// <summary>Each start of the game begins at the device's own size, with its video memory.</summary>
         internal static void Reset()
         {
-            width = nativeWidth;
-            height = nativeHeight;
+            width = Setting("SCREEN_WIDTH", 1280);
+            height = Setting("SCREEN_HEIGHT", 720);
+            SystemInfo.graphicsMemorySize = Setting("VIDEO_MEMORY", 512);
             sleepTimeout = SleepTimeout.SystemSetting;
         }
+
+        static int Setting(string name, int unset) { return int.TryParse(Environment.GetEnvironmentVariable(name), out int v) ? v : unset; }
 
         public static void SetResolution(int w, int h, bool full)
         {
