@@ -16,9 +16,9 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// The boot scene: CargaPlayerPref, ReseteadorLoco, ScreenResolution (the first "resolution", read by the menu)
-    /// and NeverSleepScreen on "Main Camera", the intro panels, the low video memory notice (PanelLowMem, fading
-    /// in), a translated label.
+    /// The boot scene: CargaPlayerPref, ReseteadorLoco, ScreenResolution (the first "resolution", read by the menu:
+    /// "Hi", the native size, unless the screen is big) and NeverSleepScreen on "Main Camera", the intro panels, the
+    /// low video memory notice (PanelLowMem, fading in), a translated label.
     /// </summary>
     static void SplashScreen()
     {
@@ -26,6 +26,7 @@ public static partial class Scenes
         camera.tag = "MainCamera";
         camera.GetComponent<CargaPlayerPref>().version = "1.0";
         camera.GetComponent<CargaPlayerPref>().isServer = Server;
+        camera.GetComponent<ScreenResolution>().resolution = "Hi";
         var control = Make("SplashScreenControl", typeof(SplashScreenControl)).GetComponent<SplashScreenControl>();
         control.panelIXVARO = Make("PanelIXVARO", typeof(UIPanel)).GetComponent<UIPanel>();
         control.panelPulsar = Make("PanelPulsar", typeof(UIPanel), typeof(TweenScale)).GetComponent<UIPanel>();

@@ -19,6 +19,7 @@ public class BootTests
         Assert.Equal(-1, PlayerPrefs.GetInt("travel"));
         Assert.Equal(1, PlayerPrefs.GetInt("music"));
         Assert.Equal(1280, PlayerPrefs.GetInt("nativeWidth"));
+        Assert.Equal("Hi", PlayerPrefs.GetString("resolution"));
     }
 
     [Fact]
