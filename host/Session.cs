@@ -37,6 +37,9 @@ public class Session
             case "doubletap":
                 if (Touch(rest, true, true, true) && Touch(rest, true, true, true)) Send(rest, "OnDoubleClick", null);
                 break;
+            case "drag": Drag(words); break;
+            case "tilt": Input.acceleration = Point(words, 1); EngineLoop.Frame(); break;
+            case "axis": Input.axes[words[1]] = Number(words[2]); EngineLoop.Frame(); break;
             case "move": Move(words); break;
             case "type": Type(words); break;
             case "slide": Slide(words); break;
@@ -112,6 +115,40 @@ public class Session
         return new[] { new Touch { position = at, phase = phase } };
     }
 
+    /// <summary>
+    /// A finger moving over the object by DX, DY pixels: it begins where the main camera sees the object's
+    /// collider (the screen's middle for an object with none on screen), moves in five steps, each with
+    /// NGUI's OnDrag(step) to the object, and lifts; a frame each, with the finger in Input.touches.
+    /// </summary>
+    static void Drag(string[] words)
+    {
+        GameObject go = words.Length > 3 ? Reach(string.Join(" ", words.Skip(1).Take(words.Length - 3))) : null;
+        if (go == null) return;
+        var step = new Vector2(Number(words[^2]), Number(words[^1])) * 0.2f;
+        var box = go.GetComponents(typeof(Collider)).FirstOrDefault() as Collider;
+        Touch[] seen = box ? ScreenTouch(box, TouchPhase.Began) : new Touch[0];
+        Vector2 at = seen.Length > 0 ? seen[0].position : new Vector2(Screen.width / 2f, Screen.height / 2f);
+        Finger(at, TouchPhase.Began, Vector2.zero);
+        for (int i = 0; i < 5; i++)
+        {
+            at += step;
+            go.SendMessage("OnDrag", step, SendMessageOptions.DontRequireReceiver);
+            Finger(at, TouchPhase.Moved, step);
+        }
+        Finger(at, TouchPhase.Ended, Vector2.zero);
+        Input.touches = new Touch[0];
+    }
+
+    static void Finger(Vector2 at, TouchPhase phase, Vector2 delta)
+    {
+        Input.touches = new[] { new Touch { position = at, phase = phase, deltaPosition = delta } };
+        EngineLoop.Frame();
+    }
+
+    static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
+
+    static Vector3 Point(string[] words, int at) { return new Vector3(Number(words[at]), Number(words[at + 1]), Number(words[at + 2])); }
+
     /// <summary>Text typed into a field: the UIInput's value and, as NGUI shows it, its label.</summary>
     static void Type(string[] words)
     {
@@ -146,11 +183,7 @@ public class Session
     {
         GameObject go = words.Length > 1 ? Target(words[1]) : null;
         if (go == null) return;
-        if (words.Length >= 5)
-        {
-            var f = words.Skip(2).Take(3).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
-            go.transform.position = new Vector3(f[0], f[1], f[2]);
-        }
+        if (words.Length >= 5) go.transform.position = Point(words, 2);
         else
         {
             GameObject other = Target(string.Join(" ", words.Skip(2)));

@@ -75,21 +75,19 @@ public class LevelTests
         void Next() { game.Do("tap BotonPause", "wait 1", "tap ButtonSteerControl", "tap BotonResume", "wait 1"); }
         game.Do("tap LlaveArranque", "wait 3", "press acelerador", "wait 5");
         Assert.Equal("volante", PlayerPrefs.GetString("Direccion"));
-        SceneKit.Get<SteeringWheel>("Volante GUI").angle = 90; // the wheel turned a quarter right
-        Assert.True(Turn("wait 2") > 3);
-        SceneKit.Get<SteeringWheel>("Volante GUI").angle = 0;
+        Assert.True(Turn("drag Volante GUI 90 0", "wait 2") > 3); // the wheel turned a quarter right
+        game.Do("drag Volante GUI -90 0");
         Next();
         Assert.Equal("tilt", PlayerPrefs.GetString("Direccion"));
-        Input.acceleration = new Vector3(-0.5f, 0, 0); // the phone tilted left
-        Assert.True(Turn("wait 2") < -3);
-        Input.acceleration = Vector3.zero;
+        Assert.True(Turn("tilt -0.5 0 0", "wait 2") < -3); // the phone tilted left
+        game.Do("tilt 0 0 0");
         Next();
         Assert.Equal("xbox360", input.controller);
         Assert.Equal("joystick", PlayerPrefs.GetString("Direccion"));
-        Input.axes["JoystickAccelerator"] = 1;
-        Input.axes["JoystickSteering"] = 0.8f; // the pad's stick pushed right
-        Assert.True(Turn("wait 2") > 3);
-        Input.axes.Clear();
+        Assert.True(Turn("axis JoystickAccelerator 1", "axis JoystickSteering 0.8", "wait 2") > 3); // the pad's stick pushed right
+        game.Do("axis JoystickAccelerator 0", "axis JoystickSteering 0", "axis JoystickBrake 1");
+        Assert.Equal(1, SceneKit.Get<BotonFreno>("freno").joystickInput); // InputManager hands the pad's brake to the brake button
+        game.Do("axis JoystickBrake 0");
         Next();
         Assert.Equal("keyboard", input.controller);
         Assert.Equal("arrows", PlayerPrefs.GetString("Direccion"));
@@ -117,6 +115,8 @@ public class LevelTests
         game.Do("tap CamButton", "tap CamButton", "tap CamButton", "tap CamButton", "wait 1");
         Assert.Equal("cam1", cams.currentCam);
         Assert.Equal("camChase1", Camera.main.name);
+        game.Do("drag LevelManager 100 0", "wait 1"); // a swipe from the screen's middle turns the chase cameras
+        Assert.True(SceneKit.Get<CamSmoothFollow>("camChase1").correctorX > 0);
         game.Do("press CamZoomIn", "wait 2", "release CamZoomIn");
         Assert.Equal(3, SceneKit.Get<CamSmoothFollow>("camChase1").distance, 0);
     }

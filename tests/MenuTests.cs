@@ -168,7 +168,9 @@ public class RepairTests
         Assert.True(LevelTests.Status.inRepairArea);
         game.Do("tap LlaveArranque", "wait 4");
         Assert.Equal("Repair", Application.loadedLevelName);
-        game.Do("wait 2", "tap repairButton", "wait 0.1");
+        game.Do("wait 2", "drag CamSwipeMenuRepair 100 0", "wait 0.5");
+        Assert.NotEqual(0f, GameObject.FindActive("Trucks").transform.eulerAngles.z); // the swipe turns the truck
+        game.Do("tap repairButton", "wait 0.1");
         Assert.Equal("txt 27", MenuRun.Message);
         Assert.Equal(32000 - 200, PlayerPrefs.GetInt("money"));
         Assert.Equal(100, PlayerPrefs.GetInt("health4"));
@@ -237,10 +239,7 @@ public class MenuLookTests
         game.Do("tap CameraButton");
         Assert.True(MenuRun.Get<Camera>("Main Camera").enabled);
         Assert.Equal(new Vector3(0, 3, -9), GameObject.FindActive("Main Camera").transform.position);
-        Input.touches = new[] { new Touch { position = new Vector2(640, 300) } };
-        game.Do("wait 0.1");
-        Input.touches = new[] { new Touch { position = new Vector2(540, 300), phase = TouchPhase.Ended } };
-        game.Do("wait 0.5");
+        game.Do("drag CamSwipeMenu -100 0", "wait 0.5");
         Assert.NotEqual(0f, GameObject.FindActive("Trucks").transform.eulerAngles.y);
         game.Do("press ButtonHiddenPcVersion", "wait 6", "release ButtonHiddenPcVersion");
         Assert.Equal(1, PlayerPrefs.GetInt("pcVersion"));

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input, Touch, TouchPhase and Gyroscope: what the device reports, as fields the host and tests set (touches, mouse, tilt, gyro, keyboard text, axes); cleared at each engine reset.
+// Stand-in for UnityEngine.Input, Touch, TouchPhase and Gyroscope: what the device reports, as fields the host's typed commands set (touches with their moves, tilt, pad axes; the mouse, gyro and keyboard text stay idle); cleared at each engine reset.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,6 +8,8 @@ namespace UnityEngine
     public struct Touch
     {
         public Vector2 position;
+        /// <summary>The move since the last frame.</summary>
+        public Vector2 deltaPosition;
         public TouchPhase phase;
     }
 
