@@ -6,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// One run of the game: resets the stand-in engine on a data folder, registers the scenes, loads
 /// "SplashScreen" and carries out the typed commands, playing the touch part of NGUI's UICamera and,
-/// on an object with a collider, Unity's own (Input.touches, OnMouseDown, OnMouseUp).
+/// on an object with a collider, Unity's own (Input.touches, OnMouseDown, OnMouseUp); a finger reaches
+/// only an active object whose colliders, where it has any, are not all disabled.
 /// </summary>
 public class Session
 {
@@ -36,6 +37,9 @@ public class Session
             case "doubletap":
                 if (Touch(rest, true, true, true) && Touch(rest, true, true, true)) Send(rest, "OnDoubleClick", null);
                 break;
+            case "drag": Drag(words); break;
+            case "tilt": Input.acceleration = Point(words, 1); EngineLoop.Frame(); break;
+            case "axis": Input.axes[words[1]] = Number(words[2]); EngineLoop.Frame(); break;
             case "move": Move(words); break;
             case "type": Type(words); break;
             case "slide": Slide(words); break;
@@ -57,6 +61,16 @@ public class Session
         return go;
     }
 
+    /// <summary>The active object a finger can reach: refused, with a line saying so, where its colliders are all disabled.</summary>
+    static GameObject Reach(string name)
+    {
+        GameObject go = Target(name);
+        Component[] boxes = go == null ? new Component[0] : go.GetComponents(typeof(Collider));
+        if (boxes.Length == 0 || boxes.Any(c => ((Collider)c).enabled)) return go;
+        EngineLoop.Out.WriteLine("refused: " + name + " has no enabled collider");
+        return null;
+    }
+
     static void Send(string name, string message, object value)
     {
         GameObject go = Target(name);
@@ -66,7 +80,7 @@ public class Session
     /// <summary>A touch on the object: OnPress(true), a frame, OnPress(false) and OnClick, a frame.</summary>
     static bool Touch(string name, bool down, bool up, bool click)
     {
-        GameObject go = Target(name);
+        GameObject go = Reach(name);
         if (go == null) return false;
         var box = go.GetComponents(typeof(Collider)).FirstOrDefault() as Collider;
         if (down)
@@ -100,6 +114,40 @@ public class Session
         var at = new Vector2((p.x / p.z / (tan * aspect) + 1) * Screen.width / 2, (p.y / p.z / tan + 1) * Screen.height / 2);
         return new[] { new Touch { position = at, phase = phase } };
     }
+
+    /// <summary>
+    /// A finger moving over the object by DX, DY pixels: it begins where the main camera sees the object's
+    /// collider (the screen's middle for an object with none on screen), moves in five steps, each with
+    /// NGUI's OnDrag(step) to the object, and lifts; a frame each, with the finger in Input.touches.
+    /// </summary>
+    static void Drag(string[] words)
+    {
+        GameObject go = words.Length > 3 ? Reach(string.Join(" ", words.Skip(1).Take(words.Length - 3))) : null;
+        if (go == null) return;
+        var step = new Vector2(Number(words[^2]), Number(words[^1])) * 0.2f;
+        var box = go.GetComponents(typeof(Collider)).FirstOrDefault() as Collider;
+        Touch[] seen = box ? ScreenTouch(box, TouchPhase.Began) : new Touch[0];
+        Vector2 at = seen.Length > 0 ? seen[0].position : new Vector2(Screen.width / 2f, Screen.height / 2f);
+        Finger(at, TouchPhase.Began, Vector2.zero);
+        for (int i = 0; i < 5; i++)
+        {
+            at += step;
+            go.SendMessage("OnDrag", step, SendMessageOptions.DontRequireReceiver);
+            Finger(at, TouchPhase.Moved, step);
+        }
+        Finger(at, TouchPhase.Ended, Vector2.zero);
+        Input.touches = new Touch[0];
+    }
+
+    static void Finger(Vector2 at, TouchPhase phase, Vector2 delta)
+    {
+        Input.touches = new[] { new Touch { position = at, phase = phase, deltaPosition = delta } };
+        EngineLoop.Frame();
+    }
+
+    static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
+
+    static Vector3 Point(string[] words, int at) { return new Vector3(Number(words[at]), Number(words[at + 1]), Number(words[at + 2])); }
 
     /// <summary>Text typed into a field: the UIInput's value and, as NGUI shows it, its label.</summary>
     static void Type(string[] words)
@@ -135,11 +183,7 @@ public class Session
     {
         GameObject go = words.Length > 1 ? Target(words[1]) : null;
         if (go == null) return;
-        if (words.Length >= 5)
-        {
-            var f = words.Skip(2).Take(3).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
-            go.transform.position = new Vector3(f[0], f[1], f[2]);
-        }
+        if (words.Length >= 5) go.transform.position = Point(words, 2);
         else
         {
             GameObject other = Target(string.Join(" ", words.Skip(2)));
@@ -152,6 +196,8 @@ public class Session
     static void Show()
     {
         EngineLoop.Out.WriteLine("scene: " + Application.loadedLevelName);
+        var open = UnityEngine.Object.FindObjectsOfType(typeof(UIPanel)).Cast<UIPanel>().Where(p => p.alpha > 0).Select(p => p.name);
+        EngineLoop.Out.WriteLine("open panels: " + string.Join(", ", open));
         foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)).Cast<UILabel>())
             EngineLoop.Out.WriteLine("  " + label.name + ": " + label.text);
     }
