@@ -32,7 +32,14 @@ public partial class BotonFreno : MonoBehaviour {
 		if (handBrakeButton.psiBrake < 60) handBrakeButton.psiBrake += 5 * Time.deltaTime;
 		else handBrakeButton.psiBrake = 60;
 
-		if (buttonOn) {
+		// In the pad's mode (LevelManager sets joystick) the pad's brake axis, which InputManager copies, brakes.
+		if (joystick) {
+			carControl. brakeInput = joystickInput;
+			
+			if(botonAcelerador.cruiseControl && joystickInput != 0)
+				botonAcelerador.ReleaseCruiseControl();
+		}
+		else if (buttonOn) {
 
 			if (handBrakeButton.handBrakeOn){
 				carControl.Braking (0.3f);

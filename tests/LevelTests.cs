@@ -90,8 +90,8 @@ public class LevelTests
         Assert.Equal("xbox360", input.controller);
         Assert.Equal("joystick", PlayerPrefs.GetString("Direccion"));
         Assert.True(Turn("axis JoystickAccelerator 1", "axis JoystickSteering 0.8", "wait 2") > 3); // the pad's stick pushed right
-        game.Do("axis JoystickAccelerator 0", "axis JoystickSteering 0", "axis JoystickBrake 1");
-        Assert.Equal(1, SceneKit.Get<BotonFreno>("freno").joystickInput); // InputManager hands the pad's brake to the brake button
+        game.Do("axis JoystickAccelerator 0", "axis JoystickSteering 0", "axis JoystickBrake 1", "wait 3");
+        Assert.Equal(0, Status.velocity); // the pad's brake stops the truck
         game.Do("axis JoystickBrake 0");
         Next();
         Assert.Equal("keyboard", input.controller);

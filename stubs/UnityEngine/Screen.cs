@@ -20,6 +20,7 @@ namespace UnityEngine
             width = Setting("SCREEN_WIDTH", 1280);
             height = Setting("SCREEN_HEIGHT", 720);
             SystemInfo.graphicsMemorySize = Setting("VIDEO_MEMORY", 512);
+            QualitySettings.SetQualityLevel(3);
             sleepTimeout = SleepTimeout.SystemSetting;
         }
 
