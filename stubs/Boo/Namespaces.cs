@@ -11,10 +11,6 @@ namespace UnityScript.Lang
     public static class UnityBuiltins
     {
         public static int parseInt(float value) { return (int)value; }
-        public static int parseInt(int value) { return value; }
-        public static int parseInt(string value) { return int.Parse(value, System.Globalization.CultureInfo.InvariantCulture); }
-        public static float parseFloat(float value) { return value; }
         public static float parseFloat(int value) { return value; }
-        public static float parseFloat(string value) { return float.Parse(value, System.Globalization.CultureInfo.InvariantCulture); }
     }
 }

@@ -11,8 +11,6 @@ namespace Boo.Lang.Runtime
 
         public static string op_Addition(string lhs, object rhs) { return lhs + Text(rhs); }
 
-        public static string op_Addition(object lhs, string rhs) { return Text(lhs) + rhs; }
-
         static string Text(object o) { return Convert.ToString(o, CultureInfo.InvariantCulture); }
 
         public static bool UnboxBoolean(object value) { return (bool)value; }

@@ -4,5 +4,4 @@ using UnityEngine;
 public class UIPanel : MonoBehaviour
 {
     public float alpha = 1f;
-    public int depth;
 }

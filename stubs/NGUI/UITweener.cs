@@ -25,8 +25,6 @@ public abstract class UITweener : MonoBehaviour
         enabled = true;
     }
 
-    public void Toggle() { Play(direction < 0); }
-
     public virtual void Update()
     {
         float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;

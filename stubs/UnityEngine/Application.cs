@@ -22,7 +22,6 @@ namespace UnityEngine
     public static class Application
     {
         public static string persistentDataPath { get; internal set; } = "";
-        public static string dataPath { get { return persistentDataPath; } }
         public static int loadedLevel { get; internal set; } = -1;
         public static string loadedLevelName { get; internal set; } = "";
         public static bool isEditor { get { return false; } }
@@ -31,7 +30,6 @@ namespace UnityEngine
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static SystemLanguage systemLanguage = SystemLanguage.English;
         public static int targetFrameRate = -1;
-        public static string version = "1.0";
         public static bool quitRequested;
 
         /// <summary>The machine's language: LANG's language code by its English name ("es_ES.UTF-8" is Spanish); C, POSIX or none is English.</summary>

@@ -12,7 +12,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
         public float time;
         public float minDistance = 1f;
         bool playing;
@@ -24,11 +23,7 @@ namespace UnityEngine
         }
 
         public void Play() { playing = true; startedAt = Time.realtimeSinceStartup; time = 0; }
-        public void Play(ulong delay) { Play(); }
         public void Stop() { playing = false; }
-        public void Pause() { playing = false; }
-        public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
     }
 
     /// <summary>The legacy particle emitter: only its emit flag is kept.</summary>
@@ -44,7 +39,6 @@ namespace UnityEngine
 
     public class AudioListener : Behaviour
     {
-        public static float volume = 1f;
         public static bool pause;
     }
 }

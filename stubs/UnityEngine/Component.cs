@@ -29,15 +29,9 @@ namespace UnityEngine
             set { owner.tag = value; }
         }
 
-        public bool CompareTag(string t) { return owner.tag == t; }
-
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
 
-        public Component GetComponent(string type) { return owner.GetComponent(type); }
-
         public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
-
-        public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
 
         public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
 
@@ -50,32 +44,11 @@ namespace UnityEngine
             return null;
         }
 
-        public Component[] GetComponentsInChildren(Type type) { return owner.GetComponentsInChildren(type); }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return owner.GetComponentsInChildren(type, includeInactive); }
-
         public T[] GetComponentsInChildren<T>() where T : Component { return owner.GetComponentsInChildren<T>(); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return owner.GetComponentsInChildren<T>(includeInactive); }
 
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 
         public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
-
-        public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
-
-        public void BroadcastMessage(string methodName, object value) { owner.BroadcastMessage(methodName, value); }
-
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { owner.BroadcastMessage(methodName, value, options); }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            owner.SendMessageUpwards(methodName, value, options);
-        }
 
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
     }

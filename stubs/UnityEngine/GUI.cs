@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.GUI, GUIUtility, GUILayout, GUIText and GL: immediate-mode drawing state kept as data (colour, matrix, culling flag); nothing is drawn.
+// Stand-in for UnityEngine.GUI, GUIUtility, GUILayout, GUIText and GL: immediate-mode drawing state kept as data (colour, matrix); nothing is drawn.
 namespace UnityEngine
 {
     public static class GUI
@@ -33,8 +33,6 @@ namespace UnityEngine
 
     public static class GL
     {
-        internal static bool revertBackfacing;
-
-        public static void SetRevertBackfacing(bool revertBackFaces) { revertBackfacing = revertBackFaces; }
+        public static void SetRevertBackfacing(bool revertBackFaces) { }
     }
 }

@@ -19,14 +19,7 @@ namespace UnityEngine
         public int layer;
         public bool activeSelf = true;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, false) { EngineLoop.Register(this); }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         internal GameObject(string name, bool unregistered)
         {
@@ -49,14 +42,6 @@ namespace UnityEngine
             get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
-        public bool active
-        {
-            get { return activeInHierarchy; }
-            set { SetActive(value); }
-        }
-
-        public bool CompareTag(string t) { return tag == t; }
-
         public void SetActive(bool value)
         {
             if (activeSelf == value) return;
@@ -65,17 +50,10 @@ namespace UnityEngine
             if (was != activeInHierarchy) EngineLoop.ActivityChanged(this, !was);
         }
 
-        public void SetActiveRecursively(bool state)
-        {
-            foreach (Transform child in transform.children.ToList()) child.gameObject.SetActiveRecursively(state);
-            SetActive(state);
-        }
-
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type needed in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (needed != null && FindComponent(needed) == null) AddComponent(needed);
+                if (FindComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
             var c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             EngineLoop.SerializedDefaults(c);
@@ -83,8 +61,6 @@ namespace UnityEngine
             EngineLoop.Added(c);
             return c;
         }
-
-        public Component AddComponent(string className) { return AddComponent(EngineLoop.TypeByName(className)); }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -197,34 +173,5 @@ namespace UnityEngine
             if (!EngineLoop.Deliver(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-        public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            bool any = false;
-            foreach (Transform t in Walk(transform)) any |= EngineLoop.Deliver(t.gameObject, methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool any = false;
-            for (Transform t = transform; t != null; t = t.parent) any |= EngineLoop.Deliver(t.gameObject, methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
-        }
-
-        static IEnumerable<Transform> Walk(Transform t)
-        {
-            yield return t;
-            foreach (Transform child in t.children.ToList())
-                foreach (Transform d in Walk(child)) yield return d;
-        }
-
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
     }
 }

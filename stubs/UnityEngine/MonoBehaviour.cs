@@ -10,7 +10,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started, mainPending;
-        public bool useGUILayout = true;
 
         public static void print(object message) { Debug.Log(message); }
 
@@ -24,29 +23,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = EngineLoop.Method(GetType(), methodName, value == null ? 0 : 1);
-            var routine = (IEnumerator)m.Invoke(this, value == null ? null : new[] { value });
-            Coroutine c = StartCoroutine(routine);
-            c.methodName = methodName;
-            return c;
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in EngineLoop.coroutines.Where(c => c.owner == this && c.methodName == methodName)) c.finished = true;
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in EngineLoop.coroutines.Where(c => c.owner == this && c.routine == routine)) c.finished = true;
-        }
-
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.finished = true; }
-
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -54,13 +30,6 @@ namespace UnityEngine
             EngineLoop.invokes.Add(new EngineLoop.PendingInvoke { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate });
         }
 
-        public void CancelInvoke() { EngineLoop.invokes.RemoveAll(i => i.owner == this); }
-
-        public void CancelInvoke(string methodName) { EngineLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-
-        public bool IsInvoking() { return EngineLoop.invokes.Any(i => i.owner == this); }
-
-        public bool IsInvoking(string methodName) { return EngineLoop.invokes.Any(i => i.owner == this && i.method == methodName); }
     }
 
     public class YieldInstruction { }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's legacy networking in one process: Network, NetworkPlayer, NetworkViewID, NetworkMessageInfo, BitStream, MasterServer, HostData, the RPC attribute and the enums.
+// Stand-in for Unity's legacy networking in one process: Network, NetworkPlayer, NetworkViewID, NetworkMessageInfo, BitStream, MasterServer, HostData, the RPC attribute and the enums; Network.AddClient and InstantiateFrom and MasterServer.AddHost stand for another machine's player and game, which a test supplies.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -75,10 +75,6 @@ namespace UnityEngine
             this.owner = owner;
         }
 
-        public static bool operator ==(NetworkViewID a, NetworkViewID b) { return a.id == b.id; }
-
-        public static bool operator !=(NetworkViewID a, NetworkViewID b) { return a.id != b.id; }
-
         public override bool Equals(object other) { return other is NetworkViewID v && v.id == id; }
 
         public override int GetHashCode() { return id; }
@@ -94,33 +90,14 @@ namespace UnityEngine
         public NetworkView networkView;
     }
 
-    /// <summary>State synchronization data: written values go to the list, read values come from it in order.</summary>
+    /// <summary>State synchronization data; this one process sends no OnSerializeNetworkView, so none is ever made.</summary>
     public sealed class BitStream
     {
-        readonly List<object> values;
-        int next;
-
-        public BitStream(bool isWriting, List<object> values)
-        {
-            this.isWriting = isWriting;
-            this.values = values;
-        }
-
         public bool isWriting { get; }
 
-        public void Serialize(ref float value) { value = (float)Pass(value); }
+        public void Serialize(ref float value) { }
 
-        public void Serialize(ref Quaternion value) { value = (Quaternion)Pass(value); }
-
-        object Pass(object value)
-        {
-            if (isWriting)
-            {
-                values.Add(value);
-                return value;
-            }
-            return values[next++];
-        }
+        public void Serialize(ref Quaternion value) { }
     }
 
     /// <summary>
@@ -297,7 +274,7 @@ namespace UnityEngine
             return InstantiateFrom(me, prefab, position, rotation, group);
         }
 
-        /// <summary>For the host: a client joins this server, which gets OnPlayerConnected; returns the client's player.</summary>
+        /// <summary>For a test, another machine's player: a client joins this server, which gets OnPlayerConnected; returns the client's player.</summary>
         public static NetworkPlayer AddClient()
         {
             var client = new NetworkPlayer(++lastClient, "10.0.0." + (100 + lastClient), 0);
@@ -423,7 +400,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// For the host: a game that another player hosts, with its password ("" for none) and the RPCs its server
+        /// For a test, another machine's game: one that another player hosts, with its password ("" for none) and the RPCs its server
         /// buffered (the view's object, the method, the arguments), which a client that connects runs, as Unity's server sends them.
         /// </summary>
         public static void AddHost(HostData host, string password, params (string view, string method, object[] args)[] buffered)

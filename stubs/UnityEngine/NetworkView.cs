@@ -85,6 +85,5 @@ namespace UnityEngine
 
     public sealed partial class GameObject
     {
-        public NetworkView networkView { get { return GetComponent<NetworkView>(); } }
     }
 }

@@ -58,11 +58,6 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static Object FindObjectOfType(Type type)
-        {
-            return FindObjectsOfType(type).FirstOrDefault();
-        }
-
         public static Object[] FindObjectsOfType(Type type)
         {
             var found = new List<Object>();
@@ -77,17 +72,6 @@ namespace UnityEngine
             var all = (Object[])Array.CreateInstance(type, found.Count);
             found.CopyTo(all);
             return all;
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            if (original is GameObject go) return Clone(go, null, null);
-            if (original is Component c)
-            {
-                GameObject copy = Clone(c.gameObject, null, null);
-                return copy.components[c.gameObject.components.IndexOf(c)];
-            }
-            throw new ArgumentException("Instantiate of " + original);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -147,7 +131,7 @@ namespace UnityEngine
             for (Type t = source.GetType(); t != null && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (t == typeof(MonoBehaviour) && f.Name != "useGUILayout") continue;
+                    if (t == typeof(MonoBehaviour)) continue;
                     object value = f.GetValue(source);
                     if (value is Object o && map.TryGetValue(o, out Object mapped)) value = mapped;
                     else if (value is Array a && !a.GetType().GetElementType().IsPrimitive)

@@ -342,14 +342,10 @@ namespace UnityEngine
     public partial class Component
     {
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public ConstantForce constantForce { get { return GetComponent<ConstantForce>(); } }
     }
 
     public sealed partial class GameObject
     {
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public ConstantForce constantForce { get { return GetComponent<ConstantForce>(); } }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Renderer, MeshRenderer, MeshFilter, Mesh, CombineInstance, Material, Texture, Texture2D, TextureFormat, Projector and RenderSettings: plain data holders, nothing drawn; Texture2D.LoadImage keeps the bytes and reads the image's size.
+// Stand-in for UnityEngine's Renderer, MeshRenderer, MeshFilter, Mesh, CombineInstance, Material, Texture, Texture2D, TextureFormat, Projector and RenderSettings: plain data holders, nothing drawn; Texture2D.LoadImage reads the image's size.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -123,8 +123,6 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        byte[] image, raw;
-
         public Texture2D(int width, int height)
         {
             this.width = width;
@@ -135,18 +133,17 @@ namespace UnityEngine
 
         public Texture2D(int width, int height, TextureFormat format, bool mipmap, bool linear) : this(width, height) { }
 
-        /// <summary>Takes a PNG or JPEG: keeps its bytes and takes its size; false (texture unchanged) for anything else.</summary>
+        /// <summary>Takes a PNG or JPEG: takes its size; false (texture unchanged) for anything else.</summary>
         public bool LoadImage(byte[] data)
         {
             int w, h;
             if (!ImageSize(data, out w, out h)) return false;
-            image = (byte[])data.Clone();
             width = w;
             height = h;
             return true;
         }
 
-        public void LoadRawTextureData(byte[] data) { raw = (byte[])data.Clone(); }
+        public void LoadRawTextureData(byte[] data) { }
 
         public void Apply() { }
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Vector2 and Vector4: the 2D vector (screen points, touch positions) and the 4D vector, with Unity's implicit conversions to and from Vector3.
+// Stand-in for UnityEngine.Vector2 and Vector4: the 2D vector (screen points, touch positions) and the 4D vector, with Unity's implicit conversions to Vector3.
 using System.Globalization;
 
 namespace UnityEngine
@@ -12,12 +12,9 @@ namespace UnityEngine
         public static Vector2 zero { get { return new Vector2(0, 0); } }
 
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-        public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-        public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-        public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 
         public override string ToString()
         {
