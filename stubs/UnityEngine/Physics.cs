@@ -162,20 +162,14 @@ namespace UnityEngine
         public bool isKinematic;
         public bool useGravity = true;
 
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-
         public void AddForce(Vector3 force, ForceMode mode)
         {
             if (!isKinematic) velocity += Change(force, mode);
         }
 
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-
         public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
 
         /// <summary>Turns as a body whose inertia is its mass about every axis.</summary>
-        public void AddTorque(Vector3 torque) { AddTorque(torque, ForceMode.Force); }
-
         public void AddTorque(Vector3 torque, ForceMode mode)
         {
             if (!isKinematic) angularVelocity += Change(torque, mode);
