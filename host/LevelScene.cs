@@ -336,6 +336,7 @@ public static partial class Scenes
         smoke.fireLight = Make(go.transform, "FireLight", typeof(Light)).GetComponent<Light>();
         GameObject com = Make(go.transform, "CoM");
         Make(go.transform, "ShadowGO"); // what the minimap follows
+        Make(go.transform, "DriverFrontPos"); // the cockpit view's pivot, which CamSwipeCockpit turns
         go.GetComponent<CarControl>().centerOfMass = com.transform;
         Make(go.transform, "SecureNafta", typeof(SecureNafta), typeof(BoxCollider));
         ParkingChecks(go, 1, -1);

@@ -117,6 +117,8 @@ public class LevelTests
         game.Do("tap BalizaButton", "tap GiroLeftButton", "wait 1");
         Assert.True(!lights.balizaOn && lights.giroLeftOn);
         Assert.Equal("camCockpit1", Camera.main.name);
+        game.Do("drag LevelManager 100 0"); // in the cockpit a swipe turns the driver's view (which then turns back)
+        Assert.InRange(GameObject.FindActive("DriverFrontPos").transform.localEulerAngles.y, 0.5f, 90);
         game.Do("tap CamButton", "tap CamButton", "tap CamButton", "tap CamButton", "wait 1");
         Assert.Equal("cam1", cams.currentCam);
         Assert.Equal("camChase1", Camera.main.name);
