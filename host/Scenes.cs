@@ -18,7 +18,7 @@ public static partial class Scenes
     /// <summary>
     /// The boot scene: CargaPlayerPref, ReseteadorLoco, ScreenResolution (the first "resolution", read by the menu:
     /// "Hi", the native size, unless the screen is big) and NeverSleepScreen on "Main Camera", the intro panels, the
-    /// low video memory notice (PanelLowMem, fading in), a translated label.
+    /// low video memory notice (PanelLowMem, fading in), the version's label, a translated label.
     /// </summary>
     static void SplashScreen()
     {
@@ -27,6 +27,7 @@ public static partial class Scenes
         camera.GetComponent<CargaPlayerPref>().version = "1.0";
         camera.GetComponent<CargaPlayerPref>().isServer = Server;
         camera.GetComponent<ScreenResolution>().resolution = "Hi";
+        Make("Version", typeof(UILabel));
         var control = Make("SplashScreenControl", typeof(SplashScreenControl)).GetComponent<SplashScreenControl>();
         control.panelIXVARO = Make("PanelIXVARO", typeof(UIPanel)).GetComponent<UIPanel>();
         control.panelPulsar = Make("PanelPulsar", typeof(UIPanel), typeof(TweenScale)).GetComponent<UIPanel>();

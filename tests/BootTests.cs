@@ -9,7 +9,7 @@ public class BootTests
     {
         var game = new GameRun();
         Assert.Equal("SplashScreen", Application.loadedLevelName);
-        game.Do("wait 20");
+        Assert.Contains("  Version: beta 1.0", game.Do("wait 20", "show")); // a player always gets the beta intro (CargaPlayerPref.Awake)
         Assert.Equal("SplashScreen", Application.loadedLevelName);
         Assert.Equal(52000, PlayerPrefs.GetInt("money"));
         game.Do("wait 10");
