@@ -18,8 +18,11 @@ public class MultiplayerTests
         PlayerPrefs.SetInt("truck", 0);
         PlayerPrefs.SetInt("truck0buyed", 1);
         game = game.Restart();
-        if (server) game.Session = new Session(game.DataPath, true);
-        if (server) Assert.Contains("  Version: Multiplayer Server v. 1.0", game.Do("wait 1", "show"));
+        if (server)
+        {
+            game.Session = new Session(game.DataPath, true);
+            Assert.Contains("  Version: Multiplayer Server v. 1.0", game.Do("wait 1", "show"));
+        }
         game.Do("wait 30");
         Assert.Equal("Menu", Application.loadedLevelName);
         return game;
