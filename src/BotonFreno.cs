@@ -42,7 +42,7 @@ public partial class BotonFreno : MonoBehaviour {
 		else if (buttonOn) {
 
 			if (handBrakeButton.handBrakeOn){
-				carControl.Braking (0.3f);
+				carControl.Braking (1);
 			}
 			else{
 				carControl.Braking (0.3f);

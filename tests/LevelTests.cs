@@ -53,8 +53,10 @@ public class LevelTests
         Assert.Equal("Cruise Control: 100 Km/h", SceneKit.Get<UILabel>("LabelCruiseControl").text);
         game.Do("press freno", "wait 3", "release freno");
         Assert.InRange(Status.velocity, 1, 95);
-        game.Do("tap HandBrakeButton", "wait 3");
+        game.Do("tap HandBrakeButton", "wait 3", "press freno", "wait 0.1");
         Assert.Equal(0, Status.velocity);
+        Assert.Equal(1, SceneKit.Get<CarControl>("Player").brakeInput); // the brake pressed on the handbrake keeps full braking
+        game.Do("release freno");
         float z = truck.position.z;
         game.Do("tap HandBrakeButton", "tap shiftGear", "press acelerador", "wait 5");
         Assert.Equal("R", SceneKit.Get<UILabel>("LabelGear").text);
