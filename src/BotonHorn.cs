@@ -74,7 +74,8 @@ public class BotonHorn : MonoBehaviour {
 		// stopping.
 		yield return new WaitForSeconds(delayEnd);
 		
-		hornLoop.Stop();
+		if (!pressed)
+			hornLoop.Stop();
 
 	}
 
