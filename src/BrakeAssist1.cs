@@ -232,6 +232,7 @@ public class BrakeAssist1 : MonoBehaviour
 		{
 			botonFreno.brakeAssist = false;
 			obstacleDetected = false;
+			autobrakeActive = false;
 			carControl.brakeForceFactor = initialTruckBrake;
 			trailerControl.brakePower = initialTrailerBrake;
 			alarmSound.Stop();
