@@ -103,8 +103,10 @@ public class BulbsManager : MonoBehaviour
 		else
 		{
 			// When nothing is saved yet, the truck's current marker colour is written as the saved
-			// value. The preview is not changed and regSavedColor is not updated here.
+			// value. It also becomes regSavedColor and the pending marker colour.
 			PlayerPrefsX.SetColor(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", truckSelection.currentTruck), "c_regLight"), truckDataMenu.c_LittleLights);
+			regSavedColor = truckDataMenu.c_LittleLights;
+			ChangeRegColor(regSavedColor);
 			PlayerPrefs.Save();
 		}
 		if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", truckSelection.currentTruck), "c_cabLight")))
@@ -115,6 +117,8 @@ public class BulbsManager : MonoBehaviour
 		else
 		{
 			PlayerPrefsX.SetColor(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", truckSelection.currentTruck), "c_cabLight"), truckDataMenu.c_CabinLights);
+			cabSavedColor = truckDataMenu.c_CabinLights;
+			ChangeCabColor(cabSavedColor);
 			PlayerPrefs.Save();
 		}
 	}
