@@ -47,6 +47,8 @@ namespace UnityEngine
             axes.Clear();
         }
 
+        public static int touchCount { get { return touches.Length; } }
+
         public static Touch GetTouch(int index) { return touches[index]; }
 
         public static bool GetMouseButton(int button) { return button >= 0 && button < mouseButtons.Length && mouseButtons[button]; }
