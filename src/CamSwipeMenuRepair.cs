@@ -34,10 +34,10 @@ public class CamSwipeMenuRepair : MonoBehaviour {
         		if(releasedClick){
 		        		
 		        		// A drag only starts inside a horizontal band. With width 1920: left edge
-		        		// 1920/2 - 1920/8 = 720, right edge 1920/8 + 1920/3.67 ≈ 763. Screen.width
+		        		// 1920/2 - 1920/8 = 720, right edge 1920/2 + 1920/3.67 ≈ 1483. Screen.width
 		        		// is an int, so these divisions are integer division.
 		        		if(Input.mousePosition.x>=(Screen.width/limitLeft)-(Screen.width/8)){
-		        		if(Input.mousePosition.x<=(Screen.width/8)+(Screen.width/limitRight)){
+		        		if(Input.mousePosition.x<=(Screen.width/2)+(Screen.width/limitRight)){
 		        		
 		        		initialClick=(int)Input.mousePosition.x;
 		        		releasedClick=false;
@@ -100,8 +100,7 @@ public class CamSwipeMenuRepair : MonoBehaviour {
 		        if(releasedTouch){
 		        if(Input.touches[i].position.x>=(Screen.width/limitLeft)-(Screen.width/8)){
 		        	
-		        	// This band uses Screen.width/2 for its right edge, unlike the mouse band,
-		        	// which uses Screen.width/8.
+		        	// This band uses Screen.width/2 for its right edge, like the mouse band.
 		        	if(Input.touches[i].position.x<=(Screen.width/2)+(Screen.width/limitRight)){
 
 		        		initialTouch=(int)Input.touches[i].position.x;
