@@ -28,11 +28,11 @@ pressed=isPressed;
 
 public IEnumerator Zoom () {
 		  while(pressed) {
-      	  // If the zoom direction has hit its limit, the else branch runs, so a held zoom-in at
-      	  // distance ≤ 3 zooms out instead.
+      	  // If the zoom direction has hit its limit, neither branch runs, so a held zoom-in at
+      	  // distance ≤ 3 stops there.
       	  if(zoomIn&&camSmoothFollow1.distance>3){
 		     camSmoothFollow1.distance=camSmoothFollow1.distance-speed*Time.deltaTime;
-		  }else if(camSmoothFollow1.distance<40){
+		  }else if(!zoomIn&&camSmoothFollow1.distance<40){
 		     camSmoothFollow1.distance=camSmoothFollow1.distance+speed*Time.deltaTime;
 		  }
 		     	
