@@ -40,9 +40,10 @@ yield return new WaitForSeconds(0.5f);
 			foreach (GameObject n in goToNotDestroy) {
 			n.SetActive(true);
 			}
-			// SetCollidersOn destroys this component, so whether the steps after this yield still
-			// run depends on Unity stopping coroutines on a destroyed behaviour.
-			SetCollidersOn();
+			// Colliders are enabled here; this component is destroyed once the setup below completes.
+			foreach (Collider i in collidersToDelay) {  
+			 i.enabled=true;
+			}
 			yield return new WaitForSeconds(1.5f);	
 			foreach (Collider c in collidersToDelay) {  
 			 Destroy(c);
@@ -60,6 +61,7 @@ yield return new WaitForSeconds(0.5f);
 			yield return new WaitForSeconds(0.5f);
 NetworkChat networkChat=GameObject.Find("ChatPortatil").GetComponent<NetworkChat>();
 networkChat.SendMessage("ReadyToChat");
+Destroy(this);
 			
 
 }
