@@ -96,26 +96,26 @@ while(start){
 if(EngineAudio && engineOn && engineRPM<engineMaxRPM){
 	ProcessContinuousAudio(EngineAudio, engineRPM, engineIdleRPM, engineMaxRPM, engineAudioIdlePitch, engineAudioMaxPitch, engineAudioIdleVolume, engineAudioMaxVolume);
 	}else{
-	if(EngineAudio.isPlaying)EngineAudio.Stop();
+	if(EngineAudio && EngineAudio.isPlaying)EngineAudio.Stop();
 	}
 	
 	
 	if(EngineExtraAudio && engineOn && engineRPM>engineExtraMinRPM && engineRPM<engineExtraMaxRPM){
 	ProcessContinuousAudioExtra(EngineExtraAudio, engineRPM, engineExtraMinRPM, engineExtraMaxRPM, engineExtraMinPitch, engineExtraMaxPitch, engineExtraMinVolume, engineExtraMaxVolume);
 	}else{
-	if(EngineExtraAudio.isPlaying)EngineExtraAudio.Stop();
+	if(EngineExtraAudio && EngineExtraAudio.isPlaying)EngineExtraAudio.Stop();
 	}
 	
 	if(engineSlowDownAudio && engineOn && engineRPM>engineSlowDownMinRPM && engineRPM<engineSlowDownMaxRPM){
 	ProcessContinuousAudioSlowDown(engineSlowDownAudio, engineRPM, engineSlowDownMinRPM, engineSlowDownMaxRPM, engineSlowDownMinPitch, engineSlowDownMaxPitch, engineSlowDownMinVolume, engineSlowDownMaxVolume);
 	}else{
-	if(engineSlowDownAudio.isPlaying)engineSlowDownAudio.Stop();
+	if(engineSlowDownAudio && engineSlowDownAudio.isPlaying)engineSlowDownAudio.Stop();
 	}
 	if(EngineExtraAudio2 && engineOn && engineRPM>engineExtraMinRPM2 ){
 	ProcessContinuousAudio(EngineExtraAudio2, engineRPM, engineExtraMinRPM2,engineExtraMaxRPM2,engineExtraMinPitch2, engineExtraMaxPitch2, engineExtraMinVolume2, engineExtraMaxVolume2);
 	}else{
-	// This Stop is not guarded by a null check, unlike the other sources.
-	EngineExtraAudio2.Stop();
+	// This Stop is guarded by a null check, like the other sources.
+	if(EngineExtraAudio2)EngineExtraAudio2.Stop();
 	}
 	yield return new WaitForSeconds(updateSpeed);
 	
