@@ -28,6 +28,7 @@ public class CombineMeshesLocas : MonoBehaviour
 			{
 				continue;
 			}
+			combine[i].transform = filters[j].transform.localToWorldMatrix;
 			combine[i++].mesh = filters[j].sharedMesh;
 			// Source renderers are hidden so only the merged mesh draws.
 			filters[j].renderer.enabled = false;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Rect, Ray and Matrix4x4: a screen rectangle, a ray with origin and unit direction, and a 4x4 matrix with identity, Scale and products.
+// Stand-in for UnityEngine.Rect, Ray and Matrix4x4: a screen rectangle, a ray with origin and unit direction, and a 4x4 matrix with identity, Scale, products and points moved by it.
 namespace UnityEngine
 {
     public struct Rect
@@ -42,6 +42,24 @@ namespace UnityEngine
         public static Matrix4x4 identity { get { return Diagonal(1, 1, 1, 1); } }
 
         public static Matrix4x4 Scale(Vector3 v) { return Diagonal(v.x, v.y, v.z, 1); }
+
+        /// <summary>The matrix whose columns are the given axes and translation.</summary>
+        internal static Matrix4x4 Affine(Vector3 x, Vector3 y, Vector3 z, Vector3 t)
+        {
+            Matrix4x4 m = identity;
+            m[0, 0] = x.x; m[1, 0] = x.y; m[2, 0] = x.z;
+            m[0, 1] = y.x; m[1, 1] = y.y; m[2, 1] = y.z;
+            m[0, 2] = z.x; m[1, 2] = z.y; m[2, 2] = z.z;
+            m[0, 3] = t.x; m[1, 3] = t.y; m[2, 3] = t.z;
+            return m;
+        }
+
+        internal Vector3 MultiplyPoint(Vector3 p)
+        {
+            return new Vector3(this[0, 0] * p.x + this[0, 1] * p.y + this[0, 2] * p.z + this[0, 3],
+                this[1, 0] * p.x + this[1, 1] * p.y + this[1, 2] * p.z + this[1, 3],
+                this[2, 0] * p.x + this[2, 1] * p.y + this[2, 2] * p.z + this[2, 3]);
+        }
 
         internal static Matrix4x4 Translate(Vector3 v)
         {

@@ -58,7 +58,7 @@ namespace UnityEngine
 
         internal Mesh Copy() { return new Mesh { name = name + " Instance", vertices = (Vector3[])vertices.Clone() }; }
 
-        /// <summary>Makes this mesh the union of the given ones.</summary>
+        /// <summary>Makes this mesh the union of the given ones, each moved by its transform.</summary>
         public void CombineMeshes(CombineInstance[] combine)
         {
             var all = new List<Vector3>();
@@ -69,7 +69,8 @@ namespace UnityEngine
                     Debug.LogError("Combine mesh instance " + i + " is null.");
                     continue;
                 }
-                all.AddRange(combine[i].mesh.vertices);
+                Matrix4x4 toWorld = combine[i].transform;
+                all.AddRange(combine[i].mesh.vertices.Select(v => toWorld.MultiplyPoint(v)));
             }
             vertices = all.ToArray();
         }
@@ -78,6 +79,8 @@ namespace UnityEngine
     public struct CombineInstance
     {
         public Mesh mesh;
+        /// <summary>Where the mesh's vertices go; left unset, it is the zero matrix, as in Unity.</summary>
+        public Matrix4x4 transform;
     }
 
     /// <summary>Shader properties by name; mainTexture is "_MainTex".</summary>

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Transform: the hierarchy, local and world position, rotation and scale, and the point and direction conversions.
+// Stand-in for UnityEngine.Transform: the hierarchy, local and world position, rotation and scale, the point and direction conversions and the local-to-world matrix.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -89,6 +89,16 @@ namespace UnityEngine
         {
             Vector3 inParent = localPosition + localRotation * Vector3.Scale(localScale, p);
             return parentTransform == null ? inParent : parentTransform.TransformPoint(inParent);
+        }
+
+        /// <summary>The matrix that takes a local point to the world, as TransformPoint does.</summary>
+        public Matrix4x4 localToWorldMatrix
+        {
+            get
+            {
+                Vector3 o = TransformPoint(Vector3.zero);
+                return Matrix4x4.Affine(TransformPoint(Vector3.right) - o, TransformPoint(Vector3.up) - o, TransformPoint(Vector3.forward) - o, o);
+            }
         }
 
         public Vector3 InverseTransformPoint(Vector3 p)
