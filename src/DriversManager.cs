@@ -132,13 +132,12 @@ public class DriversManager : MonoBehaviour { //COMPONENT
         drvsTrucks = new int[truckSelection.trucks.Length];
         minutosEsperaJob = new int[drvsNames.Length];
 
+        // The groups are shuffled before FillArrays looks up drvSelection by drvsGroups, so
+        // drvSelection[i] and the UI group later filled for driver i match.
+        RandomizeBuiltinArray(drvsGroups);
+
         FillArrays();
         GetPPrefs();
-
-        // The groups are shuffled after FillArrays has already looked up drvSelection by the
-        // unshuffled drvsGroups, so drvSelection[i] and the UI group later filled for driver i can
-        // differ.
-        RandomizeBuiltinArray(drvsGroups);
 
         StartCoroutine(SetGroups());
         DisableSelections();
@@ -401,7 +400,7 @@ public class DriversManager : MonoBehaviour { //COMPONENT
                 buttonGetPaid.SetActive(false);
                 // Statuses 1, 2 and 3 all keep the chrono running, so a reload mid-job resumes the
                 // countdown.
-                StartCoroutine(StartChrono());
+                RestartChrono();
                 if ( truckSelection.isBuyed )
                     drvStatusLabelTrad.SelectText(1);
 
@@ -433,7 +432,7 @@ public class DriversManager : MonoBehaviour { //COMPONENT
                 }
                 labelCompletedJobTotal.text = "$ " + finalTotalIncome;
                 buttonGetPaid.SetActive(false);
-                StartCoroutine(StartChrono());
+                RestartChrono();
                 if ( truckSelection.isBuyed )
                     drvStatusLabelTrad.SelectText(2);
 
@@ -465,7 +464,7 @@ public class DriversManager : MonoBehaviour { //COMPONENT
                 }
                 labelCompletedJobTotal.text = "$ " + finalTotalIncome;
                 buttonGetPaid.SetActive(false);
-                StartCoroutine(StartChrono());
+                RestartChrono();
                 if ( truckSelection.isBuyed )
                     drvStatusLabelTrad.SelectText(3);
 
@@ -574,6 +573,11 @@ public class DriversManager : MonoBehaviour { //COMPONENT
     public virtual void StopChrono() {
         timerOnJob = false;
         jobTimeDisplay = string.Empty;
+    }
+
+    private void RestartChrono() {
+        StopCoroutine("StartChrono");
+        StartCoroutine("StartChrono");
     }
 
     //Done: termina el job y habilita el cobro del viaje

@@ -13,6 +13,7 @@ public class MenuDriverTests
         int driver = drivers.drvSelected;
         Assert.Equal("Ana", drivers.drvsNames[driver]);
         Assert.True(drivers.drvSelection[driver].enabled);
+        Assert.True(SceneKit.Get<UISprite>("DrvSelectionC").enabled); // the highlight is on the group tapped
         game.Do("tap ButtonHireDrv", "wait 6");
         Assert.Contains("refused: ButtonHireDrv", game.Do("tap ButtonHireDrv", "wait 1")); // hired: its collider is off
         Assert.Equal("txt 33", MenuRun.Message);

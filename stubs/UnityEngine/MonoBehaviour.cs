@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.MonoBehaviour and its coroutines: StartCoroutine and the yields, Invoke, print.
+// Stand-in for UnityEngine.MonoBehaviour and its coroutines: StartCoroutine (by routine or name), StopCoroutine and the yields, Invoke, print.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,12 +13,25 @@ namespace UnityEngine
 
         public static void print(object message) { Debug.Log(message); }
 
-        public Coroutine StartCoroutine(IEnumerator routine)
+        public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
+
+        /// <summary>Starts the named coroutine method of this script; StopCoroutine with the name stops it.</summary>
+        public Coroutine StartCoroutine(string methodName)
         {
-            var c = new Coroutine(this, routine);
+            return StartCoroutine((IEnumerator)EngineLoop.Method(GetType(), methodName, 0).Invoke(this, null), methodName);
+        }
+
+        Coroutine StartCoroutine(IEnumerator routine, string methodName)
+        {
+            var c = new Coroutine(this, routine) { methodName = methodName };
             EngineLoop.coroutines.Add(c);
             c.Step();
             return c;
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            EngineLoop.coroutines.ForEach(c => { if (c.owner == this && c.methodName == methodName) c.finished = true; });
         }
 
         public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
