@@ -70,6 +70,7 @@ public class LightsControl : MonoBehaviour {
 			trailerLightsControl=(TrailerLightsControl)GameObject.Find("Acoplado").GetComponent(typeof(TrailerLightsControl));
             }
             else
+            if (GameObject.Find("Acoplado"))
             trailerLightsControl=(TrailerLightsControl)GameObject.Find("Acoplado").GetComponent(typeof(TrailerLightsControl));
 	}
 	
