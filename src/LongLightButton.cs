@@ -63,6 +63,10 @@ public class LongLightButton : MonoBehaviour {
 					veniaConReglamentariaPrendida = false;
 					lightsControl.PrenderReglamentaria();
 				}
+			}else if(veniaConAltaPrendida == true){
+				veniaConAltaPrendida = false;
+				lightsControl.ApagarBaja();
+				lightsControl.PrenderAlta();
 			}
 		}
 	}
