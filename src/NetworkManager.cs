@@ -92,9 +92,11 @@ public class NetworkManager : MonoBehaviour {
         } else {
             // NAT punchthrough is used only when this machine has no public address.
             bool useNat = (!Network.HavePublicAddress());
-            // An empty password leaves incomingPassword unchanged.
+            // An empty password clears incomingPassword so the game is open.
             if(password != string.Empty) {
                 Network.incomingPassword = password;
+            } else {
+                Network.incomingPassword = string.Empty;
             }
             // A dedicated server accepts 7 connections, a normal player host 5.
             if(!MPServer.isServerMP) {

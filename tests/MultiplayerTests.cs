@@ -263,7 +263,7 @@ public class MultiplayerTests
     public void LeavingEndsTheGameAndReturnsToTheMenu()
     {
         var game = Menu();
-        HostAs(game, "Ana", "Road", "");
+        HostAs(game, "Ana", "Road", "secret");
         PlayerPrefs.SetInt("truck0loaded", 1);
         game.Do("tap botonQuit", "wait 3");
         Assert.Contains("Se perdio la conexion con el Server", game.Log);
@@ -274,6 +274,10 @@ public class MultiplayerTests
         MasterServer.RequestHostList("TruckGameMP");
         game.Do("wait 0.1");
         Assert.Empty(MasterServer.PollHostList());
+        HostAs(game, "Ana", "Open road", ""); // a game hosted without a password after a locked one is open
+        MasterServer.RequestHostList("TruckGameMP");
+        game.Do("wait 0.1");
+        Assert.False(Assert.Single(MasterServer.PollHostList()).passwordProtected);
     }
 
     /// <summary>The number of the text PanelGenericText shows.</summary>
