@@ -84,6 +84,10 @@ public class NeumaticAxle : MonoBehaviour
 			this.wheels[3].transform.localPosition = rightPosition;
 			yield return new WaitForFixedUpdate();
 		}
+		if (!up)
+		{
+			yield break;
+		}
 		carControl.uped = true;
 		balancinFadeAudio.Play();
 		balancinLoopAudio.Stop();
@@ -129,6 +133,10 @@ public class NeumaticAxle : MonoBehaviour
 			rightPosition.y = rightY;
 			this.wheels[3].transform.localPosition = rightPosition;
 			yield return new WaitForFixedUpdate();
+		}
+		if (!down)
+		{
+			yield break;
 		}
 		balancinFadeAudio.Play();
 		balancinLoopAudio.Stop();
