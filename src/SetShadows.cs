@@ -92,9 +92,9 @@ public class SetShadows : UnityEngine.MonoBehaviour
 		yield return new WaitForSeconds(3f);
 		start = true;
 		yield return new WaitForSeconds(3f);
-		// Shadows are saved "on" only when FPS with shadows falls below 70% of FPS without; e.g.
-		// 30 against 50 (limit 35) saves "on".
-		if (!(fpsWithShadows >= fpsNoShadows * 0.7f))
+		// Shadows are saved "on" only when FPS with shadows stays at or above 70% of FPS without; e.g.
+		// 30 against 50 (limit 35) saves "off".
+		if (fpsWithShadows >= fpsNoShadows * 0.7f)
 		{
 			PlayerPrefs.SetString("shadows", "on");
 			PlayerPrefs.Save();
