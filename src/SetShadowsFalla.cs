@@ -85,9 +85,9 @@ public class SetShadowsFalla : UnityEngine.MonoBehaviour
 		// The result is read 18 s after Start; Blink's 14 two-second cycles last 28 s and keep
 		// running until the scene changes.
 		yield return new WaitForSeconds(15f);
-		// "on" is saved only when FPS with shadows is below 70% of FPS without; e.g. 30 against 50
+		// "on" is saved only when FPS with shadows is at least 70% of FPS without; e.g. 40 against 50
 		// (limit 35).
-		if (!(fpsWithShadows >= fpsNoShadows * 0.7f))
+		if (fpsWithShadows >= fpsNoShadows * 0.7f)
 		{
 			PlayerPrefs.SetString("shadows", "on");
 			PlayerPrefs.SetString("shadowstest", "done");

@@ -80,7 +80,7 @@ public class OtherScenesTests
         Assert.Equal("Menu", Application.loadedLevelName);
         game.Do("wait 0.6");
         Assert.Equal("selectCar", Application.loadedLevelName);
-        Assert.Equal("off", PlayerPrefs.GetString("shadows"));
+        Assert.Equal("on", PlayerPrefs.GetString("shadows"));
         Assert.Equal("done", PlayerPrefs.GetString("shadowstest"));
 
         var again = Make("SetShadows", typeof(SetShadows), typeof(GUIText)).GetComponent<SetShadows>();
