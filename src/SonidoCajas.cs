@@ -21,6 +21,11 @@ public class SonidoCajas : UnityEngine.MonoBehaviour
 		print("crash");
 	}
 
+	private void OnCollisionEnter(Collision collision)
+	{
+		OnColliderEnter();
+	}
+
 	public virtual void Main()
 	{
 		// Needs an AudioSource on the same object.

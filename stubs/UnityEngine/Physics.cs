@@ -57,6 +57,9 @@ namespace UnityEngine
         public float spring, damper;
     }
 
+    /// <summary>What OnCollisionEnter receives; the stand-in sends no collision messages.</summary>
+    public class Collision { }
+
     public struct WheelHit
     {
         public Vector3 point;
