@@ -20,8 +20,12 @@ public class Thunder : MonoBehaviour {
 	/// repeats for the object's life.
 	/// </summary>
 	void StartThunders(){
-		Invoke("Trueno",10);
+		Invoke("RunTrueno",10);
 		print("StartThunders");
+	}
+
+	private void RunTrueno(){
+		StartCoroutine(Trueno());
 	}
 
 	/// <summary>
