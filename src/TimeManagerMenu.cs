@@ -49,18 +49,20 @@ public class TimeManagerMenu : MonoBehaviour
     {
         // The full wait is saved before any halving, because FixedUpdate reads these keys back to
         // restore the full wait once a halved countdown ends.
-        PlayerPrefs.SetInt("minutosEsperaFuel", minutosEsperaFuel);
-        PlayerPrefs.SetInt("minutosEsperaHealth", minutosEsperaHealth);
+        if (!adsFuelWatched)
+            PlayerPrefs.SetInt("minutosEsperaFuel", minutosEsperaFuel);
+        if (!adsHealthWatched)
+            PlayerPrefs.SetInt("minutosEsperaHealth", minutosEsperaHealth);
         PlayerPrefs.Save();
 
-        if (PlayerPrefs.HasKey("WatchedAdSpeedUpFuel"))
+        if (PlayerPrefs.HasKey("WatchedAdSpeedUpFuel") && !adsFuelWatched)
         {
-            // An ad halves the wait through integer division, so 15 minutes becomes 7. Each call
-            // to Start halves the current value again.
+            // An ad halves the wait through integer division, so 15 minutes becomes 7. A wait
+            // already halved is not halved again.
             minutosEsperaFuel = minutosEsperaFuel / 2;
             adsFuelWatched = true;
         }
-        if (PlayerPrefs.HasKey("WatchedAdSpeedUpHealth"))
+        if (PlayerPrefs.HasKey("WatchedAdSpeedUpHealth") && !adsHealthWatched)
         {
             minutosEsperaHealth = minutosEsperaHealth / 2;
             adsHealthWatched = true;
