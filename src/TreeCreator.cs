@@ -8,14 +8,20 @@ public class TreeCreator : MonoBehaviour {
 	public float scaleMin;
 	public float scaleMax;
 	public string rotateAxle;
+	[SerializeField][HideInInspector]
+	private bool randomized;
 	
 	/// <summary>
 	/// Runs only in the editor outside play mode; in play mode the component destroys itself so
 	/// placed trees keep their edited values.
 	/// </summary>
 	public void Start () {
-		if(Application.isEditor && !Application.isPlaying)
-            RandomizeObj();
+		if(Application.isEditor && !Application.isPlaying) {
+            if(!randomized) {
+                RandomizeObj();
+                randomized = true;
+            }
+        }
         else        	
 			Destroy(this);
 	}

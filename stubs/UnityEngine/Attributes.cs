@@ -1,10 +1,13 @@
-// Stand-in for UnityEngine's script attributes: HideInInspector, RequireComponent, ExecuteInEditMode.
+// Stand-in for UnityEngine's script attributes: HideInInspector, SerializeField, RequireComponent, ExecuteInEditMode.
 using System;
 
 namespace UnityEngine
 {
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute { }
 
     public sealed class ExecuteInEditMode : Attribute { }
 
