@@ -37,9 +37,9 @@ public class TriggerCargo : MonoBehaviour {
         	// 1.0.
         	qtyTriggers = qtyTriggers + 0.2f;
         	running = true;
-        	// Every enter and exit starts another MoveBar, so several loops can run at once and
-        	// all of them move valorSlider.
-        	StartCoroutine(MoveBar());
+        	// Every enter and exit restarts MoveBar, so only one loop moves valorSlider.
+        	StopCoroutine("MoveBar");
+        	StartCoroutine("MoveBar");
         }
 	}
 	
@@ -51,7 +51,8 @@ public class TriggerCargo : MonoBehaviour {
         {
         	qtyTriggers = qtyTriggers -0.2f;
         	running = true;
-        	StartCoroutine(MoveBar());
+        	StopCoroutine("MoveBar");
+        	StartCoroutine("MoveBar");
         	
         	// Below 0.1 treats float drift after subtracting 0.2 as zero.
         	if(qtyTriggers < 0.1f)
