@@ -66,8 +66,10 @@ public class TriggerMPSpawn : MonoBehaviour {
 	
 	public void TryNextSP () {
 		// counter starts at 0, so the first try uses spawn point 1; running past the end of
-		// mpSpawnPoints throws.
+		// mpSpawnPoints wraps back to the first spawn point.
 		counter++;
+		if(counter >= loadCars.mpSpawnPoints.Length)
+			counter = 0;
 		print("Truck TryNext");
 		go.transform.position = loadCars.mpSpawnPoints[counter].position;
         go.transform.rotation = loadCars.mpSpawnPoints[counter].rotation;
