@@ -146,12 +146,17 @@ public class CamSwipe1 : MonoBehaviour {
 					camSmoothFollow1.correctorX += diferenciaTouchX * 0.01f;
 					camSmoothFollow2.correctorX += diferenciaTouchX * 0.01f;
 				}
-				// Any ended touch releases the drag, even if it is not the one that started it.
-				if (Input.GetTouch(touchIndex).phase == TouchPhase.Ended) {
+				// Any ended or cancelled touch releases the drag, even if it is not the one that
+				// started it.
+				if (Input.GetTouch(touchIndex).phase == TouchPhase.Ended || Input.GetTouch(touchIndex).phase == TouchPhase.Canceled) {
 					touchX = 0;
 					initialTouch = 0;
 					releasedTouch = (0 == 0);
 				}
+			}
+			// With no finger down, the drag is released even if its end was not seen.
+			if (Input.touchCount == 0) {
+				releasedTouch = (0 == 0);
 			}
 			if (releasedTouch) {
 				if (diferenciaTouchX > -0.1f && diferenciaTouchX < 0.1f) {

@@ -139,15 +139,19 @@ public class CamSwipeCockpit : MonoBehaviour {
 							}
 						}
 					}
-					// Any ended touch releases the drag, even if it is not the one that started
-					// it.
-					if (Input.GetTouch(touchIndex).phase == TouchPhase.Ended) {
+					// Any ended or cancelled touch releases the drag, even if it is not the one
+					// that started it.
+					if (Input.GetTouch(touchIndex).phase == TouchPhase.Ended || Input.GetTouch(touchIndex).phase == TouchPhase.Canceled) {
 						touchX = 0;
 						touchY = 0;
 						initialTouchX = 0;
 						initialTouchY = 0;
 						releasedTouch = (0 == 0);
 					}
+				}
+				// With no finger down, the drag is released even if its end was not seen.
+				if (Input.touchCount == 0) {
+					releasedTouch = (0 == 0);
 				}
 				if (releasedTouch) {
 					if (diferenciaTouchX > -0.1f && diferenciaTouchX < 0.1f) {

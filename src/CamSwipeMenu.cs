@@ -117,9 +117,9 @@ public class CamSwipeMenu:MonoBehaviour
                     rotSpeed = diferenciaTouch;
 
                 }
-                // The touch that ended resets the shared state, even when another finger is still
-                // down.
-                if (touch.phase == TouchPhase.Ended)
+                // The touch that ended or was cancelled resets the shared state, even when another
+                // finger is still down.
+                if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                 {
                     touchX = 0;
                     initialTouch = 0;
@@ -128,6 +128,9 @@ public class CamSwipeMenu:MonoBehaviour
                 }
 
             }
+            // With no finger down, the drag is released even if its end was not seen.
+            if (Input.touchCount == 0)
+                releasedTouch = true;
             if (releasedTouch)
             {
                 if (rotSpeed > -.1f && rotSpeed < .1f)

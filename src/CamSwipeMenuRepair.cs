@@ -116,9 +116,9 @@ public class CamSwipeMenuRepair : MonoBehaviour {
 				     
 	
 		        	}
-		        	// releasedTouch resets whenever any touch ends, even one that did not start
-		        	// the drag.
-		        	if(Input.touches[i].phase == TouchPhase.Ended){
+		        	// releasedTouch resets whenever any touch ends or is cancelled, even one that
+		        	// did not start the drag.
+		        	if(Input.touches[i].phase == TouchPhase.Ended || Input.touches[i].phase == TouchPhase.Canceled){
 		        	touchX=0;
 		        	initialTouch=0;
 		        	releasedTouch=true;
@@ -128,6 +128,9 @@ public class CamSwipeMenuRepair : MonoBehaviour {
 		        	}
 		        
 				} 	
+				// With no finger down, the drag is released even if its end was not seen.
+				if(Input.touchCount==0)
+					releasedTouch=true;
 				
 							// Decay runs only after release, so a held touch keeps its last speed.
 							if(releasedTouch){
