@@ -40,9 +40,9 @@ public class TriggerParking : MonoBehaviour
 					// points inside give a target of 1.0.
 					qtyTriggers += 0.2f;
 					running = true;
-					// A coroutine is started on every enter and exit, so several MoveBar loops can
-					// run at once, each stepping valorSlider.
-					StartCoroutine( MoveBar() );	
+					// Every enter and exit restarts MoveBar, so only one loop steps valorSlider.
+					StopCoroutine( "MoveBar" );
+					StartCoroutine( "MoveBar" );	
 				}
 			}
 			else
@@ -51,7 +51,8 @@ public class TriggerParking : MonoBehaviour
 					panelsManagerInGame.OpenParkingBar();
 					qtyTriggers += 0.2f;
 					running = true;
-					StartCoroutine( MoveBar() );	
+					StopCoroutine( "MoveBar" );
+					StartCoroutine( "MoveBar" );	
 				}
 	}
 	/// <summary>
@@ -71,7 +72,8 @@ public class TriggerParking : MonoBehaviour
 				{
 					qtyTriggers -= 0.2f;
 					running = true;
-					StartCoroutine( MoveBar() );
+					StopCoroutine( "MoveBar" );
+					StartCoroutine( "MoveBar" );
 					
 					if ( qtyTriggers < 0.1f  )
 					{
@@ -87,7 +89,8 @@ public class TriggerParking : MonoBehaviour
 				{
 					qtyTriggers -= 0.2f;
 					running = true;
-					StartCoroutine( MoveBar() );
+					StopCoroutine( "MoveBar" );
+					StartCoroutine( "MoveBar" );
 					
 					if ( qtyTriggers < 0.1f  )
 					{
