@@ -295,6 +295,7 @@ public class BrakeAssist : MonoBehaviour
 		{
 			botonFreno.brakeAssist = false;
 			obstacleDetected = false;
+			autobrakeActive = false;
 			carControl.brakeForceFactor = initialTruckBrake;
 			trailerControl.brakePower = initialTrailerBrake;
 			alarmSound.Stop();
