@@ -14,6 +14,7 @@ public class NetworkHornSync : MonoBehaviour
     public float delayStart;
     public float delayEnd;
     public NetworkView nview;
+    bool pressed;
 
     public NetworkHornSync()
     {
@@ -42,6 +43,7 @@ public class NetworkHornSync : MonoBehaviour
     {
         if (!networkView.isMine)
         {
+            pressed = true;
             hornStart.Play();
             yield return new WaitForEndOfFrame();
             hornStart.Stop();
@@ -57,13 +59,16 @@ public class NetworkHornSync : MonoBehaviour
     {
         if (!networkView.isMine)
         {
+            pressed = false;
             hornEnd.Play();
             yield return new WaitForEndOfFrame();
             hornEnd.Stop();
             hornEnd.Play();
-            // The loop keeps going until delayEnd (0.3 s by default) into the end clip.
+            // The loop keeps going until delayEnd (0.3 s by default) into the end clip, unless the
+            // horn was pressed again meanwhile.
             yield return new WaitForSeconds(delayEnd);
-            hornLoop.Stop();
+            if (!pressed)
+                hornLoop.Stop();
         }
     }
 
