@@ -95,11 +95,13 @@ public class TriggerMPSpawnTrailer : MonoBehaviour
 	public virtual void TryNextSP()
 	{
 		print("Trailer TryNextSP");
-		// counter is raised before indexing, so the first try uses spawn point 1, not 0. There is
-		// no upper bound check against the spawn point array length.
+		// counter is raised before indexing, so the first try uses spawn point 1, not 0; past the
+		// end of the spawn point array it wraps back to the first.
 		counter++;
 		if (loadCars.mpLogSP == 1)
 		{
+			if (counter >= loadCars.mpLog1SpawnPoints.Length)
+				counter = 0;
 			// The joint is tied to the player body and the trailer is made kinematic, so the
 			// teleport does not drag physics along. Both are released again after the move.
 			botonEnganche.configurableJoint.connectedBody = botonEnganche.player;
@@ -111,6 +113,8 @@ public class TriggerMPSpawnTrailer : MonoBehaviour
 		}
 		else if (loadCars.mpLogSP == 2)
 		{
+			if (counter >= loadCars.mpLog2SpawnPoints.Length)
+				counter = 0;
 			botonEnganche.configurableJoint.connectedBody = botonEnganche.player;
 			((Rigidbody)(object)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = true;
 			go.transform.position = loadCars.mpLog2SpawnPoints[counter].position;
@@ -120,6 +124,8 @@ public class TriggerMPSpawnTrailer : MonoBehaviour
 		}
 		else if (loadCars.mpLogSP == 3)
 		{
+			if (counter >= loadCars.mpLog3SpawnPoints.Length)
+				counter = 0;
 			botonEnganche.configurableJoint.connectedBody = botonEnganche.player;
 			((Rigidbody)(object)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = true;
 			go.transform.position = loadCars.mpLog3SpawnPoints[counter].position;
