@@ -196,7 +196,7 @@ public static partial class Scenes
         Make("LabelGear", typeof(UILabel), typeof(UISprite));
         HudButton("EngancheButton", typeof(BotonEnganche));
         HudButton("ButtonToolBar", typeof(ToolbarControl), typeof(DestroyIfMPServer)); // the player's toolbar; the dedicated server has none
-        Make("MapSystem", typeof(pg)).GetComponent<pg>().textures = Enumerable.Range(0, 7).Select(i => new Texture()).ToArray();
+        Make("MapSystem", typeof(MapSystem)).GetComponent<MapSystem>().textures = Enumerable.Range(0, 7).Select(i => new Texture()).ToArray();
         Make("Map", typeof(MeshRenderer));
         Make("PlayerMap", typeof(MeshRenderer)); // the minimap's marker of the truck
         Make("Main Camera", typeof(Camera)).tag = "MainCamera";

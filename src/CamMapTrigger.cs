@@ -1,7 +1,7 @@
 using UnityEngine;
 [System.Serializable]
 public class CamMapTrigger : MonoBehaviour {
-	private pg mapManager;
+	private MapSystem mapManager;
 	public bool pressed = (0 != 0);
 	public void  OnPress (object isPressed) {
 		pressed = (bool)isPressed;
@@ -16,6 +16,6 @@ public class CamMapTrigger : MonoBehaviour {
 	}
 	
 	public void  Main () {
-		mapManager = (pg) GameObject.Find("MapSystem").GetComponent(typeof(pg));
+		mapManager = (MapSystem) GameObject.Find("MapSystem").GetComponent(typeof(MapSystem));
 	}
 }

@@ -7,7 +7,7 @@ public class CamaraManager : MonoBehaviour
 {
 	private LevelManager levelManager;
 
-	private pg mapManager;
+	private MapSystem mapManager;
 
 	private DashboardManager dashboardManager;
 
@@ -699,7 +699,7 @@ public class CamaraManager : MonoBehaviour
 	public virtual void Main()
 	{
 		levelManager = (LevelManager)GetComponent(typeof(LevelManager));
-		mapManager = (pg)GameObject.Find("MapSystem").GetComponent(typeof(pg));
+		mapManager = (MapSystem)GameObject.Find("MapSystem").GetComponent(typeof(MapSystem));
 		dashboardManager = (DashboardManager)GameObject.Find("Player").GetComponent(typeof(DashboardManager));
 		projectorTriggerPlayer = (ProjectorTrigger)GameObject.Find("Player").GetComponentInChildren(typeof(ProjectorTrigger));
 		// The trailer projector is looked up under "Acoplado" and may come back null, which is why

@@ -16,7 +16,7 @@ public class LevelManager : MonoBehaviour
 	private ArrowMasterControl arrowMasterControl;
 	private TiltMasterControl tiltMasterControl;
 	private PanelsManagerInGame panelsManagerInGame;
-	private pg mapManager;
+	private MapSystem mapManager;
 	private JoystickMasterControl joystickMasterControl;
 	private InputManager inputManager;
 	
@@ -525,7 +525,7 @@ public class LevelManager : MonoBehaviour
 		tiltMasterControl = (TiltMasterControl)GetComponent(typeof(TiltMasterControl));
 		panelsManagerInGame = (PanelsManagerInGame)GetComponent(typeof(PanelsManagerInGame));
 		// Later calls depend on these GameObject.Find names matching scene objects exactly.
-		mapManager = (pg)GameObject.Find("MapSystem").GetComponent(typeof(pg));
+		mapManager = (MapSystem)GameObject.Find("MapSystem").GetComponent(typeof(MapSystem));
 		joystickMasterControl = (JoystickMasterControl)GetComponent(typeof(JoystickMasterControl));
 		inputManager = (InputManager)GetComponent(typeof(InputManager));
 		

@@ -7,7 +7,7 @@ public class MapButton : MonoBehaviour
 	public GameObject cameraMapBig;
 	private PauseManager pauseManager;
 	private PanelsManagerInGame panelsManagerInGame;
-	private pg mapManager;
+	private MapSystem mapManager;
 	public BoxCollider colliderBigMap;
 	public int cachedZoomMap;
 
@@ -82,7 +82,7 @@ public class MapButton : MonoBehaviour
 		cameraMapBig = GameObject.Find("CameraMapBig");
 		pauseManager = (PauseManager)GameObject.Find("LevelManager").GetComponent(typeof(PauseManager));
 		panelsManagerInGame = (PanelsManagerInGame)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManagerInGame));
-		mapManager = (pg)GameObject.Find("MapSystem").GetComponent("pg");
+		mapManager = (MapSystem)GameObject.Find("MapSystem").GetComponent("MapSystem");
 		colliderBigMap = (BoxCollider)GameObject.Find("ColliderBigMap").GetComponent(typeof(BoxCollider));
 	}
 }

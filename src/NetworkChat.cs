@@ -9,7 +9,7 @@ using UnityEngine;
 public class NetworkChat : MonoBehaviour
 {
     private NetworkManager networkManager;
-    private pg mapManager;
+    private MapSystem mapManager;
     private ServerMPCamManager serverMPCamManager;
     public UIInput chatInput;
     public UIInput chatInputMPServer;
@@ -158,7 +158,7 @@ public class NetworkChat : MonoBehaviour
     public virtual void Main()
     {
         networkManager = GameObject.Find("NetworkManager").GetComponent(typeof (NetworkManager)) as NetworkManager;
-        mapManager = GameObject.Find("MapSystem").GetComponent(typeof (pg)) as pg;
+        mapManager = GameObject.Find("MapSystem").GetComponent(typeof (MapSystem)) as MapSystem;
         serverMPCamManager = GameObject.Find("ServerMPCamManager").GetComponent(typeof (ServerMPCamManager)) as ServerMPCamManager;
         chatInput = GameObject.Find("ButtonChat").GetComponent(typeof (UIInput)) as UIInput;
     }

@@ -29,7 +29,7 @@ public class StatusManager : MonoBehaviour
 
 	private SaveManager saveManager;
 
-	private pg mapManager;
+	private MapSystem mapManager;
 
 	private LightsControl lightsControl;
 
@@ -1204,7 +1204,7 @@ public class StatusManager : MonoBehaviour
 		timeManager = (TimeManager)(object)this.GetComponent(typeof(TimeManager));
 		pauseManager = (PauseManager)(object)this.GetComponent(typeof(PauseManager));
 		saveManager = (SaveManager)(object)this.GetComponent(typeof(SaveManager));
-		mapManager = (pg)(object)GameObject.Find("MapSystem").GetComponent(typeof(pg));
+		mapManager = (MapSystem)(object)GameObject.Find("MapSystem").GetComponent(typeof(MapSystem));
 		lightsControl = (LightsControl)(object)GameObject.Find("Player").GetComponent(typeof(LightsControl));
 		toolbarControl = (ToolbarControl)(object)GameObject.Find("ButtonToolBar").GetComponent(typeof(ToolbarControl));
 		labelCostNumber = (UILabel)(object)GameObject.Find("LabelCostNumber").GetComponent(typeof(UILabel));

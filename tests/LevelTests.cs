@@ -154,7 +154,7 @@ public class LevelTests
     public void TheMapZoomsOnTapAndTheBigMapPausesUntilClosed()
     {
         var game = Drive();
-        var map = SceneKit.Get<pg>("MapSystem");
+        var map = SceneKit.Get<MapSystem>("MapSystem");
         game.Do("move Player 100 0 200", "tap CamMapTrigger", "wait 1");
         Assert.True(map.camMap.enabled);
         Transform marker = GameObject.FindActive("PlayerMap").transform;

@@ -8,7 +8,7 @@ using System.Collections;
 /// Minimap controller: keeps the player marker and the job target marker in step with the truck,
 /// cycles three zoom levels on tap and hides the map camera again after a countdown.
 /// </summary>
-public class pg : MonoBehaviour
+public class MapSystem : MonoBehaviour
 {
 	 BotonEnganche botonEnganche;
 
