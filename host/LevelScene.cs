@@ -312,7 +312,7 @@ public static partial class Scenes
 
     static void Truck(GameObject go)
     {
-        foreach (Type t in new[] { typeof(Rigidbody), typeof(BoxCollider), typeof(CarControl), typeof(CarSound), typeof(mx), typeof(DashboardManager),
+        foreach (Type t in new[] { typeof(Rigidbody), typeof(BoxCollider), typeof(CarControl), typeof(CarSound), typeof(GearChangeManager), typeof(DashboardManager),
                  typeof(TruckSetup), typeof(LightsControl), typeof(NeumaticAxle), typeof(ConfigurableJoint), typeof(ConstantForce), typeof(tableromanager), typeof(smokeController) })
             go.AddComponent(t);
         var setup = go.GetComponent<TruckSetup>();

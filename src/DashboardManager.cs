@@ -12,7 +12,7 @@ public class DashboardManager : UnityEngine.MonoBehaviour
     private AutomaticLOD automaticLOD;
     private PanelsManagerInGame panelsManagerInGame;
     private BotonPalancaCambio botonPalancaCambio;
-    private mx gearChange;
+    private GearChangeManager gearChange;
     private NetworkEngineStart networkEngineStart;
     private UnityEngine.Light luzTablero;
     private float intensidadBajaInicial;
@@ -548,7 +548,7 @@ public class DashboardManager : UnityEngine.MonoBehaviour
         automaticLOD = (AutomaticLOD)UnityEngine.GameObject.Find("LevelManager").GetComponent(typeof(AutomaticLOD));
         panelsManagerInGame = (PanelsManagerInGame)UnityEngine.GameObject.Find("LevelManager").GetComponent(typeof(PanelsManagerInGame));
         botonPalancaCambio = (BotonPalancaCambio)UnityEngine.GameObject.Find("shiftGear").GetComponent(typeof(BotonPalancaCambio));
-        gearChange = (mx)UnityEngine.GameObject.Find("Player").GetComponent(typeof(mx));
+        gearChange = (GearChangeManager)UnityEngine.GameObject.Find("Player").GetComponent(typeof(GearChangeManager));
         luzTablero = (UnityEngine.Light)UnityEngine.GameObject.Find("TableroLight").GetComponent(typeof(UnityEngine.Light));
         fuelReserveSound = (UnityEngine.AudioSource)UnityEngine.GameObject.Find("FuelReserveSound").GetComponent(typeof(UnityEngine.AudioSource));
         player = UnityEngine.GameObject.Find("Player");

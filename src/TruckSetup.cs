@@ -37,7 +37,7 @@ public class TruckSetup : MonoBehaviour {
 	private BotonPalancaCambio botonPalancaCambio;
 	private CarSound carSound;
 	private CarControl carControl;
-	private mx gearChange;
+	private GearChangeManager gearChange;
 	public float weightFactor=1;
 
 	public int fuelTanks;
@@ -163,6 +163,6 @@ public class TruckSetup : MonoBehaviour {
 		botonPalancaCambio = (BotonPalancaCambio)GameObject.Find("shiftGear").GetComponent(typeof(BotonPalancaCambio));
 		carSound = (CarSound)GetComponent(typeof(CarSound));
 		carControl = (CarControl)GetComponent(typeof(CarControl));
-		gearChange = (mx)GameObject.Find("Player").GetComponent(typeof(mx));
+		gearChange = (GearChangeManager)GameObject.Find("Player").GetComponent(typeof(GearChangeManager));
 	}
 }

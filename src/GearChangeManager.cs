@@ -8,7 +8,7 @@ using UnityEngine;
 /// to 0 in the high range, where neutral is allowed. Reverse is left alone.
 /// </summary>
 [Serializable]
-public class mx : MonoBehaviour
+public class GearChangeManager : MonoBehaviour
 {
     public int minimumGearUp;
     private CarSound carSound;
