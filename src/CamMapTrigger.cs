@@ -2,7 +2,7 @@ using UnityEngine;
 [System.Serializable]
 public class CamMapTrigger : MonoBehaviour {
 	private MapSystem mapManager;
-	public bool pressed = (0 != 0);
+	public bool pressed = false;
 	public void  OnPress (object isPressed) {
 		pressed = (bool)isPressed;
 		if ((bool)isPressed) {

@@ -60,7 +60,7 @@ public class CamSwipe : MonoBehaviour {
 									if (Input.mousePosition.y <= Screen.height / 2 + Screen.height / 8) {
 										initialClickX = (int) Input.mousePosition.x;
 										initialClickY = (int) Input.mousePosition.y;
-										releasedClick = (0 != 0);
+										releasedClick = false;
 									}
 								}
 							}
@@ -90,7 +90,7 @@ public class CamSwipe : MonoBehaviour {
 					initialClickX = 0;
 					clickY = 0;
 					initialClickY = 0;
-					releasedClick = (0 == 0);
+					releasedClick = true;
 					// These ints never hold fractions, so this only catches zero.
 					if (diferenciaClickX > -0.1f && diferenciaClickX < 0.1f) {
 						diferenciaClickX = 0;
@@ -167,7 +167,7 @@ public class CamSwipe : MonoBehaviour {
 									if (Input.GetTouch(touchIndex).position.y <= Screen.height / 2 + Screen.height / 8) {
 										initialTouchX = (int) Input.GetTouch(touchIndex).position.x;
 										initialTouchY = (int) Input.GetTouch(touchIndex).position.y;
-										releasedTouch = (0 != 0);
+										releasedTouch = false;
 									}
 								}
 							}
@@ -194,12 +194,12 @@ public class CamSwipe : MonoBehaviour {
 						touchY = 0;
 						initialTouchX = 0;
 						initialTouchY = 0;
-						releasedTouch = (0 == 0);
+						releasedTouch = true;
 					}
 				}
 				// With no finger down, the drag is released even if its end was not seen.
 				if (Input.touchCount == 0) {
-					releasedTouch = (0 == 0);
+					releasedTouch = true;
 				}
 				if (releasedTouch) {
 					if (diferenciaTouchX > -0.1f && diferenciaTouchX < 0.1f) {

@@ -36,7 +36,7 @@ public class CamSwipe1 : MonoBehaviour {
 								if (Input.mousePosition.y <= Screen.height / 2 + Screen.height / 8) {
 									initialClickX = (int) Input.mousePosition.x;
 									initialClickY = (int) Input.mousePosition.y;
-									releasedClick = (0 != 0);
+									releasedClick = false;
 								}
 							}
 						}
@@ -65,7 +65,7 @@ public class CamSwipe1 : MonoBehaviour {
 				initialClickX = 0;
 				clickY = 0;
 				initialClickY = 0;
-				releasedClick = (0 == 0);
+				releasedClick = true;
 				if (diferenciaClickX > -0.1f && diferenciaClickX < 0.1f) {
 					diferenciaClickX = 0;
 				}
@@ -133,7 +133,7 @@ public class CamSwipe1 : MonoBehaviour {
 						if (Input.GetTouch(touchIndex).position.x <= Screen.width / 2 + Screen.width / 8) {
 							{
 								initialTouch = (int) Input.GetTouch(touchIndex).position.x;
-								releasedTouch = (0 != 0);
+								releasedTouch = false;
 							}
 						}
 					}
@@ -151,12 +151,12 @@ public class CamSwipe1 : MonoBehaviour {
 				if (Input.GetTouch(touchIndex).phase == TouchPhase.Ended || Input.GetTouch(touchIndex).phase == TouchPhase.Canceled) {
 					touchX = 0;
 					initialTouch = 0;
-					releasedTouch = (0 == 0);
+					releasedTouch = true;
 				}
 			}
 			// With no finger down, the drag is released even if its end was not seen.
 			if (Input.touchCount == 0) {
-				releasedTouch = (0 == 0);
+				releasedTouch = true;
 			}
 			if (releasedTouch) {
 				if (diferenciaTouchX > -0.1f && diferenciaTouchX < 0.1f) {
