@@ -153,12 +153,12 @@ public class ButtonHire : MonoBehaviour
 	/// </summary>
 	public void Main()
 	{
-		panelsManager = (PanelsManager)(object)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager));
-		menuManager = (MenuManager)(object)GameObject.Find("LevelManager").GetComponent(typeof(MenuManager));
-		jobManager = (JobManager)(object)GameObject.Find("LevelManager").GetComponent(typeof(JobManager));
-		driversManager = (DriversManager)(object)GameObject.Find("LevelManager").GetComponent(typeof(DriversManager));
-		truckSelection = (TruckSelection)(object)GameObject.Find("LevelManager").GetComponent(typeof(TruckSelection));
-		buttonClosePanelMoneyMenu = (ButtonClosePanelMoneyMenu)(object)GameObject.Find("ButtonCerrarBuyMoney").GetComponent(typeof(ButtonClosePanelMoneyMenu));
-		cashSound = (AudioSource)(object)GameObject.Find("Cash").GetComponent(typeof(AudioSource));
+		panelsManager = (PanelsManager)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager));
+		menuManager = (MenuManager)GameObject.Find("LevelManager").GetComponent(typeof(MenuManager));
+		jobManager = (JobManager)GameObject.Find("LevelManager").GetComponent(typeof(JobManager));
+		driversManager = (DriversManager)GameObject.Find("LevelManager").GetComponent(typeof(DriversManager));
+		truckSelection = (TruckSelection)GameObject.Find("LevelManager").GetComponent(typeof(TruckSelection));
+		buttonClosePanelMoneyMenu = (ButtonClosePanelMoneyMenu)GameObject.Find("ButtonCerrarBuyMoney").GetComponent(typeof(ButtonClosePanelMoneyMenu));
+		cashSound = (AudioSource)GameObject.Find("Cash").GetComponent(typeof(AudioSource));
 	}
 }

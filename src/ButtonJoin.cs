@@ -30,7 +30,7 @@ public class ButtonJoin : MonoBehaviour
 	public IEnumerator Join()
 	{
 		TruckSelection truckSelection = null;
-		truckSelection = (TruckSelection)(object)GameObject.Find("LevelManager").GetComponent(typeof(TruckSelection));
+		truckSelection = (TruckSelection)GameObject.Find("LevelManager").GetComponent(typeof(TruckSelection));
 		// Lights colour is saved before connecting so the selected truck keeps it in the online
 		// session.
 		truckSelection.truckDataMenu.SaveLightsColor(truckSelection.selectedTruck);
@@ -45,6 +45,6 @@ public class ButtonJoin : MonoBehaviour
 
 	public void Main()
 	{
-		networkManager = (NetworkManager)(object)GameObject.Find("NetworkManager").GetComponent(typeof(NetworkManager));
+		networkManager = (NetworkManager)GameObject.Find("NetworkManager").GetComponent(typeof(NetworkManager));
 	}
 }

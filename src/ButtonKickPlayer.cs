@@ -16,7 +16,7 @@ public class ButtonKickPlayer : MonoBehaviour
 		// networkManager stays null when no NetworkManager exists in the scene.
 		if ((bool)GameObject.Find("NetworkManager"))
 		{
-			networkManager = (NetworkManager)(object)GameObject.Find("NetworkManager").GetComponent(typeof(NetworkManager));
+			networkManager = (NetworkManager)GameObject.Find("NetworkManager").GetComponent(typeof(NetworkManager));
 		}
 	}
 
@@ -32,6 +32,6 @@ public class ButtonKickPlayer : MonoBehaviour
 
 	public void Main()
 	{
-		serverMPCamManager = (ServerMPCamManager)(object)GameObject.Find("ServerMPCamManager").GetComponent(typeof(ServerMPCamManager));
+		serverMPCamManager = (ServerMPCamManager)GameObject.Find("ServerMPCamManager").GetComponent(typeof(ServerMPCamManager));
 	}
 }

@@ -30,6 +30,6 @@ public class ButtonMPSelectCam : MonoBehaviour
 
 	public void Main()
 	{
-		serverMPCamManager = (ServerMPCamManager)(object)GameObject.Find("ServerMPCamManager").GetComponent(typeof(ServerMPCamManager));
+		serverMPCamManager = (ServerMPCamManager)GameObject.Find("ServerMPCamManager").GetComponent(typeof(ServerMPCamManager));
 	}
 }

@@ -23,6 +23,6 @@ public class ButtonMirrors : MonoBehaviour
 
 	public void Main()
 	{
-		camaraManager = (CamaraManager)(object)GameObject.Find("LevelManager").GetComponent(typeof(CamaraManager));
+		camaraManager = (CamaraManager)GameObject.Find("LevelManager").GetComponent(typeof(CamaraManager));
 	}
 }

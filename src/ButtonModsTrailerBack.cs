@@ -23,6 +23,6 @@ public class ButtonModsTrailerBack : MonoBehaviour
 
 	public void Main()
 	{
-		modsManagerTrailerMenu = (ModsManagerTrailerMenu)(object)GameObject.Find("LevelManager").GetComponent(typeof(ModsManagerTrailerMenu));
+		modsManagerTrailerMenu = (ModsManagerTrailerMenu)GameObject.Find("LevelManager").GetComponent(typeof(ModsManagerTrailerMenu));
 	}
 }

@@ -53,10 +53,10 @@ public class ButtonMp : MonoBehaviour
 
 	public void Main()
 	{
-		networkManager = (NetworkManager)(object)GameObject.Find("NetworkManager").GetComponent(typeof(NetworkManager));
-		menuManager = (MenuManager)(object)GameObject.Find("LevelManager").GetComponent(typeof(MenuManager));
-		panelsManager = (PanelsManager)(object)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager));
-		driversManager = (DriversManager)(object)GameObject.Find("LevelManager").GetComponent(typeof(DriversManager));
-		truckSelection = (TruckSelection)(object)GameObject.Find("LevelManager").GetComponent(typeof(TruckSelection));
+		networkManager = (NetworkManager)GameObject.Find("NetworkManager").GetComponent(typeof(NetworkManager));
+		menuManager = (MenuManager)GameObject.Find("LevelManager").GetComponent(typeof(MenuManager));
+		panelsManager = (PanelsManager)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager));
+		driversManager = (DriversManager)GameObject.Find("LevelManager").GetComponent(typeof(DriversManager));
+		truckSelection = (TruckSelection)GameObject.Find("LevelManager").GetComponent(typeof(TruckSelection));
 	}
 }

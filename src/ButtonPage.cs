@@ -30,6 +30,6 @@ public class ButtonPage : MonoBehaviour
 
 	public void Main()
 	{
-		networkManager = (NetworkManager)(object)GameObject.Find("NetworkManager").GetComponent(typeof(NetworkManager));
+		networkManager = (NetworkManager)GameObject.Find("NetworkManager").GetComponent(typeof(NetworkManager));
 	}
 }

@@ -67,6 +67,6 @@ public class ButtonParseQuestion : MonoBehaviour
 
 	public void Main()
 	{
-		panelsManager = (PanelsManager)(object)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager));
+		panelsManager = (PanelsManager)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager));
 	}
 }

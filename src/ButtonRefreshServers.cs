@@ -21,6 +21,6 @@ public class ButtonRefreshServers : MonoBehaviour
 
 	public void Main()
 	{
-		networkManager = (NetworkManager)(object)GameObject.Find("NetworkManager").GetComponent(typeof(NetworkManager));
+		networkManager = (NetworkManager)GameObject.Find("NetworkManager").GetComponent(typeof(NetworkManager));
 	}
 }

@@ -37,8 +37,8 @@ public class ButtonSelectSlotTrailer : MonoBehaviour
 
 	public void Main()
 	{
-		modsManagerTrailerMenu = (ModsManagerTrailerMenu)(object)GameObject.Find("LevelManager").GetComponent(typeof(ModsManagerTrailerMenu));
-		jobManager = (JobManager)(object)GameObject.Find("LevelManager").GetComponent(typeof(JobManager));
-		buttonApplyMods = (ButtonApplyModsTrailer)(object)GameObject.Find("ButtonApplyModsTrailer").GetComponent(typeof(ButtonApplyModsTrailer));
+		modsManagerTrailerMenu = (ModsManagerTrailerMenu)GameObject.Find("LevelManager").GetComponent(typeof(ModsManagerTrailerMenu));
+		jobManager = (JobManager)GameObject.Find("LevelManager").GetComponent(typeof(JobManager));
+		buttonApplyMods = (ButtonApplyModsTrailer)GameObject.Find("ButtonApplyModsTrailer").GetComponent(typeof(ButtonApplyModsTrailer));
 	}
 }

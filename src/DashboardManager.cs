@@ -226,7 +226,7 @@ public class DashboardManager : UnityEngine.MonoBehaviour
         player.SendMessage("StopEngineRemote");
         // This stops the reserve lamp even when fuel is still low.
         isReserveFuel = false;
-        ((CarControl)(object)player.GetComponent(typeof(CarControl))).motorInput = 0;
+        ((CarControl)player.GetComponent(typeof(CarControl))).motorInput = 0;
         StartCoroutine_Auto(StopSound());
         ((UnityEngine.Behaviour)arranqueForce).enabled = true;
         yield return new UnityEngine.WaitForSeconds(0.1f);

@@ -948,7 +948,7 @@ public class StatusManager : MonoBehaviour
 		money = PlayerPrefs.GetInt("money");
 		toolbarControl.Refresh();
 		panelsManagerInGame.ClosePanel("PanelToll");
-		StartCoroutine(((AutoTollTrigger)(object)tollGO.GetComponent(typeof(AutoTollTrigger))).TollUpPlayer());
+		StartCoroutine(((AutoTollTrigger)tollGO.GetComponent(typeof(AutoTollTrigger))).TollUpPlayer());
 		// Same pattern as fuel: Anticheat snapshots money first, and the toll is subtracted in the
 		// same frame. If tollRate is 0, money does not drop and Anticheat wipes the saved data.
 		StartCoroutine(Anticheat());
@@ -1168,7 +1168,7 @@ public class StatusManager : MonoBehaviour
 		spawnPlataforma = GameObject.Find("SPPlataformaTrailer").transform;
 		yield return new WaitForSeconds(3f);
 		botonEnganche.configurableJoint.connectedBody = botonEnganche.player;
-		((Rigidbody)(object)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = true;
+		((Rigidbody)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = true;
 		acoplado.transform.position = spawnPlataforma.position;
 		acoplado.transform.rotation = spawnPlataforma.rotation;
 		botonEnganche.configurableJoint.connectedBody = null;
@@ -1193,44 +1193,44 @@ public class StatusManager : MonoBehaviour
 	/// </summary>
 	public virtual void Main()
 	{
-		carControl = (CarControl)(object)GameObject.Find("Player").GetComponent(typeof(CarControl));
-		carSound = (CarSound)(object)GameObject.Find("Player").GetComponent(typeof(CarSound));
-		dashboardManager = (DashboardManager)(object)GameObject.Find("Player").GetComponent(typeof(DashboardManager));
-		truckSetup = (TruckSetup)(object)GameObject.Find("Player").GetComponent(typeof(TruckSetup));
-		panelsManagerInGame = (PanelsManagerInGame)(object)this.GetComponent(typeof(PanelsManagerInGame));
-		camaraManager = (CamaraManager)(object)this.GetComponent(typeof(CamaraManager));
-		levelManager = (LevelManager)(object)this.GetComponent(typeof(LevelManager));
-		resultsManager = (ResultsManager)(object)this.GetComponent(typeof(ResultsManager));
-		timeManager = (TimeManager)(object)this.GetComponent(typeof(TimeManager));
-		pauseManager = (PauseManager)(object)this.GetComponent(typeof(PauseManager));
-		saveManager = (SaveManager)(object)this.GetComponent(typeof(SaveManager));
-		mapManager = (MapSystem)(object)GameObject.Find("MapSystem").GetComponent(typeof(MapSystem));
-		lightsControl = (LightsControl)(object)GameObject.Find("Player").GetComponent(typeof(LightsControl));
-		toolbarControl = (ToolbarControl)(object)GameObject.Find("ButtonToolBar").GetComponent(typeof(ToolbarControl));
-		labelCostNumber = (UILabel)(object)GameObject.Find("LabelCostNumber").GetComponent(typeof(UILabel));
-		labelFuelNumber = (UILabel)(object)GameObject.Find("LabelFuelNumber").GetComponent(typeof(UILabel));
-		labelLoadCargo = (LabelTraductorInGame)(object)GameObject.Find("LabelLoadCargo").GetComponent(typeof(LabelTraductorInGame));
-		surtidorSound = (AudioSource)(object)GameObject.Find("SurtidorSound").GetComponent(typeof(AudioSource));
-		soundTypewriter = (AudioSource)(object)GameObject.Find("soundTypewriter").GetComponent(typeof(AudioSource));
-		registerSound = (AudioSource)(object)GameObject.Find("RegisterCash").GetComponent(typeof(AudioSource));
+		carControl = (CarControl)GameObject.Find("Player").GetComponent(typeof(CarControl));
+		carSound = (CarSound)GameObject.Find("Player").GetComponent(typeof(CarSound));
+		dashboardManager = (DashboardManager)GameObject.Find("Player").GetComponent(typeof(DashboardManager));
+		truckSetup = (TruckSetup)GameObject.Find("Player").GetComponent(typeof(TruckSetup));
+		panelsManagerInGame = (PanelsManagerInGame)this.GetComponent(typeof(PanelsManagerInGame));
+		camaraManager = (CamaraManager)this.GetComponent(typeof(CamaraManager));
+		levelManager = (LevelManager)this.GetComponent(typeof(LevelManager));
+		resultsManager = (ResultsManager)this.GetComponent(typeof(ResultsManager));
+		timeManager = (TimeManager)this.GetComponent(typeof(TimeManager));
+		pauseManager = (PauseManager)this.GetComponent(typeof(PauseManager));
+		saveManager = (SaveManager)this.GetComponent(typeof(SaveManager));
+		mapManager = (MapSystem)GameObject.Find("MapSystem").GetComponent(typeof(MapSystem));
+		lightsControl = (LightsControl)GameObject.Find("Player").GetComponent(typeof(LightsControl));
+		toolbarControl = (ToolbarControl)GameObject.Find("ButtonToolBar").GetComponent(typeof(ToolbarControl));
+		labelCostNumber = (UILabel)GameObject.Find("LabelCostNumber").GetComponent(typeof(UILabel));
+		labelFuelNumber = (UILabel)GameObject.Find("LabelFuelNumber").GetComponent(typeof(UILabel));
+		labelLoadCargo = (LabelTraductorInGame)GameObject.Find("LabelLoadCargo").GetComponent(typeof(LabelTraductorInGame));
+		surtidorSound = (AudioSource)GameObject.Find("SurtidorSound").GetComponent(typeof(AudioSource));
+		soundTypewriter = (AudioSource)GameObject.Find("soundTypewriter").GetComponent(typeof(AudioSource));
+		registerSound = (AudioSource)GameObject.Find("RegisterCash").GetComponent(typeof(AudioSource));
 		agujaFuel = GameObject.Find("AgujaFuelContainer");
-		botonAcelerador = (BotonAcelerador)(object)GameObject.Find("acelerador").GetComponent(typeof(BotonAcelerador));
-		glassSound = (AudioSource)(object)GameObject.Find("GlassSound").GetComponent(typeof(AudioSource));
-		scratchSound = (AudioSource)(object)GameObject.Find("BodyDrag").GetComponent(typeof(AudioSource));
-		crashSoundSwitch = (SwitchCrashSound)(object)GameObject.Find("CrashSound").GetComponent(typeof(SwitchCrashSound));
-		detectJoint = (DetectJoint)(object)GameObject.Find("EngancheTrigger").GetComponent(typeof(DetectJoint));
+		botonAcelerador = (BotonAcelerador)GameObject.Find("acelerador").GetComponent(typeof(BotonAcelerador));
+		glassSound = (AudioSource)GameObject.Find("GlassSound").GetComponent(typeof(AudioSource));
+		scratchSound = (AudioSource)GameObject.Find("BodyDrag").GetComponent(typeof(AudioSource));
+		crashSoundSwitch = (SwitchCrashSound)GameObject.Find("CrashSound").GetComponent(typeof(SwitchCrashSound));
+		detectJoint = (DetectJoint)GameObject.Find("EngancheTrigger").GetComponent(typeof(DetectJoint));
 		player = GameObject.Find("Player");
-		botonEnganche = (BotonEnganche)(object)GameObject.Find("EngancheButton").GetComponent(typeof(BotonEnganche));
+		botonEnganche = (BotonEnganche)GameObject.Find("EngancheButton").GetComponent(typeof(BotonEnganche));
 		cabinObjects = GameObject.Find("CabinObjects");
 		lights = GameObject.Find("Lights");
 		parabrisasCrash = GameObject.Find("ParabrisasCrash");
-		labelToll = (UILabel)(object)GameObject.Find("LabelToll").GetComponent(typeof(UILabel));
-		labelTollTrad = (LabelTraductorInGame)(object)GameObject.Find("LabelToll").GetComponent(typeof(LabelTraductorInGame));
-		labelFuelEarned = (UILabel)(object)GameObject.Find("LabelFuelEarned").GetComponent(typeof(UILabel));
-		labelFuelEarnedTrad = (LabelTraductorInGame)(object)GameObject.Find("LabelFuelEarned").GetComponent(typeof(LabelTraductorInGame));
-		labelTimeEarned = (UILabel)(object)GameObject.Find("LabelTimeEarned").GetComponent(typeof(UILabel));
-		labelTimeEarnedTrad = (LabelTraductorInGame)(object)GameObject.Find("LabelTimeEarned").GetComponent(typeof(LabelTraductorInGame));
-		labelFuelPriceXLts = (UILabel)(object)GameObject.Find("LabelFuelPricexLts").GetComponent(typeof(UILabel));
-		networkChat = (NetworkChat)(object)GameObject.Find("NetworkChat").GetComponent(typeof(NetworkChat));
+		labelToll = (UILabel)GameObject.Find("LabelToll").GetComponent(typeof(UILabel));
+		labelTollTrad = (LabelTraductorInGame)GameObject.Find("LabelToll").GetComponent(typeof(LabelTraductorInGame));
+		labelFuelEarned = (UILabel)GameObject.Find("LabelFuelEarned").GetComponent(typeof(UILabel));
+		labelFuelEarnedTrad = (LabelTraductorInGame)GameObject.Find("LabelFuelEarned").GetComponent(typeof(LabelTraductorInGame));
+		labelTimeEarned = (UILabel)GameObject.Find("LabelTimeEarned").GetComponent(typeof(UILabel));
+		labelTimeEarnedTrad = (LabelTraductorInGame)GameObject.Find("LabelTimeEarned").GetComponent(typeof(LabelTraductorInGame));
+		labelFuelPriceXLts = (UILabel)GameObject.Find("LabelFuelPricexLts").GetComponent(typeof(UILabel));
+		networkChat = (NetworkChat)GameObject.Find("NetworkChat").GetComponent(typeof(NetworkChat));
 	}
 }

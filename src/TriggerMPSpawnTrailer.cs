@@ -105,33 +105,33 @@ public class TriggerMPSpawnTrailer : MonoBehaviour
 			// The joint is tied to the player body and the trailer is made kinematic, so the
 			// teleport does not drag physics along. Both are released again after the move.
 			botonEnganche.configurableJoint.connectedBody = botonEnganche.player;
-			((Rigidbody)(object)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = true;
+			((Rigidbody)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = true;
 			go.transform.position = loadCars.mpLog1SpawnPoints[counter].position;
 			go.transform.rotation = loadCars.mpLog1SpawnPoints[counter].rotation;
 			botonEnganche.configurableJoint.connectedBody = null;
-			((Rigidbody)(object)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = false;
+			((Rigidbody)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = false;
 		}
 		else if (loadCars.mpLogSP == 2)
 		{
 			if (counter >= loadCars.mpLog2SpawnPoints.Length)
 				counter = 0;
 			botonEnganche.configurableJoint.connectedBody = botonEnganche.player;
-			((Rigidbody)(object)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = true;
+			((Rigidbody)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = true;
 			go.transform.position = loadCars.mpLog2SpawnPoints[counter].position;
 			go.transform.rotation = loadCars.mpLog2SpawnPoints[counter].rotation;
 			botonEnganche.configurableJoint.connectedBody = null;
-			((Rigidbody)(object)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = false;
+			((Rigidbody)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = false;
 		}
 		else if (loadCars.mpLogSP == 3)
 		{
 			if (counter >= loadCars.mpLog3SpawnPoints.Length)
 				counter = 0;
 			botonEnganche.configurableJoint.connectedBody = botonEnganche.player;
-			((Rigidbody)(object)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = true;
+			((Rigidbody)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = true;
 			go.transform.position = loadCars.mpLog3SpawnPoints[counter].position;
 			go.transform.rotation = loadCars.mpLog3SpawnPoints[counter].rotation;
 			botonEnganche.configurableJoint.connectedBody = null;
-			((Rigidbody)(object)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = false;
+			((Rigidbody)botonEnganche.acoplado.GetComponent(typeof(Rigidbody))).isKinematic = false;
 		}
 	}
 	

@@ -19,7 +19,7 @@ public class TurnOnShadowMPServer : MonoBehaviour
 	public virtual void Start()
 	{
 		if (MPServer.isServerMP)
-		((Projector)(object)this.GetComponent(typeof(Projector))).enabled = true;
+		((Projector)this.GetComponent(typeof(Projector))).enabled = true;
 		else
 		UnityEngine.Object.Destroy(this);
 	}

@@ -70,7 +70,7 @@ public class WheelTrailerNetworkSync : MonoBehaviour
 	
 	public virtual void Main()
 	{
-		SCTire = ((Transform)(object)this.GetComponent(typeof(Transform)));
+		SCTire = ((Transform)this.GetComponent(typeof(Transform)));
 
 	}
 

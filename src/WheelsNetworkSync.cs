@@ -71,7 +71,7 @@ public class WheelsNetworkSync : MonoBehaviour
 	
 	public virtual void Main()
 	{
-		SCBrake = ((Transform)(object)this.GetComponent(typeof(Transform)));
+		SCBrake = ((Transform)this.GetComponent(typeof(Transform)));
 
 	}
 }

@@ -100,7 +100,7 @@ public class repairButton : MonoBehaviour
 		menuManager = ((MenuManager)GameObject.Find("LevelManager").GetComponent(typeof(MenuManager)));
 		truckSelection = ((TruckSelection)GameObject.Find("LevelManager").GetComponent(typeof(TruckSelection)));
 		panelsManager = ((PanelsManager)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager)));
-		cashSound = ((AudioSource)(object)GameObject.Find("Cash").GetComponent(typeof(AudioSource)));
+		cashSound = ((AudioSource)GameObject.Find("Cash").GetComponent(typeof(AudioSource)));
 
 	}
 
