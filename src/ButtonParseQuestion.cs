@@ -25,7 +25,7 @@ public class ButtonParseQuestion : MonoBehaviour
 		// answer must match one of four exact strings; any other value does nothing.
 		if (answer == "continue")
 		{
-			print((object)"CONTINUE");
+			print("CONTINUE");
 			// Deleting the pending flag keeps the unsaved local progress from being offered again
 			// after continuing.
 			PlayerPrefs.DeleteKey("ParseSavePendiente");
@@ -35,7 +35,7 @@ public class ButtonParseQuestion : MonoBehaviour
 		}
 		else if (answer == "overwrite")
 		{
-			print((object)"OVERWRITE");
+			print("OVERWRITE");
 			panelsManager.ClosePanel("PanelParseQuestion", 0f);
 			panelsManager.OpenPanel("Trucks", 0, 0f, 0);
 			panelsManager.OpenPanel("PanelMenu", 0, 0f, 0);
@@ -45,7 +45,7 @@ public class ButtonParseQuestion : MonoBehaviour
 		}
 		else if (answer == "logToFacebook")
 		{
-			print((object)"LOGTOFABEBOOK");
+			print("LOGTOFABEBOOK");
 			panelsManager.ClosePanel("PanelParseSugestion", 0f);
 			panelsManager.OpenPanel("Trucks", 0, 0f, 0);
 			panelsManager.OpenPanel("PanelMenu", 0, 0f, 0);
@@ -54,7 +54,7 @@ public class ButtonParseQuestion : MonoBehaviour
 		}
 		else if (answer == "noThanks")
 		{
-			print((object)"NOTHANKS");
+			print("NOTHANKS");
 			panelsManager.ClosePanel("PanelParseSugestion", 0f);
 			panelsManager.OpenPanel("Trucks", 0, 0f, 0);
 			panelsManager.OpenPanel("PanelMenu", 0, 0f, 0);

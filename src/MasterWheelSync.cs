@@ -95,7 +95,7 @@ public class MasterWheelSync : MonoBehaviour
                 rotYRearL1 = SCBrakeRearL1.localRotation;
                 posYRearL1 = SCBrakeRearL1.localPosition.y;
                 posYRearR1 = SCBrakeRearR1.localPosition.y;
-                networkView.RPC("WheelData4x2RPC", UnityEngine.RPCMode.Others, (object)rotXFrontL, (object)rotYFrontL, (object)posYFrontL, (object)posYFrontR, (object)rotXRearL1, (object)rotYRearL1, (object)posYRearL1, (object)posYRearR1);
+                networkView.RPC("WheelData4x2RPC", UnityEngine.RPCMode.Others, rotXFrontL, rotYFrontL, posYFrontL, posYFrontR, rotXRearL1, rotYRearL1, posYRearL1, posYRearR1);
             }
             else if (type_6x4)
             {
@@ -113,7 +113,7 @@ public class MasterWheelSync : MonoBehaviour
                 posYRearR2 = SCBrakeRearR2.localPosition.y;
                 // The argument order must match the WheelData6x4RPC parameter list exactly, since
                 // the values are passed by position.
-                networkView.RPC("WheelData6x4RPC", UnityEngine.RPCMode.Others, (object)rotXFrontL, (object)rotYFrontL, (object)posYFrontL, (object)posYFrontR, (object)rotXRearL1, (object)rotYRearL1, (object)posYRearL1, (object)posYRearR1, (object)posYRearL2, (object)posYRearR2);
+                networkView.RPC("WheelData6x4RPC", UnityEngine.RPCMode.Others, rotXFrontL, rotYFrontL, posYFrontL, posYFrontR, rotXRearL1, rotYRearL1, posYRearL1, posYRearR1, posYRearL2, posYRearR2);
             }
             yield return new WaitForSeconds(updateSpeed);
         }

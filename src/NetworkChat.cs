@@ -42,7 +42,7 @@ public class NetworkChat : MonoBehaviour
         // is.
         if (!(chatInput.value != string.Empty))
             return;
-        networkView.RPC("SendChatRPC", RPCMode.All, new object[1] {(object) str});
+        networkView.RPC("SendChatRPC", RPCMode.All, new object[1] {str});
         chatInput.value = string.Empty;
     }
 
@@ -52,7 +52,7 @@ public class NetworkChat : MonoBehaviour
         str = networkManager.nickName + ": " + chatInputMPServer.value;
         if (!(chatInputMPServer.value != string.Empty))
             return;
-        networkView.RPC("SendChatRPC", RPCMode.All, new object[1] {(object) str});
+        networkView.RPC("SendChatRPC", RPCMode.All, new object[1] {str});
         chatInputMPServer.value = string.Empty;
     }
 
@@ -62,10 +62,10 @@ public class NetworkChat : MonoBehaviour
     /// </summary>
     public virtual IEnumerator PlayerJoined()
     {
-        yield return (object) new WaitForSeconds(3f);
+        yield return new WaitForSeconds(3f);
         string text = null;
         text = networkManager.nickName + " has joined the game";
-        networkView.RPC("SendChatRPC", RPCMode.All, new object[1] { (object) text });
+        networkView.RPC("SendChatRPC", RPCMode.All, new object[1] { text });
         networkView.RPC("ZoomMap", RPCMode.All, new object[0]);
         networkView.RPC("GetOtherPlayers", RPCMode.Server, new object[0]);
     }
@@ -74,7 +74,7 @@ public class NetworkChat : MonoBehaviour
     {
         string text = null;
         text = networkManager.nickName + " has left the game";
-        networkView.RPC("SendChatRPC", RPCMode.All, new object[1] { (object) text });
+        networkView.RPC("SendChatRPC", RPCMode.All, new object[1] { text });
         networkView.RPC("GetOtherPlayers", RPCMode.Server, new object[0]);
     }
 
@@ -85,7 +85,7 @@ public class NetworkChat : MonoBehaviour
     {
         string str = null;
         str = networkManager.nickName + " has destroy his truck";
-        networkView.RPC("SendChatRPC", RPCMode.All, new object[1] {(object) str});
+        networkView.RPC("SendChatRPC", RPCMode.All, new object[1] {str});
         networkView.RPC("GetOtherPlayers", RPCMode.Server, new object[0]);
     }
 
@@ -96,7 +96,7 @@ public class NetworkChat : MonoBehaviour
     {
         string text = null;
         text = nickName + " was kicked by admin";
-        networkView.RPC("SendChatRPC", RPCMode.All, new object[1] { (object) text });
+        networkView.RPC("SendChatRPC", RPCMode.All, new object[1] { text });
         networkView.RPC("GetOtherPlayers", RPCMode.Server, new object[0]);
     }
 
@@ -111,25 +111,25 @@ public class NetworkChat : MonoBehaviour
         if (!MPServer.isServerMP)
         {
             chatLabel[0].text = message;
-            yield return (object) new WaitForSeconds(delayFadeOut);
+            yield return new WaitForSeconds(delayFadeOut);
             chatLabel[1].text = chatLabel[0].text;
             chatLabel[0].text = string.Empty;
-            yield return (object) new WaitForSeconds(delayFadeOut);
+            yield return new WaitForSeconds(delayFadeOut);
             chatLabel[2].text = chatLabel[1].text;
             chatLabel[1].text = string.Empty;
-            yield return (object) new WaitForSeconds(delayFadeOut);
+            yield return new WaitForSeconds(delayFadeOut);
             chatLabel[2].text = string.Empty;
         }
         else
         {
             chatLabel[3].text = message;
-            yield return (object) new WaitForSeconds(delayFadeOut);
+            yield return new WaitForSeconds(delayFadeOut);
             chatLabel[4].text = chatLabel[3].text;
             chatLabel[3].text = string.Empty;
-            yield return (object) new WaitForSeconds(delayFadeOut);
+            yield return new WaitForSeconds(delayFadeOut);
             chatLabel[5].text = chatLabel[4].text;
             chatLabel[4].text = string.Empty;
-            yield return (object) new WaitForSeconds(delayFadeOut);
+            yield return new WaitForSeconds(delayFadeOut);
             chatLabel[5].text = string.Empty;
         }
     }

@@ -160,7 +160,7 @@ public class PanelsManager : MonoBehaviour
 			GameObject gameObject = array[i];
 			ClosePanel(((UnityEngine.Object)gameObject.gameObject).name, (float)0);
 		}
-		print((object)"Close All");
+		print("Close All");
 	}
 
 	/// <summary>

@@ -35,7 +35,7 @@ public class ParseManagerInGame : MonoBehaviour
 				// Polls the task once per frame so the save never blocks the main thread.
 				while (!saveTask.IsCompleted)
 				{
-					yield return (object)null;
+					yield return null;
 				}
 				this.debugLabel.text = ((saveTask.IsFaulted || saveTask.IsCanceled) ? "Error, no se pudo salvar en Parse" : ("Se ha salvado " + user["money"] + " Money en Parse"));
 			}

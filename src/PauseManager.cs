@@ -194,7 +194,7 @@ public class PauseManager : MonoBehaviour
 			this.panelsManagerInGame.OpenPanelPause();
 		}
 		// The wait lets the UI changes render one frame before timeScale drops to zero.
-		yield return (object)new WaitForEndOfFrame();
+		yield return new WaitForEndOfFrame();
 		Time.timeScale = 0f;
 		this.camaraManager.camSmoothFollowCam1.enabled = false;
 		this.camaraManager.camSmoothFollowCam4.enabled = false;
@@ -209,7 +209,7 @@ public class PauseManager : MonoBehaviour
 	public virtual IEnumerator UnPause()
 	{
 		Time.timeScale = 1f;
-		yield return (object)new WaitForEndOfFrame();
+		yield return new WaitForEndOfFrame();
 		AudioListener.pause = false;
 		this.camaraManager.camSmoothFollowCam1.enabled = true;
 		this.camaraManager.camSmoothFollowCam4.enabled = true;
@@ -300,7 +300,7 @@ public class PauseManager : MonoBehaviour
 	public virtual IEnumerator UnPauseOnly()
 	{
 		Time.timeScale = 1f;
-		yield return (object)new WaitForEndOfFrame();
+		yield return new WaitForEndOfFrame();
 		AudioListener.pause = false;
 		this.camaraManager.camSmoothFollowCam1.enabled = true;
 		this.camaraManager.camSmoothFollowCam4.enabled = true;

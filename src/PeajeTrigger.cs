@@ -50,13 +50,13 @@ public class PeajeTrigger : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator AbrirBarrera()
 	{
-		yield return (object)new WaitForSeconds(2f);
+		yield return new WaitForSeconds(2f);
 		this.semaforoRed.renderer.enabled = false;
 		this.semaforoGreen.renderer.enabled = true;
-		yield return (object)new WaitForSeconds(0.2f);
+		yield return new WaitForSeconds(0.2f);
 		this.barreraControl.subirBarrera = true;
 		this.triggerOut.enabled = true;
-		yield return (object)new WaitForSeconds(5f);
+		yield return new WaitForSeconds(5f);
 		this.semaforoRed.renderer.enabled = true;
 		this.semaforoGreen.renderer.enabled = false;
 	}
@@ -69,9 +69,9 @@ public class PeajeTrigger : MonoBehaviour
 	{
 		this.semaforoRed.renderer.enabled = false;
 		this.semaforoGreen.renderer.enabled = true;
-		yield return (object)new WaitForSeconds(0.2f);
+		yield return new WaitForSeconds(0.2f);
 		this.barreraControl.subirBarrera = true;
-		yield return (object)new WaitForSeconds(4f);
+		yield return new WaitForSeconds(4f);
 		this.semaforoRed.renderer.enabled = true;
 		this.semaforoGreen.renderer.enabled = false;
 		this.barreraControl.bajarBarrera = true;

@@ -55,7 +55,7 @@ public class PenteManager : MonoBehaviour
 	{
 		PlayerPrefs.SetInt("truck" + this.truckSelection.currentTruck + "pente", 1);
 		PlayerPrefs.Save();
-		yield return (object)new WaitForEndOfFrame();
+		yield return new WaitForEndOfFrame();
 		this.GetPenteData();
 	}
 
@@ -66,7 +66,7 @@ public class PenteManager : MonoBehaviour
 	{
 		PlayerPrefs.SetInt("truck" + this.truckSelection.currentTruck + "pente", 0);
 		PlayerPrefs.Save();
-		yield return (object)new WaitForEndOfFrame();
+		yield return new WaitForEndOfFrame();
 		this.GetPenteData();
 	}
 

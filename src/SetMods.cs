@@ -66,7 +66,7 @@ public class SetMods : UnityEngine.MonoBehaviour
 		}
 		// Keys are "truck" + current truck + setting name, so each truck keeps its own tuning; an
 		// absent key reads as 0, leaving assist off.
-		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", (object)statusManager.currentTruck), "brakeAssist")) == 1)
+		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "brakeAssist")) == 1)
 		{
 			((BrakeAssist)GameObject.Find("BrakeAssistSystem").GetComponent(typeof(BrakeAssist))).autoBrakeEnabled = true;
 		}
@@ -82,11 +82,11 @@ public class SetMods : UnityEngine.MonoBehaviour
 		yield return new WaitForSeconds(0.2f);
 		// Only the front distance key is checked; if it exists, all six suspension keys are read,
 		// and any missing one reads as 0.
-		if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", (object)statusManager.currentTruck), "suspDistFront")))
+		if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspDistFront")))
 		{
-			wheelFL.suspensionDistance = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", (object)statusManager.currentTruck), "suspDistFront"));
+			wheelFL.suspensionDistance = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspDistFront"));
 			wheelFR.suspensionDistance = wheelFL.suspensionDistance;
-			float num = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", (object)statusManager.currentTruck), "suspSpringFront"));
+			float num = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspSpringFront"));
 			// JointSpring is a struct, so it is copied, edited and assigned back; changing the
 			// property's result in place would have no effect.
 			JointSpring val = wheelFL.suspensionSpring;
@@ -97,7 +97,7 @@ public class SetMods : UnityEngine.MonoBehaviour
 			JointSpring suspensionSpring = wheelFR.suspensionSpring;
 			suspensionSpring.spring = spring;
 			wheelFR.suspensionSpring = suspensionSpring;
-			float num2 = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", (object)statusManager.currentTruck), "suspDamperFront"));
+			float num2 = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspDamperFront"));
 			JointSpring suspensionSpring2 = wheelFL.suspensionSpring;
 			suspensionSpring2.damper = num2;
 			wheelFL.suspensionSpring = suspensionSpring2;
@@ -105,9 +105,9 @@ public class SetMods : UnityEngine.MonoBehaviour
 			JointSpring suspensionSpring3 = wheelFR.suspensionSpring;
 			suspensionSpring3.damper = damper;
 			wheelFR.suspensionSpring = suspensionSpring3;
-			wheelRL.suspensionDistance = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", (object)statusManager.currentTruck), "suspDistRear"));
+			wheelRL.suspensionDistance = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspDistRear"));
 			wheelRR.suspensionDistance = wheelRL.suspensionDistance;
-			float num3 = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", (object)statusManager.currentTruck), "suspSpringRear"));
+			float num3 = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspSpringRear"));
 			JointSpring val2 = wheelRL.suspensionSpring;
 			val2.spring = num3;
 			wheelRL.suspensionSpring = val2;
@@ -115,7 +115,7 @@ public class SetMods : UnityEngine.MonoBehaviour
 			JointSpring suspensionSpring4 = wheelRR.suspensionSpring;
 			suspensionSpring4.spring = spring2;
 			wheelRR.suspensionSpring = suspensionSpring4;
-			float num4 = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", (object)statusManager.currentTruck), "suspDamperRear"));
+			float num4 = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspDamperRear"));
 			JointSpring suspensionSpring5 = wheelRL.suspensionSpring;
 			suspensionSpring5.damper = num4;
 			wheelRL.suspensionSpring = suspensionSpring5;
@@ -147,7 +147,7 @@ public class SetMods : UnityEngine.MonoBehaviour
 			}
 		}
 		// A stored 1 switches to the alternate engine sound; isPente records that it was applied.
-		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", (object)statusManager.currentTruck), "pente")) == 1)
+		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "pente")) == 1)
 		{
 			switchSoundEngine.EngineExt();
 			isPente = true;

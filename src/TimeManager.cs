@@ -40,22 +40,22 @@ public class TimeManager : MonoBehaviour
         // The one-second delay comes before statusManager.currentTruck is read, so the per-truck
         // keys are built from its value after that wait.
         yield return new WaitForSeconds((float)1);
-        if (PlayerPrefs.HasKey(RuntimeServices.op_Addition("initTimeFuel", (object)statusManager.currentTruck)))
+        if (PlayerPrefs.HasKey(RuntimeServices.op_Addition("initTimeFuel", statusManager.currentTruck)))
         {
             timerOnFuel = true;
             long tempFuel = default(long);
             // The start time is stored as the string form of DateTime.ToBinary and parsed back
             // here. The limit is rebuilt from it with the current, possibly halved, minutes.
-            tempFuel = Convert.ToInt64(PlayerPrefs.GetString(RuntimeServices.op_Addition("initTimeFuel", (object)statusManager.currentTruck)));
+            tempFuel = Convert.ToInt64(PlayerPrefs.GetString(RuntimeServices.op_Addition("initTimeFuel", statusManager.currentTruck)));
             initTimeFuel = DateTime.FromBinary(tempFuel);
             limitTimeFuel = initTimeFuel.Add(new TimeSpan(0, minutosEsperaFuel, 0));
             StartCoroutine_Auto(ChronoFuel());
         }
-        if (PlayerPrefs.HasKey(RuntimeServices.op_Addition("initTimeHealth", (object)statusManager.currentTruck)))
+        if (PlayerPrefs.HasKey(RuntimeServices.op_Addition("initTimeHealth", statusManager.currentTruck)))
         {
             timerOnHealth = true;
             long tempHealth = default(long);
-            tempHealth = Convert.ToInt64(PlayerPrefs.GetString(RuntimeServices.op_Addition("initTimeHealth", (object)statusManager.currentTruck)));
+            tempHealth = Convert.ToInt64(PlayerPrefs.GetString(RuntimeServices.op_Addition("initTimeHealth", statusManager.currentTruck)));
             initTimeHealth = DateTime.FromBinary(tempHealth);
             limitTimeHealth = initTimeHealth.Add(new TimeSpan(0, minutosEsperaHealth, 0));
             StartCoroutine_Auto(ChronoHealth());
@@ -74,7 +74,7 @@ public class TimeManager : MonoBehaviour
             initTimeFuel = DateTime.Now;
             limitTimeFuel = initTimeFuel.Add(new TimeSpan(0, minutosEsperaFuel, 0));
             // Saved right away so the wait survives a restart.
-            PlayerPrefs.SetString(RuntimeServices.op_Addition("initTimeFuel", (object)statusManager.currentTruck), initTimeFuel.ToBinary().ToString());
+            PlayerPrefs.SetString(RuntimeServices.op_Addition("initTimeFuel", statusManager.currentTruck), initTimeFuel.ToBinary().ToString());
             PlayerPrefs.Save();
             StartCoroutine_Auto(ChronoFuel());
         }
@@ -92,7 +92,7 @@ public class TimeManager : MonoBehaviour
             {
                 lapsoDeTiempoFuel = limitTimeFuel - DateTime.Now;
                 // Only the Minutes and Seconds parts are shown.
-                labelGruaTimeFuel.text = string.Format("{0:00}:{1:00}", (object)lapsoDeTiempoFuel.Minutes, (object)lapsoDeTiempoFuel.Seconds);
+                labelGruaTimeFuel.text = string.Format("{0:00}:{1:00}", lapsoDeTiempoFuel.Minutes, lapsoDeTiempoFuel.Seconds);
                 // On expiry the order matters: the timer flag stops the loop, the key deletions
                 // prevent a restart on the next load, and the ad flag is cleared. Fuel is then set
                 // to 350 and the level is reloaded at the "fuel" spawn point.
@@ -100,10 +100,10 @@ public class TimeManager : MonoBehaviour
                 {
                     timerOnFuel = false;
                     saveManager.SavePosition();
-                    PlayerPrefs.DeleteKey(RuntimeServices.op_Addition("initTimeFuel", (object)statusManager.currentTruck));
+                    PlayerPrefs.DeleteKey(RuntimeServices.op_Addition("initTimeFuel", statusManager.currentTruck));
                     PlayerPrefs.DeleteKey("WatchedAdSpeedUpFuel");
-                    PlayerPrefs.SetString(RuntimeServices.op_Addition("SpawnPointTruck", (object)statusManager.currentTruck), "fuel");
-                    PlayerPrefs.SetFloat(RuntimeServices.op_Addition("fuel", (object)statusManager.currentTruck), (float)350);
+                    PlayerPrefs.SetString(RuntimeServices.op_Addition("SpawnPointTruck", statusManager.currentTruck), "fuel");
+                    PlayerPrefs.SetFloat(RuntimeServices.op_Addition("fuel", statusManager.currentTruck), (float)350);
                     PlayerPrefs.Save();
                     // Restores the unhalved wait, since the ad flag was just removed.
                     minutosEsperaFuel = PlayerPrefs.GetInt("minutosEsperaFuel");
@@ -121,7 +121,7 @@ public class TimeManager : MonoBehaviour
             timerOnHealth = true;
             initTimeHealth = DateTime.Now;
             limitTimeHealth = initTimeHealth.Add(new TimeSpan(0, minutosEsperaHealth, 0));
-            PlayerPrefs.SetString(RuntimeServices.op_Addition("initTimeHealth", (object)statusManager.currentTruck), initTimeHealth.ToBinary().ToString());
+            PlayerPrefs.SetString(RuntimeServices.op_Addition("initTimeHealth", statusManager.currentTruck), initTimeHealth.ToBinary().ToString());
             PlayerPrefs.Save();
             StartCoroutine_Auto(ChronoHealth());
         }
@@ -134,15 +134,15 @@ public class TimeManager : MonoBehaviour
             if (timerOnHealth)
             {
                 lapsoDeTiempoHealth = limitTimeHealth - DateTime.Now;
-                labelGruaTimeHealth.text = string.Format("{0:00}:{1:00}", (object)lapsoDeTiempoHealth.Minutes, (object)lapsoDeTiempoHealth.Seconds);
+                labelGruaTimeHealth.text = string.Format("{0:00}:{1:00}", lapsoDeTiempoHealth.Minutes, lapsoDeTiempoHealth.Seconds);
                 if (!(lapsoDeTiempoHealth.TotalSeconds > 0))
                 {
                     timerOnHealth = false;
                     saveManager.SavePosition();
-                    PlayerPrefs.DeleteKey(RuntimeServices.op_Addition("initTimeHealth", (object)statusManager.currentTruck));
+                    PlayerPrefs.DeleteKey(RuntimeServices.op_Addition("initTimeHealth", statusManager.currentTruck));
                     PlayerPrefs.DeleteKey("WatchedAdSpeedUpHealth");
                     // Health is refilled to 40 before the reload.
-                    PlayerPrefs.SetInt(RuntimeServices.op_Addition("health", (object)statusManager.currentTruck), 40);
+                    PlayerPrefs.SetInt(RuntimeServices.op_Addition("health", statusManager.currentTruck), 40);
                     PlayerPrefs.Save();
                     minutosEsperaHealth = PlayerPrefs.GetInt("minutosEsperaHealth");
                     StartCoroutine_Auto(Load());
@@ -159,14 +159,14 @@ public class TimeManager : MonoBehaviour
     public virtual void DeleteCronometroFuel()
     {
         timerOnFuel = false;
-        PlayerPrefs.DeleteKey(RuntimeServices.op_Addition("initTimeFuel", (object)statusManager.currentTruck));
+        PlayerPrefs.DeleteKey(RuntimeServices.op_Addition("initTimeFuel", statusManager.currentTruck));
         PlayerPrefs.Save();
     }
 
     public virtual void DeleteCronometroHealth()
     {
         timerOnHealth = false;
-        PlayerPrefs.DeleteKey(RuntimeServices.op_Addition("initTimeHealth", (object)statusManager.currentTruck));
+        PlayerPrefs.DeleteKey(RuntimeServices.op_Addition("initTimeHealth", statusManager.currentTruck));
         PlayerPrefs.Save();
     }
 
