@@ -42,7 +42,7 @@ public partial class AutomaticLOD : MonoBehaviour
 	
 				       int i= 0;
 				       GameObject[] terr;
-				       terr = (GameObject[]) terrainParts;
+				       terr = terrainParts;
 				       // Every terrainParts entry needs a MeshRenderer; hiding them leaves only
 				       // the other terrain visible.
 				       for (i =0; i <terr.Length; i++)

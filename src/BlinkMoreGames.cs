@@ -25,6 +25,6 @@ public partial class BlinkMoreGames : MonoBehaviour
 		}
 		
 	public virtual void Main(){
-		buttonGames = (GameObject) GameObject.Find("ButtonGames");
+		buttonGames = GameObject.Find("ButtonGames");
 	}
 }

@@ -129,12 +129,12 @@ public class ButtonApplyModsTrailer : MonoBehaviour
 	/// </summary>
 	public virtual void Main()
 	{
-		modsManagerTrailerMenu = ((ModsManagerTrailerMenu)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(ModsManagerTrailerMenu)));
-		menuManager = ((MenuManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(MenuManager)));
-		panelsManager = ((PanelsManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(PanelsManager)));
-		cashSound = ((AudioSource)((GameObject)GameObject.Find("Cash")).GetComponent(typeof(AudioSource)));
-		jobManager = ((JobManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(JobManager)));
-		labelPrice = ((UILabel)((GameObject)GameObject.Find("ButtonApplyModsTrailer")).GetComponentInChildren(typeof(UILabel)));
-		buttonClosePanelMoneyMenu = ((ButtonClosePanelMoneyMenu)((GameObject)GameObject.Find("ButtonCerrarBuyMoney")).GetComponent(typeof(ButtonClosePanelMoneyMenu)));
+		modsManagerTrailerMenu = ((ModsManagerTrailerMenu)GameObject.Find("LevelManager").GetComponent(typeof(ModsManagerTrailerMenu)));
+		menuManager = ((MenuManager)GameObject.Find("LevelManager").GetComponent(typeof(MenuManager)));
+		panelsManager = ((PanelsManager)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager)));
+		cashSound = ((AudioSource)GameObject.Find("Cash").GetComponent(typeof(AudioSource)));
+		jobManager = ((JobManager)GameObject.Find("LevelManager").GetComponent(typeof(JobManager)));
+		labelPrice = ((UILabel)GameObject.Find("ButtonApplyModsTrailer").GetComponentInChildren(typeof(UILabel)));
+		buttonClosePanelMoneyMenu = ((ButtonClosePanelMoneyMenu)GameObject.Find("ButtonCerrarBuyMoney").GetComponent(typeof(ButtonClosePanelMoneyMenu)));
 	}
 }

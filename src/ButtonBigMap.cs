@@ -26,6 +26,6 @@ public class ButtonBigMap : MonoBehaviour
 
 	public virtual void Main()
 	{
-		mapButton = ((MapButton)((GameObject)GameObject.Find("MapButton")).GetComponent(typeof(MapButton)));
+		mapButton = ((MapButton)GameObject.Find("MapButton").GetComponent(typeof(MapButton)));
 	}
 }

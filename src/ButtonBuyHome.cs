@@ -82,9 +82,9 @@ public class ButtonBuyHome : MonoBehaviour
 
 	public virtual void Main()
 	{
-		panelsManagerInGame = ((PanelsManagerInGame)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(PanelsManagerInGame)));
-		statusManager = ((StatusManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(StatusManager)));
-		toolbarControl = ((ToolbarControl)((GameObject)GameObject.Find("ButtonToolBar")).GetComponent(typeof(ToolbarControl)));
-		registerCashSound = ((AudioSource)((GameObject)GameObject.Find("RegisterCash")).GetComponent(typeof(AudioSource)));
+		panelsManagerInGame = ((PanelsManagerInGame)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManagerInGame)));
+		statusManager = ((StatusManager)GameObject.Find("LevelManager").GetComponent(typeof(StatusManager)));
+		toolbarControl = ((ToolbarControl)GameObject.Find("ButtonToolBar").GetComponent(typeof(ToolbarControl)));
+		registerCashSound = ((AudioSource)GameObject.Find("RegisterCash").GetComponent(typeof(AudioSource)));
 	}
 }

@@ -34,13 +34,13 @@ public class ButtonCamMPServer : MonoBehaviour
 		// null.
 		if (cam)
 		{
-			mpCam = ((Camera)((GameObject)GameObject.Find("camChaseMPServer1")).GetComponent(typeof(Camera)));
-			camSprite = ((UISprite)((GameObject)GameObject.Find("ButtonCamMPServer")).GetComponent(typeof(UISprite)));
+			mpCam = ((Camera)GameObject.Find("camChaseMPServer1").GetComponent(typeof(Camera)));
+			camSprite = ((UISprite)GameObject.Find("ButtonCamMPServer").GetComponent(typeof(UISprite)));
 		}
 		if (mic)
 		{
 			microp = GameObject.Find("Alistener");
-			micSprite = ((UISprite)((GameObject)GameObject.Find("ButtonSoundMPServer")).GetComponent(typeof(UISprite)));
+			micSprite = ((UISprite)GameObject.Find("ButtonSoundMPServer").GetComponent(typeof(UISprite)));
 		}
 	}
 

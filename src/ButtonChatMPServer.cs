@@ -26,6 +26,6 @@ public class ButtonChatMPServer : MonoBehaviour
 
 	public virtual void Main()
 	{
-		networkChat = ((NetworkChat)((GameObject)GameObject.Find("NetworkChat")).GetComponent(typeof(NetworkChat)));
+		networkChat = ((NetworkChat)GameObject.Find("NetworkChat").GetComponent(typeof(NetworkChat)));
 	}
 }

@@ -27,6 +27,6 @@ public class ButtonClosePanelDrvs : MonoBehaviour
 
 	public virtual void Main()
 	{
-		driversManager = ((DriversManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(DriversManager)));
+		driversManager = ((DriversManager)GameObject.Find("LevelManager").GetComponent(typeof(DriversManager)));
 	}
 }

@@ -26,6 +26,6 @@ public class ButtonClosePanelSetup : MonoBehaviour
 
 	public virtual void Main()
 	{
-		menuManager = ((MenuManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(MenuManager)));
+		menuManager = ((MenuManager)GameObject.Find("LevelManager").GetComponent(typeof(MenuManager)));
 	}
 }

@@ -26,6 +26,6 @@ public class ButtonClosePanelStuck : MonoBehaviour
 
 	public virtual void Main()
 	{
-		pauseManager = ((PauseManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(PauseManager)));
+		pauseManager = ((PauseManager)GameObject.Find("LevelManager").GetComponent(typeof(PauseManager)));
 	}
 }

@@ -29,7 +29,7 @@ public class ButtonCreateGame : MonoBehaviour
 			if (inputGameName.value != string.Empty)
 			{
 				TruckSelection truckSelection = null;
-				truckSelection = ((TruckSelection)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(TruckSelection)));
+				truckSelection = ((TruckSelection)GameObject.Find("LevelManager").GetComponent(typeof(TruckSelection)));
 				// The selected truck's light colour is saved before the game is created so it is
 				// kept in the session.
 				truckSelection.truckDataMenu.SaveLightsColor(truckSelection.selectedTruck);
@@ -44,9 +44,9 @@ public class ButtonCreateGame : MonoBehaviour
 
 	public virtual void Main()
 	{
-		networkManager = ((NetworkManager)((GameObject)GameObject.Find("NetworkManager")).GetComponent(typeof(NetworkManager)));
-		panelsManager = ((PanelsManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(PanelsManager)));
-		inputGameName = ((UIInput)((GameObject)GameObject.Find("InputGameName")).GetComponent(typeof(UIInput)));
-		inputPassword = ((UIInput)((GameObject)GameObject.Find("InputPassword")).GetComponent(typeof(UIInput)));
+		networkManager = ((NetworkManager)GameObject.Find("NetworkManager").GetComponent(typeof(NetworkManager)));
+		panelsManager = ((PanelsManager)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager)));
+		inputGameName = ((UIInput)GameObject.Find("InputGameName").GetComponent(typeof(UIInput)));
+		inputPassword = ((UIInput)GameObject.Find("InputPassword").GetComponent(typeof(UIInput)));
 	}
 }

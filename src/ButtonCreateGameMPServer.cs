@@ -31,7 +31,7 @@ public class ButtonCreateGameMPServer : MonoBehaviour
 			if (inputGameNameMPServer.value != string.Empty && !string.IsNullOrEmpty(inputPortMPServer.value))
 			{
 				TruckSelection truckSelection = null;
-				truckSelection = ((TruckSelection)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(TruckSelection)));
+				truckSelection = ((TruckSelection)GameObject.Find("LevelManager").GetComponent(typeof(TruckSelection)));
 				truckSelection.truckDataMenu.SaveLightsColor(truckSelection.selectedTruck);
 				// int.Parse throws on non-numeric or too large port text, stopping before the game
 				// is created.
@@ -48,10 +48,10 @@ public class ButtonCreateGameMPServer : MonoBehaviour
 
 	public virtual void Main()
 	{
-		networkManager = ((NetworkManager)((GameObject)GameObject.Find("NetworkManager")).GetComponent(typeof(NetworkManager)));
-		panelsManager = ((PanelsManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(PanelsManager)));
-		inputGameNameMPServer = ((UIInput)((GameObject)GameObject.Find("InputGameNameMPServer")).GetComponent(typeof(UIInput)));
-		inputPasswordMPServer = ((UIInput)((GameObject)GameObject.Find("InputPasswordMPServer")).GetComponent(typeof(UIInput)));
-		inputPortMPServer = ((UIInput)((GameObject)GameObject.Find("InputPortMPServer")).GetComponent(typeof(UIInput)));
+		networkManager = ((NetworkManager)GameObject.Find("NetworkManager").GetComponent(typeof(NetworkManager)));
+		panelsManager = ((PanelsManager)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager)));
+		inputGameNameMPServer = ((UIInput)GameObject.Find("InputGameNameMPServer").GetComponent(typeof(UIInput)));
+		inputPasswordMPServer = ((UIInput)GameObject.Find("InputPasswordMPServer").GetComponent(typeof(UIInput)));
+		inputPortMPServer = ((UIInput)GameObject.Find("InputPortMPServer").GetComponent(typeof(UIInput)));
 	}
 }

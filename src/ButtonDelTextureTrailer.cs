@@ -28,6 +28,6 @@ public class ButtonDelTextureTrailer : MonoBehaviour
 
 	public virtual void Main()
 	{
-		modsManagerTrailerMenu = ((ModsManagerTrailerMenu)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(ModsManagerTrailerMenu)));
+		modsManagerTrailerMenu = ((ModsManagerTrailerMenu)GameObject.Find("LevelManager").GetComponent(typeof(ModsManagerTrailerMenu)));
 	}
 }

@@ -88,9 +88,9 @@ public class ButtonDrvSelection : MonoBehaviour
 
 	public virtual void Main()
 	{
-		driversManager = ((DriversManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(DriversManager)));
-		truckSelection = ((TruckSelection)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(TruckSelection)));
-		buttonHire = ((ButtonHire)((GameObject)GameObject.Find("ButtonHireDrv")).GetComponent(typeof(ButtonHire)));
-		sound = ((AudioSource)((GameObject)GameObject.Find("TypeWritter")).GetComponent(typeof(AudioSource)));
+		driversManager = ((DriversManager)GameObject.Find("LevelManager").GetComponent(typeof(DriversManager)));
+		truckSelection = ((TruckSelection)GameObject.Find("LevelManager").GetComponent(typeof(TruckSelection)));
+		buttonHire = ((ButtonHire)GameObject.Find("ButtonHireDrv").GetComponent(typeof(ButtonHire)));
+		sound = ((AudioSource)GameObject.Find("TypeWritter").GetComponent(typeof(AudioSource)));
 	}
 }

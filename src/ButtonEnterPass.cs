@@ -45,6 +45,6 @@ public class ButtonEnterPass : MonoBehaviour
 
 	public virtual void Main()
 	{
-		networkManager = ((NetworkManager)((GameObject)GameObject.Find("NetworkManager")).GetComponent(typeof(NetworkManager)));
+		networkManager = ((NetworkManager)GameObject.Find("NetworkManager").GetComponent(typeof(NetworkManager)));
 	}
 }

@@ -35,6 +35,6 @@ public class ButtonGoMenu : MonoBehaviour
 
 	public virtual void Main()
 	{
-		panelsManager = ((PanelsManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(PanelsManager)));
+		panelsManager = ((PanelsManager)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager)));
 	}
 }

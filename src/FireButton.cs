@@ -58,14 +58,14 @@ public class FireButton : MonoBehaviour
 
         StartCoroutine(menuManager.Anticheat());
         // For example, with 3000 stored the balance becomes 500 and is written back under "money".
-        menuManager.money = (int) menuManager.money - 2500;
-        PlayerPrefs.SetInt("money", (int) menuManager.money);
+        menuManager.money = menuManager.money - 2500;
+        PlayerPrefs.SetInt("money", menuManager.money);
         PlayerPrefs.DeleteKey("driver" + driversManager.drvCurrent);
         PlayerPrefs.DeleteKey("drv" + driversManager.drvCurrent + "status");
         PlayerPrefs.Save();
         menuManager.RefreshData();
         driversManager.Start();
-        driversManager.SetMainPic((int) truckSelection.currentTruck);
+        driversManager.SetMainPic(truckSelection.currentTruck);
         panelsManager.CloseAll();
         panelsManager.OpenPanel("PanelGenericText", 37, 5.0f, 0);
         // The wait is 0.5 s longer than the 5 s text panel, so the menus reopen after the message

@@ -36,7 +36,7 @@ public class MPGUIControl : MonoBehaviour
         // The tag count sets the slot count; objects named GameName0, Players0, Checkmark0 and so
         // on must exist for every index from 0 up to that count minus 1, or Find returns null and
         // setup throws.
-        allLabels = GameObject.FindGameObjectsWithTag("LabelArray") as GameObject[];
+        allLabels = GameObject.FindGameObjectsWithTag("LabelArray");
         gameNameLabels = new UILabel[allLabels.Length];
         playersLabels = new UILabel[allLabels.Length];
         passwordMarkSprites = new UISprite[allLabels.Length];

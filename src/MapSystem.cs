@@ -318,7 +318,7 @@ public class MapSystem : MonoBehaviour
 		// 1219.75.
 		if (Network.peerType != NetworkPeerType.Disconnected && Network.peerType != NetworkPeerType.Connecting)
 		{
-			mapGizs = GameObject.FindGameObjectsWithTag("MapGiz") as GameObject[];
+			mapGizs = GameObject.FindGameObjectsWithTag("MapGiz");
 			index = 0;
 			gizs = mapGizs;
 			// The tag search runs on every tap, so objects tagged MapGiz that appear mid-session
@@ -396,7 +396,7 @@ public class MapSystem : MonoBehaviour
 		mapRepair3.transform.rotation = repair3InitRot;
 		if (Network.peerType != NetworkPeerType.Disconnected && Network.peerType != NetworkPeerType.Connecting)
 		{
-			mapGizs = GameObject.FindGameObjectsWithTag("MapGiz") as GameObject[];
+			mapGizs = GameObject.FindGameObjectsWithTag("MapGiz");
 			index = 0;
 			gizs = mapGizs;
 			for (count = gizs.Length; index < count; index++)
@@ -429,7 +429,7 @@ public class MapSystem : MonoBehaviour
 	public virtual System.Collections.IEnumerator SetZoom()
 	{
 		yield return new WaitForSeconds(1);
-		mapGizs = GameObject.FindGameObjectsWithTag("MapGiz") as GameObject[];
+		mapGizs = GameObject.FindGameObjectsWithTag("MapGiz");
 		int index = 0;
 		GameObject[] gizs = mapGizs;
 		int count = gizs.Length;

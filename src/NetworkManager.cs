@@ -76,7 +76,7 @@ public class NetworkManager : MonoBehaviour {
     public IEnumerator CreateGame(string gameName, string password) {
         stillRunning = false;
         currentGameName = gameName;
-        panelsManager = (PanelsManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(PanelsManager));
+        panelsManager = (PanelsManager)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager));
         panelsManager.ClosePanel("All", 0);
         panelsManager.OpenPanel("PanelGenericText", 47, 0, 0);
         // A request to a public site serves as the internet check; any error shows the
@@ -240,7 +240,7 @@ public class NetworkManager : MonoBehaviour {
     public void OnNetworkLoadedLevel() {
         print("OnNetworkLoadedLevel");
         if(sunManager == null) {
-            sunManager = (SunManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(SunManager));
+            sunManager = (SunManager)GameObject.Find("LevelManager").GetComponent(typeof(SunManager));
         }
         if(!Network.isServer) {
             networkView.RPC("AskSunToServer", RPCMode.Server, new object[0]);
@@ -263,7 +263,7 @@ public class NetworkManager : MonoBehaviour {
         // On a dedicated server in level1 the camera manager rebuilds its list of remaining
         // players.
         if(MPServer.isServerMP && Application.loadedLevelName == "level1") {
-            StartCoroutine(((ServerMPCamManager)((GameObject)GameObject.Find("ServerMPCamManager")).GetComponent(typeof(ServerMPCamManager))).GetOtherPlayers());
+            StartCoroutine(((ServerMPCamManager)GameObject.Find("ServerMPCamManager").GetComponent(typeof(ServerMPCamManager))).GetOtherPlayers());
         }
     }
 
@@ -281,13 +281,13 @@ public class NetworkManager : MonoBehaviour {
     public IEnumerator RefreshMasterServer() {
         stillRunning = false;
         masterServerFail = false;
-        mpGUIControl = (MPGUIControl)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(MPGUIControl));
-        buttonEnterPass = (ButtonEnterPass)((GameObject)GameObject.Find("ButtonEnterPass")).GetComponent(typeof(ButtonEnterPass));
+        mpGUIControl = (MPGUIControl)GameObject.Find("LevelManager").GetComponent(typeof(MPGUIControl));
+        buttonEnterPass = (ButtonEnterPass)GameObject.Find("ButtonEnterPass").GetComponent(typeof(ButtonEnterPass));
         mpGUIControl.DeleteAll();
         currentPage = 1;
         clientPassword = string.Empty;
         if(panelsManager == null) {
-            panelsManager = (PanelsManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(PanelsManager));
+            panelsManager = (PanelsManager)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager));
         }
         panelsManager.ClosePanel("All", 0);
         panelsManager.OpenPanel("PanelGenericText", 47, 0, 0);
@@ -477,7 +477,7 @@ public class NetworkManager : MonoBehaviour {
 
     public IEnumerator KickPlayer(NetworkPlayer player, string nickName) {
         NetworkChat networkChat = null;
-        networkChat = (NetworkChat)((GameObject)GameObject.Find("NetworkChat")).GetComponent(typeof(NetworkChat));
+        networkChat = (NetworkChat)GameObject.Find("NetworkChat").GetComponent(typeof(NetworkChat));
         networkChat.PlayerKicked(nickName);
         // The kick is announced in chat first; the one-second pause comes before the connection
         // closes.
@@ -498,9 +498,9 @@ public class NetworkManager : MonoBehaviour {
     }
 
     public void Main() {
-        panelsManager = (PanelsManager)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(PanelsManager));
-        mpGUIControl = (MPGUIControl)((GameObject)GameObject.Find("LevelManager")).GetComponent(typeof(MPGUIControl));
-        buttonEnterPass = (ButtonEnterPass)((GameObject)GameObject.Find("ButtonEnterPass")).GetComponent(typeof(ButtonEnterPass));
+        panelsManager = (PanelsManager)GameObject.Find("LevelManager").GetComponent(typeof(PanelsManager));
+        mpGUIControl = (MPGUIControl)GameObject.Find("LevelManager").GetComponent(typeof(MPGUIControl));
+        buttonEnterPass = (ButtonEnterPass)GameObject.Find("ButtonEnterPass").GetComponent(typeof(ButtonEnterPass));
     }
 
 }

@@ -141,7 +141,7 @@ public class PanelsManager : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		allPanels = (GameObject.FindGameObjectsWithTag("Panel") as GameObject[]);
+		allPanels = GameObject.FindGameObjectsWithTag("Panel");
 		ClosePanel("PanelMenuJobs", (float)0);
 		ClosePanel("PanelSelectJobs", (float)0);
 		ClosePanel("PanelSusp", (float)0);
