@@ -10,7 +10,7 @@ public class ButtonPlaySound : MonoBehaviour {
 	{
 		pressed = RuntimeServices.UnboxBoolean(isPressed);
 		if (RuntimeServices.ToBool(isPressed))
-			if ((Object)soundToPlay)
+			if (soundToPlay)
 				soundToPlay.Play();
 	}
 

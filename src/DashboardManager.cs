@@ -385,7 +385,7 @@ public class DashboardManager : UnityEngine.MonoBehaviour
     public virtual System.Collections.IEnumerator BajadaTension()
     {
         UnityEngine.GameObject luzReglamentary = default, trailerReglamentaryL = default, trailerReglamentaryR = default;
-        if ((bool)(UnityEngine.Object)UnityEngine.GameObject.Find("FrontLightSet"))
+        if (UnityEngine.GameObject.Find("FrontLightSet"))
         {
             // The original intensity is captured only while it is still zero. Cranking again
             // during a dip would otherwise store the dimmed value as the original.
@@ -393,13 +393,13 @@ public class DashboardManager : UnityEngine.MonoBehaviour
                 intensidadBajaInicial = luzBaja.intensity;
             luzBaja.intensity = luzBaja.intensity * 0.6f;
         }
-        if ((bool)(UnityEngine.Object)UnityEngine.GameObject.Find("LongLightSet"))
+        if (UnityEngine.GameObject.Find("LongLightSet"))
         {
             if (intensidadAltaInicial == 0)
                 intensidadAltaInicial = luzAlta.intensity;
             luzAlta.intensity = luzAlta.intensity * 0.6f;
         }
-        if ((bool)(UnityEngine.Object)UnityEngine.GameObject.Find("ReglamentaryLightSet"))
+        if (UnityEngine.GameObject.Find("ReglamentaryLightSet"))
         {
             luzReglamentary = null;
             luzReglamentary = UnityEngine.GameObject.Find("ReglamentaryRearLights");
@@ -408,15 +408,15 @@ public class DashboardManager : UnityEngine.MonoBehaviour
                 colorReglamentaryInicial = luzReglamentary.renderer.material.GetColor("_TintColor");
             luzReglamentary.renderer.material.SetColor("_TintColor", new UnityEngine.Color32(91, 0, 0, 255));
         }
-        if ((bool)(UnityEngine.Object)UnityEngine.GameObject.Find("LittleLightSet"))
+        if (UnityEngine.GameObject.Find("LittleLightSet"))
             littleLights.renderer.material.SetColor("_TintColor", (UnityEngine.Color)c_haloLittleLights[1]);
-        if ((bool)(UnityEngine.Object)UnityEngine.GameObject.Find("CabinLightsSet"))
+        if (UnityEngine.GameObject.Find("CabinLightsSet"))
             cabinLights.renderer.material.SetColor("_TintColor", (UnityEngine.Color)c_haloCabinLights[1]);
-        if ((bool)(UnityEngine.Object)UnityEngine.GameObject.Find("FrontLightSet"))
+        if (UnityEngine.GameObject.Find("FrontLightSet"))
             frontLightsHalo.renderer.material.SetColor("_TintColor", (UnityEngine.Color)c_haloFrontLights[1]);
-        if ((bool)(UnityEngine.Object)UnityEngine.GameObject.Find("LongLightSet"))
+        if (UnityEngine.GameObject.Find("LongLightSet"))
             longLightsHalo.renderer.material.SetColor("_TintColor", (UnityEngine.Color)c_haloFrontLights[1]);
-        if ((bool)(UnityEngine.Object)UnityEngine.GameObject.Find("TrailerReglamentaryL"))
+        if (UnityEngine.GameObject.Find("TrailerReglamentaryL"))
         {
             trailerReglamentaryL = null;
             trailerReglamentaryR = null;
@@ -432,23 +432,23 @@ public class DashboardManager : UnityEngine.MonoBehaviour
         luzTablero.intensity = luzTablero.intensity * 0.4f;
         yield return new UnityEngine.WaitForSeconds(delayStartEngine + 0.4f);
         // The light objects are checked again after the wait because they may be gone by then.
-        if ((bool)(UnityEngine.Object)luzTablero)
+        if (luzTablero)
             luzTablero.intensity = intensidadTableroInicial;
-        if ((bool)(UnityEngine.Object)UnityEngine.GameObject.Find("FrontLightSet"))
+        if (UnityEngine.GameObject.Find("FrontLightSet"))
             luzBaja.intensity = intensidadBajaInicial;
-        if ((bool)(UnityEngine.Object)UnityEngine.GameObject.Find("LongLightSet"))
+        if (UnityEngine.GameObject.Find("LongLightSet"))
             luzAlta.intensity = intensidadAltaInicial;
-        if ((bool)(UnityEngine.Object)luzReglamentary)
+        if (luzReglamentary)
             luzReglamentary.renderer.material.SetColor("_TintColor", colorReglamentaryInicial);
-        if ((bool)(UnityEngine.Object)littleLights)
+        if (littleLights)
             littleLights.renderer.material.SetColor("_TintColor", (UnityEngine.Color)c_haloLittleLights[0]);
-        if ((bool)(UnityEngine.Object)cabinLights)
+        if (cabinLights)
             cabinLights.renderer.material.SetColor("_TintColor", (UnityEngine.Color)c_haloCabinLights[0]);
-        if ((bool)(UnityEngine.Object)frontLightsHalo)
+        if (frontLightsHalo)
             frontLightsHalo.renderer.material.SetColor("_TintColor", (UnityEngine.Color)c_haloFrontLights[0]);
-        if ((bool)(UnityEngine.Object)longLightsHalo)
+        if (longLightsHalo)
             longLightsHalo.renderer.material.SetColor("_TintColor", (UnityEngine.Color)c_haloFrontLights[0]);
-        if ((bool)(UnityEngine.Object)trailerReglamentaryR)
+        if (trailerReglamentaryR)
         {
             trailerReglamentaryR.renderer.material.SetColor("_TintColor", colorTrailerReglamentaryInicial);
             trailerReglamentaryL.renderer.material.SetColor("_TintColor", colorTrailerReglamentaryInicial);
@@ -463,27 +463,27 @@ public class DashboardManager : UnityEngine.MonoBehaviour
     public virtual System.Collections.IEnumerator SetLightsColor()
     {
         yield return new UnityEngine.WaitForEndOfFrame();
-        if ((bool)(UnityEngine.Object)littleLights)
+        if (littleLights)
         {
             c_haloLittleLights[0] = (UnityEngine.Color32)PlayerPrefsX.GetColor((("truck" + statusManager.currentTruck) + "LitLigFull"));
             // The byte cast truncates the product, so 0.6 of 255 becomes 153.
             c_haloLittleLights[1] = new UnityEngine.Color32((byte)(c_haloLittleLights[0].r * 0.6f), (byte)(c_haloLittleLights[0].g * 0.6f), (byte)(c_haloLittleLights[0].b * 0.6f), (byte)0);
             littleLights.renderer.material.SetColor("_TintColor", (UnityEngine.Color)c_haloLittleLights[0]);
         }
-        if ((bool)(UnityEngine.Object)cabinLights)
+        if (cabinLights)
         {
             c_haloCabinLights[0] = (UnityEngine.Color32)PlayerPrefsX.GetColor((("truck" + statusManager.currentTruck) + "CabLigFull"));
             c_haloCabinLights[1] = new UnityEngine.Color32((byte)(c_haloCabinLights[0].r * 0.6f), (byte)(c_haloCabinLights[0].g * 0.6f), (byte)(c_haloCabinLights[0].b * 0.6f), (byte)0);
             cabinLights.renderer.material.SetColor("_TintColor", (UnityEngine.Color)c_haloCabinLights[0]);
         }
-        if ((bool)(UnityEngine.Object)frontLightsHalo)
+        if (frontLightsHalo)
         {
             c_haloFrontLights[0] = (UnityEngine.Color32)PlayerPrefsX.GetColor((("truck" + statusManager.currentTruck) + "FrontLigFull"));
             c_haloFrontLights[1] = new UnityEngine.Color32((byte)(c_haloFrontLights[0].r * 0.6f), (byte)(c_haloFrontLights[0].g * 0.6f), (byte)(c_haloFrontLights[0].b * 0.6f), (byte)0);
             frontLightsHalo.renderer.material.SetColor("_TintColor", (UnityEngine.Color)c_haloFrontLights[0]);
             luzBaja.color = (UnityEngine.Color)c_haloFrontLights[0];
         }
-        if ((bool)(UnityEngine.Object)longLightsHalo)
+        if (longLightsHalo)
         {
             c_haloLongLights[0] = (UnityEngine.Color32)PlayerPrefsX.GetColor((("truck" + statusManager.currentTruck) + "FrontLigFull"));
             c_haloLongLights[1] = new UnityEngine.Color32((byte)(c_haloLongLights[0].r * 0.6f), (byte)(c_haloLongLights[0].g * 0.6f), (byte)(c_haloLongLights[0].b * 0.6f), (byte)0);
@@ -502,7 +502,7 @@ public class DashboardManager : UnityEngine.MonoBehaviour
         yield return new UnityEngine.WaitForEndOfFrame();
         startEngine.Stop();
         startEngine.Play();
-        if ((UnityEngine.Object)networkEngineStart != (UnityEngine.Object)null)
+        if (networkEngineStart != null)
             networkEngineStart.StartEngineRPC();
     }
 
@@ -516,7 +516,7 @@ public class DashboardManager : UnityEngine.MonoBehaviour
         yield return new UnityEngine.WaitForEndOfFrame();
         startEngine.Stop();
         startEngine.Play();
-        if ((UnityEngine.Object)networkEngineStart != (UnityEngine.Object)null)
+        if (networkEngineStart != null)
             networkEngineStart.StartSoundOnlyRPC();
     }
 
@@ -529,7 +529,7 @@ public class DashboardManager : UnityEngine.MonoBehaviour
         yield return new UnityEngine.WaitForEndOfFrame();
         stopEngine.Stop();
         stopEngine.Play();
-        if ((UnityEngine.Object)networkEngineStart != (UnityEngine.Object)null)
+        if (networkEngineStart != null)
             networkEngineStart.StopEngineRPC();
     }
 

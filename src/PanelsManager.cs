@@ -158,7 +158,7 @@ public class PanelsManager : MonoBehaviour
 		for (int length = array.Length; i < length; i++)
 		{
 			GameObject gameObject = array[i];
-			ClosePanel(((UnityEngine.Object)gameObject.gameObject).name, (float)0);
+			ClosePanel(gameObject.gameObject.name, (float)0);
 		}
 		print("Close All");
 	}

@@ -50,7 +50,7 @@ public class ProjectorTrigger : MonoBehaviour
             {
                 UnityEngine.Object.Destroy(this);
                 UnityEngine.Object.Destroy(projector.gameObject);
-                if (projector2 != (UnityEngine.Object)null) UnityEngine.Object.Destroy(projector2.gameObject);
+                if (projector2 != null) UnityEngine.Object.Destroy(projector2.gameObject);
             }
         }
         else
@@ -68,7 +68,7 @@ public class ProjectorTrigger : MonoBehaviour
         CheckSecureProjectors checkSecureProjectors = null;
         // Only colliders carrying CheckSecureProjectors switch the projectors. Other colliders are
         // ignored.
-        checkSecureProjectors = (CheckSecureProjectors)((UnityEngine.Object)collider.GetComponent(typeof(CheckSecureProjectors)));
+        checkSecureProjectors = (CheckSecureProjectors)collider.GetComponent(typeof(CheckSecureProjectors));
         if (!MPServer.isServerMP)
         {
             // A client switches the projectors only when dynamic shadows are off and the current
@@ -76,33 +76,33 @@ public class ProjectorTrigger : MonoBehaviour
             if ((bool)checkSecureProjectors && !levelManager.dynamicShadows && camaraManager.currentCam != "cam2")
             {
                 projector.enabled = true;
-                if (projector2 != (UnityEngine.Object)null) ((UnityEngine.Behaviour)projector2).enabled = true;
+                if (projector2 != null) ((UnityEngine.Behaviour)projector2).enabled = true;
             }
         }
         else if ((bool)checkSecureProjectors)
         {
             projector.enabled = true;
-            if (projector2 != (UnityEngine.Object)null) ((UnityEngine.Behaviour)projector2).enabled = true;
+            if (projector2 != null) ((UnityEngine.Behaviour)projector2).enabled = true;
         }
     }
 
     public virtual void OnTriggerExit(Collider collider)
     {
         CheckSecureProjectors checkSecureProjectors = null;
-        checkSecureProjectors = (CheckSecureProjectors)((UnityEngine.Object)collider.GetComponent(typeof(CheckSecureProjectors)));
+        checkSecureProjectors = (CheckSecureProjectors)collider.GetComponent(typeof(CheckSecureProjectors));
         if (!MPServer.isServerMP)
         {
             // Uses the same conditions as OnTriggerEnter, so entering and leaving stay paired.
             if ((bool)checkSecureProjectors && !levelManager.dynamicShadows && camaraManager.currentCam != "cam2")
             {
                 projector.enabled = false;
-                if (projector2 != (UnityEngine.Object)null) ((UnityEngine.Behaviour)projector2).enabled = false;
+                if (projector2 != null) ((UnityEngine.Behaviour)projector2).enabled = false;
             }
         }
         else if ((bool)checkSecureProjectors)
         {
             projector.enabled = false;
-            if (projector2 != (UnityEngine.Object)null) ((UnityEngine.Behaviour)projector2).enabled = false;
+            if (projector2 != null) ((UnityEngine.Behaviour)projector2).enabled = false;
         }
     }
 
@@ -223,8 +223,8 @@ public class ProjectorTrigger : MonoBehaviour
 
     public virtual void Main()
     {
-        levelManager = (LevelManager)((UnityEngine.Object)GameObject.Find("LevelManager").GetComponent(typeof(LevelManager)));
-        camaraManager = (CamaraManager)((UnityEngine.Object)GameObject.Find("LevelManager").GetComponent(typeof(CamaraManager)));
-        sunManager = (SunManager)((UnityEngine.Object)GameObject.Find("LevelManager").GetComponent(typeof(SunManager)));
+        levelManager = (LevelManager)GameObject.Find("LevelManager").GetComponent(typeof(LevelManager));
+        camaraManager = (CamaraManager)GameObject.Find("LevelManager").GetComponent(typeof(CamaraManager));
+        sunManager = (SunManager)GameObject.Find("LevelManager").GetComponent(typeof(SunManager));
     }
 }

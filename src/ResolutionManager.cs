@@ -15,6 +15,6 @@ public class ResolutionManager : MonoBehaviour
 
     public virtual void Main()
     {
-        display = (UILabel)((UnityEngine.Object)GameObject.Find("Display").GetComponent(typeof(UILabel)));
+        display = (UILabel)GameObject.Find("Display").GetComponent(typeof(UILabel));
     }
 }

@@ -267,7 +267,7 @@ public class StatusManager : MonoBehaviour
 		// CheckCabinJoint is started only if the cabin joint exists at start. A cabin already
 		// detached at load is never reported as a fall.
 		ConfigurableJoint component = (ConfigurableJoint)GameObject.Find("Player").GetComponent(typeof(ConfigurableJoint));
-		if ((bool)(UnityEngine.Object)component)
+		if (component)
 		{
 			StartCoroutine(CheckCabinJoint());
 		}
@@ -660,7 +660,7 @@ public class StatusManager : MonoBehaviour
 		{
 			panelsManagerInGame.ClosePanel("PanelLiftTrailerJob");
 			winned = false;
-			if ((bool)(UnityEngine.Object)GameObject.Find("Acoplado"))
+			if (GameObject.Find("Acoplado"))
 			{
 				acoplado = GameObject.Find("Acoplado");
 				StartCoroutine(MoveTrailerOutScreen());
@@ -825,7 +825,7 @@ public class StatusManager : MonoBehaviour
 		}
 		cabinObjects.SetActive(false);
 		lights.SetActive(false);
-		if ((bool)(UnityEngine.Object)GameObject.Find("CabinLights"))
+		if (GameObject.Find("CabinLights"))
 		{
 			GameObject.Find("CabinLights").SetActive(false);
 		}
@@ -854,7 +854,7 @@ public class StatusManager : MonoBehaviour
 		while (!cabinFall)
 		{
 			ConfigurableJoint component = (ConfigurableJoint)GameObject.Find("Player").GetComponent(typeof(ConfigurableJoint));
-			if (!(UnityEngine.Object)component)
+			if (!component)
 			{
 				ApplyDamage(100);
 				cabinFall = true;

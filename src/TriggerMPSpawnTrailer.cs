@@ -67,7 +67,7 @@ public class TriggerMPSpawnTrailer : MonoBehaviour
 		TriggerMPSpawnTrailer triggerMPSpawnTrailer = default(TriggerMPSpawnTrailer);
 		triggerMPSpawnTrailer = ((TriggerMPSpawnTrailer)collider.GetComponent(typeof(TriggerMPSpawnTrailer)));
 		// Any other spawn trigger or trailer trigger counts as an occupied spot.
-		if (((bool)(UnityEngine.Object)(triggerMPSpawn) || (bool)(UnityEngine.Object)(triggerMPSpawnTrailer)))
+		if (((bool)triggerMPSpawn || (bool)triggerMPSpawnTrailer))
 		{
 			// Overlaps count only in multiplayer and only while activated is set.
 			if (statusManager.isMp && activated)
@@ -83,7 +83,7 @@ public class TriggerMPSpawnTrailer : MonoBehaviour
 		triggerMPSpawn = ((TriggerMPSpawn)collider.GetComponent(typeof(TriggerMPSpawn)));
 		TriggerMPSpawnTrailer triggerMPSpawnTrailer = default(TriggerMPSpawnTrailer);
 		triggerMPSpawnTrailer = ((TriggerMPSpawnTrailer)collider.GetComponent(typeof(TriggerMPSpawnTrailer)));
-		if (((bool)(UnityEngine.Object)(triggerMPSpawn) || (bool)(UnityEngine.Object)(triggerMPSpawnTrailer)))
+		if (((bool)triggerMPSpawn || (bool)triggerMPSpawnTrailer))
 		{
 			if (statusManager.isMp && activated)
 			{

@@ -25,7 +25,7 @@ public class TriggerParkingBIG : MonoBehaviour
 		checkSecureParking = ((checkSecureParking)collider.GetComponent(typeof(checkSecureParking)));
 		// Entering sets the flag only during a mission, but leaving clears it whether or not a
 		// mission is running.
-		if (((bool)(UnityEngine.Object)(checkSecureParking) && !statusManager.onlyChasisJob) && levelManager.isInMission)
+		if (((bool)checkSecureParking && !statusManager.onlyChasisJob) && levelManager.isInMission)
 		{
 			statusManager.parkedBig = true;
 			panelsManagerInGame.OpenPanel("PanelGenericText", 5, (((float)7)));
@@ -36,7 +36,7 @@ public class TriggerParkingBIG : MonoBehaviour
 	{
 		checkSecureParking checkSecureParking = default(checkSecureParking);
 		checkSecureParking = ((checkSecureParking)collider.GetComponent(typeof(checkSecureParking)));
-		if (((bool)(UnityEngine.Object)(checkSecureParking) && !statusManager.onlyChasisJob))
+		if (((bool)checkSecureParking && !statusManager.onlyChasisJob))
 		{
 			statusManager.parkedBig = false;
 		}

@@ -34,7 +34,7 @@ public class WheelTrailerNetworkSync : MonoBehaviour
 		quaternion = new Quaternion((((float)0)), (((float)0)), (((float)0)), (((float)0)));
 		float num = default(float);
 		num = (((float)0));
-		if (SCTire != (UnityEngine.Object) null)
+		if (SCTire != null)
 		{
 			quaternion = SCTire.localRotation;
 			num = SCTire.localPosition.y;
@@ -49,7 +49,7 @@ public class WheelTrailerNetworkSync : MonoBehaviour
 		{
 			stream.Serialize(ref quaternion);
 			stream.Serialize(ref num);
-			if (SCTire != (UnityEngine.Object) null)
+			if (SCTire != null)
 			{
 				SCTire.localRotation = quaternion;
 				float num2 = default(float);

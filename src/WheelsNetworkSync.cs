@@ -34,7 +34,7 @@ public class WheelsNetworkSync : MonoBehaviour
 		num = (((float)0));
 		// When there is no brake, zero values are still written so the stream layout stays at two
 		// quaternions and one float.
-		if (SCBrake != (UnityEngine.Object) null)
+		if (SCBrake != null)
 		{
 			quaternion2 = SCBrake.localRotation;
 			num = SCBrake.localPosition.y;
@@ -57,7 +57,7 @@ public class WheelsNetworkSync : MonoBehaviour
 			stream.Serialize(ref quaternion2);
 			stream.Serialize(ref num);
 			SCTire.localRotation = quaternion;
-			if (SCBrake != (UnityEngine.Object) null)
+			if (SCBrake != null)
 			{
 				SCBrake.localRotation = quaternion2;
 				float num2 = default(float);
