@@ -6,7 +6,7 @@ public class CamMapTrigger : MonoBehaviour {
 	public void  OnPress (object isPressed) {
 		pressed = (bool)isPressed;
 		if ((bool)isPressed) {
-			if (((Behaviour)((Component)mapManager.camMap).GetComponent(typeof(Camera))).enabled) {
+			if (((Behaviour)mapManager.camMap.GetComponent(typeof(Camera))).enabled) {
 				mapManager.Clicked();
 			}
 			else {

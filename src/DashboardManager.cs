@@ -129,13 +129,13 @@ public class DashboardManager : UnityEngine.MonoBehaviour
             {
                 // The fuel bar value (0 to 1) is scaled to 0 to 100 and then mapped to an angle.
                 // With the defaults, a half bar gives 50 * 0.8 + 138.5 = 178.5 degrees.
-                float fuelAngle = ((UIProgressBar)statusManager.toolbarControl.fuelBar).value * 100 * calibradorNafta + calibradorNafta2;
+                float fuelAngle = statusManager.toolbarControl.fuelBar.value * 100 * calibradorNafta + calibradorNafta2;
                 UnityEngine.Vector3 fuelEuler = agujaRealFuel.transform.localEulerAngles;
                 fuelEuler.z = fuelAngle;
                 agujaRealFuel.transform.localEulerAngles = fuelEuler;
                 // This keeps the last percentage shown, so the needle can drop from it when the
                 // engine stops.
-                calibradorNaftaEngineOff = ((UIProgressBar)statusManager.toolbarControl.fuelBar).value * 100;
+                calibradorNaftaEngineOff = statusManager.toolbarControl.fuelBar.value * 100;
             }
             else if (!engineOn && engineArrancando)
             {
@@ -176,7 +176,7 @@ public class DashboardManager : UnityEngine.MonoBehaviour
         // engineOn before it starts this coroutine.
         while (engineOn)
         {
-            if (((UnityEngine.Behaviour)statusManager).enabled == isEnabled)
+            if (statusManager.enabled == isEnabled)
                 if (!(statusManager.fuel > 80) && !isReserveFuel && engineOn)
                 {
                     isReserveFuel = true;
@@ -192,7 +192,7 @@ public class DashboardManager : UnityEngine.MonoBehaviour
             // The ad-reward fuel offer only shows while fuel is strictly between 72 and 75, fewer
             // than 3 offers have been used, and the panel is not already open. This is checked
             // once per second.
-            if (((UnityEngine.Behaviour)statusManager).enabled && statusManager.rewardedAdsReady && !(statusManager.fuel >= 75) && !(statusManager.fuel <= 72) && statusManager.specialOfferFuel < 3 && !panelsManagerInGame.panelLowFuelAdsStatus)
+            if (statusManager.enabled && statusManager.rewardedAdsReady && !(statusManager.fuel >= 75) && !(statusManager.fuel <= 72) && statusManager.specialOfferFuel < 3 && !panelsManagerInGame.panelLowFuelAdsStatus)
                 panelsManagerInGame.OpenPanel("PanelLowFuelAds", 0, (float)0);
             yield return new UnityEngine.WaitForSeconds((float)1);
         }
@@ -228,13 +228,13 @@ public class DashboardManager : UnityEngine.MonoBehaviour
         isReserveFuel = false;
         ((CarControl)player.GetComponent(typeof(CarControl))).motorInput = 0;
         StartCoroutine_Auto(StopSound());
-        ((UnityEngine.Behaviour)arranqueForce).enabled = true;
+        arranqueForce.enabled = true;
         yield return new UnityEngine.WaitForSeconds(0.1f);
-        ((UnityEngine.Behaviour)arranqueForce).enabled = false;
+        arranqueForce.enabled = false;
         yield return new UnityEngine.WaitForSeconds(0.4f);
         testigos.renderer.enabled = true;
         stereoLights.renderer.enabled = false;
-        ((UnityEngine.Behaviour)spriteLightArranqueMini).enabled = false;
+        spriteLightArranqueMini.enabled = false;
         StartCoroutine_Auto(panelsManagerInGame.EngineOff());
         // Only the first matching area is handled. A fuel area with health above zero takes
         // priority over repair and parking.
@@ -301,13 +301,13 @@ public class DashboardManager : UnityEngine.MonoBehaviour
             if (botonPalancaCambio.isReverse)
                 botonPalancaCambio.truckBackSound.Play();
             StartCoroutine_Auto(StartSound());
-            ((UnityEngine.Behaviour)arranqueForce).enabled = true;
+            arranqueForce.enabled = true;
             // engineArrancando stays true for the whole delayStartEngine wait. During that time
             // Agujas sweeps the needles up.
             engineArrancando = true;
             StartCoroutine_Auto(BajadaTension());
             yield return new UnityEngine.WaitForSeconds(0.1f);
-            ((UnityEngine.Behaviour)arranqueForce).enabled = false;
+            arranqueForce.enabled = false;
             yield return new UnityEngine.WaitForSeconds(delayStartEngine);
             // engineOn has to be true before CheckFuel starts, or its while loop exits at once.
             engineOn = true;
@@ -320,7 +320,7 @@ public class DashboardManager : UnityEngine.MonoBehaviour
             engineArrancando = false;
             yield return new UnityEngine.WaitForSeconds(0.4f);
             testigos.renderer.enabled = false;
-            ((UnityEngine.Behaviour)spriteLightArranqueMini).enabled = true;
+            spriteLightArranqueMini.enabled = true;
             StartCoroutine_Auto(panelsManagerInGame.EngineOn());
             stereoLights.renderer.enabled = true;
         }
@@ -331,13 +331,13 @@ public class DashboardManager : UnityEngine.MonoBehaviour
             StartCoroutine_Auto(StartSoundOnly());
             engineArrancando = true;
             StartCoroutine_Auto(BajadaTension());
-            ((UnityEngine.Behaviour)arranqueForce).enabled = true;
+            arranqueForce.enabled = true;
             yield return new UnityEngine.WaitForSeconds(0.05f);
-            ((UnityEngine.Behaviour)arranqueForce).enabled = false;
+            arranqueForce.enabled = false;
             yield return new UnityEngine.WaitForSeconds(0.05f);
-            ((UnityEngine.Behaviour)arranqueForce).enabled = true;
+            arranqueForce.enabled = true;
             yield return new UnityEngine.WaitForSeconds(0.05f);
-            ((UnityEngine.Behaviour)arranqueForce).enabled = false;
+            arranqueForce.enabled = false;
             yield return new UnityEngine.WaitForSeconds(delayStartEngine);
             engineArrancando = false;
             if (statusManager.inFuelArea && statusManager.health > 0 && !panelsManagerInGame.panelNaftaStatus)

@@ -31,7 +31,7 @@ public class LightsControlNetwork : MonoBehaviour
         // Only remote copies on a live connection go here; the owner and offline play keep their
         // scene light setup.
         if (Network.peerType != NetworkPeerType.Disconnected && Network.peerType != NetworkPeerType.Connecting &&
-            !((Component)this).networkView.isMine)
+            !networkView.isMine)
         {
             // Remote clients drop these single lights entirely; the server keeps them.
             if (!MPServer.isServerMP)
@@ -126,8 +126,8 @@ public class LightsControlNetwork : MonoBehaviour
         // Clears this view's buffered RPCs first so a late joiner receives only the latest code
         // instead of every past change.
         Network.RemoveRPCs(nview.viewID);
-        ((Component)this).networkView.RPC("CheckLights", RPCMode.AllBuffered, text);
-        if (((Component)this).networkView.isMine)
+        networkView.RPC("CheckLights", RPCMode.AllBuffered, text);
+        if (networkView.isMine)
         {
             // The trailer code uses the same 0 to 7 digit scheme over different sets:
             // reglamentary, stop, reverse, then baliza, giroRight, giroLeft.
@@ -188,7 +188,7 @@ public class LightsControlNetwork : MonoBehaviour
     public virtual void CheckLights(string code)
     {
         // The owner already holds the real state, so it ignores its own broadcast.
-        if (!((Component)this).networkView.isMine)
+        if (!networkView.isMine)
         {
             // The code must be at least four characters; Substring throws on a shorter string. A
             // character outside 0 to 7 leaves that group unchanged.
@@ -350,7 +350,7 @@ public class LightsControlNetwork : MonoBehaviour
     {
         // Set before CheckLightsRPC so the trailer branch sees the hooked state.
         enganchado = true;
-        if (((Component)this).networkView.isMine && networkTrailerLightsSync == null)
+        if (networkView.isMine && networkTrailerLightsSync == null)
             networkTrailerLightsSync =
                 (NetworkTrailerLightsSync)GameObject.Find("Acoplado").GetComponentInChildren(typeof(NetworkTrailerLightsSync));
         CheckLightsRPC();

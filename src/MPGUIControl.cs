@@ -27,7 +27,7 @@ public class MPGUIControl : MonoBehaviour
     {
         SetLabels();
         CheckNickNamePP();
-        ((Behaviour)wifiSpriteMP).enabled = false;
+        wifiSpriteMP.enabled = false;
     }
 
     public virtual void SetLabels()
@@ -56,13 +56,13 @@ public class MPGUIControl : MonoBehaviour
             playersLabels[num].text = string.Empty;
             passwordMarkSprites[num] = (UISprite)GameObject
                 .Find(RuntimeServices.op_Addition("Checkmark", num.ToString())).GetComponent(typeof(UISprite));
-            ((Behaviour)passwordMarkSprites[num]).enabled = false;
+            passwordMarkSprites[num].enabled = false;
             passwordBack[num] = (UISprite)GameObject
                 .Find(RuntimeServices.op_Addition("PassBack", num.ToString())).GetComponent(typeof(UISprite));
-            ((Behaviour)passwordBack[num]).enabled = false;
+            passwordBack[num].enabled = false;
             serverType[num] = (UISprite)GameObject
                 .Find(RuntimeServices.op_Addition("ServerType", num.ToString())).GetComponent(typeof(UISprite));
-            ((Behaviour)serverType[num]).enabled = false;
+            serverType[num].enabled = false;
             buttonJoin[num] = GameObject
                 .Find(RuntimeServices.op_Addition("Join", num.ToString()));
             // Join buttons are deactivated here, so later lookups of them by GameObject.Find would
@@ -90,9 +90,9 @@ public class MPGUIControl : MonoBehaviour
         {
             gameNameLabels[num].text = string.Empty;
             playersLabels[num].text = string.Empty;
-            ((Behaviour)passwordMarkSprites[num]).enabled = false;
-            ((Behaviour)passwordBack[num]).enabled = false;
-            ((Behaviour)serverType[num]).enabled = false;
+            passwordMarkSprites[num].enabled = false;
+            passwordBack[num].enabled = false;
+            serverType[num].enabled = false;
             buttonJoin[num].SetActive(false);
             // Page controls are reset inside the loop, so with no slots they stay as they were.
             buttonPageUp.SetActive(false);

@@ -144,7 +144,7 @@ public class MissionManager : MonoBehaviour
 		trailers = Enumerable.ToArray(Enumerable.OrderBy<GameObject, string>(gameObjects, (GameObject go) => go.name));
 		GameObject[] array = trailers;
 		int i = 0;
-		for (int length = ((Array)array).Length; i < length; i++)
+		for (int length = array.Length; i < length; i++)
 		{
 			array[i].SetActive(false);
 		}

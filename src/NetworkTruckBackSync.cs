@@ -20,7 +20,7 @@ public class NetworkTruckBackSync : MonoBehaviour
 		// removed.
 		if (Network.peerType == NetworkPeerType.Disconnected || Network.peerType == NetworkPeerType.Connecting)
 		{
-			UnityEngine.Object.Destroy(((Component)this.transform).gameObject);
+			UnityEngine.Object.Destroy(this.transform.gameObject);
 		}
 	}
 

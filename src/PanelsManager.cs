@@ -1042,7 +1042,7 @@ public class PanelsManager : MonoBehaviour
 		truckSelection = (TruckSelection)GameObject.Find("LevelManager").GetComponent(typeof(TruckSelection));
 		// MenuManager and JobManager must sit on this same GameObject, because GetComponent only
 		// searches this object.
-		menuManager = (MenuManager)((Component)this).GetComponent(typeof(MenuManager));
-		jobManager = (JobManager)((Component)this).GetComponent(typeof(JobManager));
+		menuManager = (MenuManager)GetComponent(typeof(MenuManager));
+		jobManager = (JobManager)GetComponent(typeof(JobManager));
 	}
 }

@@ -76,13 +76,13 @@ public class ProjectorTrigger : MonoBehaviour
             if ((bool)checkSecureProjectors && !levelManager.dynamicShadows && camaraManager.currentCam != "cam2")
             {
                 projector.enabled = true;
-                if (projector2 != null) ((UnityEngine.Behaviour)projector2).enabled = true;
+                if (projector2 != null) projector2.enabled = true;
             }
         }
         else if ((bool)checkSecureProjectors)
         {
             projector.enabled = true;
-            if (projector2 != null) ((UnityEngine.Behaviour)projector2).enabled = true;
+            if (projector2 != null) projector2.enabled = true;
         }
     }
 
@@ -96,13 +96,13 @@ public class ProjectorTrigger : MonoBehaviour
             if ((bool)checkSecureProjectors && !levelManager.dynamicShadows && camaraManager.currentCam != "cam2")
             {
                 projector.enabled = false;
-                if (projector2 != null) ((UnityEngine.Behaviour)projector2).enabled = false;
+                if (projector2 != null) projector2.enabled = false;
             }
         }
         else if ((bool)checkSecureProjectors)
         {
             projector.enabled = false;
-            if (projector2 != null) ((UnityEngine.Behaviour)projector2).enabled = false;
+            if (projector2 != null) projector2.enabled = false;
         }
     }
 

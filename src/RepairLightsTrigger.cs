@@ -19,7 +19,7 @@ public class RepairLightsTrigger : MonoBehaviour
 	public virtual void OnTriggerEnter(Collider collider)
 	{
 		SecureNafta secureNafta = null;
-		secureNafta = (SecureNafta)((Component)collider).GetComponent(typeof(SecureNafta));
+		secureNafta = (SecureNafta)collider.GetComponent(typeof(SecureNafta));
 		// Lights switch only for colliders with SecureNafta, when lightsOn is at least 1 and
 		// shadowOff is set.
 		if ((bool)secureNafta && levelManager.lightsOn >= 1 && sunManager.shadowOff)
@@ -37,7 +37,7 @@ public class RepairLightsTrigger : MonoBehaviour
 	public virtual void OnTriggerExit(Collider collider)
 	{
 		SecureNafta secureNafta = null;
-		secureNafta = (SecureNafta)((Component)collider).GetComponent(typeof(SecureNafta));
+		secureNafta = (SecureNafta)collider.GetComponent(typeof(SecureNafta));
 		if ((bool)secureNafta && levelManager.lightsOn >= 1 && sunManager.shadowOff)
 		{
 			DisableLight();
@@ -63,6 +63,6 @@ public class RepairLightsTrigger : MonoBehaviour
 	{
 		levelManager = (LevelManager)GameObject.Find("LevelManager").GetComponent(typeof(LevelManager));
 		sunManager = (SunManager)GameObject.Find("LevelManager").GetComponent(typeof(SunManager));
-		lightsControlMap = (LightsControlMap)((Component)this).GetComponent(typeof(LightsControlMap));
+		lightsControlMap = (LightsControlMap)GetComponent(typeof(LightsControlMap));
 	}
 }

@@ -277,7 +277,7 @@ public class StatusManager : MonoBehaviour
 		// The one-second wait is presumably for UI setup before the fuel bar and price label are
 		// written.
 		yield return new WaitForSeconds(1f);
-		((UIProgressBar)toolbarControl.fuelBar).value = Mathf.InverseLerp(0f, (float)fuelTank, fuel);
+		toolbarControl.fuelBar.value = Mathf.InverseLerp(0f, (float)fuelTank, fuel);
 		labelFuelPriceXLts.text = RuntimeServices.op_Addition("$", precioLitroNafta.ToString());
 		RefreshAguja();
 	}
@@ -340,7 +340,7 @@ public class StatusManager : MonoBehaviour
 			{
 				OutOfGasInJob();
 			}
-			((UIProgressBar)toolbarControl.fuelBar).value = Mathf.InverseLerp(0f, (float)fuelTank, fuel);
+			toolbarControl.fuelBar.value = Mathf.InverseLerp(0f, (float)fuelTank, fuel);
 			yield return new WaitForFixedUpdate();
 		}
 	}
@@ -362,8 +362,8 @@ public class StatusManager : MonoBehaviour
 		naftaFaltanteParaLlenar = fuelTank - fuel - litrosCargaNafta;
 		while (cargando && (double)naftaFaltanteParaLlenar > 0.0)
 		{
-			((UIProgressBar)toolbarControl.fuelBar).value = Mathf.InverseLerp(0f, (float)fuelTank, fuel + litrosCargaNafta);
-			agujaFuel.transform.rotation = Quaternion.Euler((float)0, (float)0, ((UIProgressBar)toolbarControl.fuelBar).value * naftaMult - naftaCal);
+			toolbarControl.fuelBar.value = Mathf.InverseLerp(0f, (float)fuelTank, fuel + litrosCargaNafta);
+			agujaFuel.transform.rotation = Quaternion.Euler((float)0, (float)0, toolbarControl.fuelBar.value * naftaMult - naftaCal);
 			litrosCargaNafta += 40f * Time.deltaTime;
 			costoCargaNafta = (int)((float)precioLitroNafta * litrosCargaNafta);
 			moneyRestante = money - costoCargaNafta;
@@ -388,7 +388,7 @@ public class StatusManager : MonoBehaviour
 	/// </summary>
 	public virtual void RefreshAguja()
 	{
-		agujaFuel.transform.rotation = Quaternion.Euler((float)0, (float)0, ((UIProgressBar)toolbarControl.fuelBar).value * naftaMult - naftaCal);
+		agujaFuel.transform.rotation = Quaternion.Euler((float)0, (float)0, toolbarControl.fuelBar.value * naftaMult - naftaCal);
 	}
 
 	/// <summary>
@@ -891,7 +891,7 @@ public class StatusManager : MonoBehaviour
 	{
 		int num = 0;
 		GameObject[] cargoZone = levelManager.cargoZone;
-		for (int length = ((Array)cargoZone).Length; num < length; num++)
+		for (int length = cargoZone.Length; num < length; num++)
 		{
 			cargoZone[num].SetActive(false);
 		}
