@@ -256,7 +256,7 @@ public class StatusManager : MonoBehaviour
 		naftaFaltanteParaLlenar = fuelTank - fuel;
 		parabrisasCrash.SetActive(false);
 		// The truck counts as alive only with fuel above 0 and health above 0.
-		if (!((double)fuel <= 0.0) && health > 0)
+		if (!(fuel <= 0.0) && health > 0)
 		{
 			isAlive = true;
 		}
@@ -303,7 +303,7 @@ public class StatusManager : MonoBehaviour
 		bool kmOn = true;
 		while (kmOn)
 		{
-			if (!((double)velocity <= 1.0))
+			if (!(velocity <= 1.0))
 			{
 				km += velocity * 0.0022f;
 			}
@@ -321,7 +321,7 @@ public class StatusManager : MonoBehaviour
 		bool inJob = true;
 		while (dashboardManager.engineOn)
 		{
-			if ((double)fuel > 0.0)
+			if (fuel > 0.0)
 			{
 				if (botonAcelerador.estadoAcelerador != 0)
 				{
@@ -332,11 +332,11 @@ public class StatusManager : MonoBehaviour
 					fuel -= carSound.engineRPM * Time.deltaTime * truckSetup.consumoTruck / 100 * 0.1f;
 				}
 			}
-			else if ((double)fuel <= 0.0 && dashboardManager.engineOn && !levelManager.isInMission)
+			else if (fuel <= 0.0 && dashboardManager.engineOn && !levelManager.isInMission)
 			{
 				OutOfGas();
 			}
-			else if ((double)fuel <= 0.0 && dashboardManager.engineOn && levelManager.isInMission == inJob)
+			else if (fuel <= 0.0 && dashboardManager.engineOn && levelManager.isInMission == inJob)
 			{
 				OutOfGasInJob();
 			}
@@ -360,7 +360,7 @@ public class StatusManager : MonoBehaviour
 		// Subtracts litres already pumped in an earlier session that has not been committed, so
 		// resuming a fill does not overshoot the tank.
 		naftaFaltanteParaLlenar = fuelTank - fuel - litrosCargaNafta;
-		while (cargando && (double)naftaFaltanteParaLlenar > 0.0)
+		while (cargando && naftaFaltanteParaLlenar > 0.0)
 		{
 			toolbarControl.fuelBar.value = Mathf.InverseLerp(0f, (float)fuelTank, fuel + litrosCargaNafta);
 			agujaFuel.transform.rotation = Quaternion.Euler((float)0, (float)0, toolbarControl.fuelBar.value * naftaMult - naftaCal);
@@ -372,7 +372,7 @@ public class StatusManager : MonoBehaviour
 			labelFuelNumber.text = RuntimeServices.op_Addition(litrosCargaNafta.ToString("F2"), " lts");
 			// Once the tank is full, the loop ends on the next check. The last step can overshoot
 			// by up to 40*deltaTime litres, and that amount is still charged.
-			if ((double)naftaFaltanteParaLlenar <= 0.0)
+			if (naftaFaltanteParaLlenar <= 0.0)
 			{
 				UnityEngine.MonoBehaviour.print("tanque lleno");
 				surtidorSound.Stop();
@@ -445,7 +445,7 @@ public class StatusManager : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Impacts(float impact, bool glass)
 	{
-		if ((double)impact1 == 0.0)
+		if (impact1 == 0.0)
 		{
 			impact1 = impact;
 		}
@@ -477,11 +477,11 @@ public class StatusManager : MonoBehaviour
 	{
 		UnityEngine.MonoBehaviour.print("Choque");
 		float impactForce = 0;
-		if ((double)impact2 == 0.0)
+		if (impact2 == 0.0)
 		{
 			impactForce = impact1;
 		}
-		else if ((double)impact1 > (double)impact2)
+		else if (impact1 > impact2)
 		{
 			impactForce = impact1;
 		}
