@@ -86,64 +86,56 @@ public class SetMods : UnityEngine.MonoBehaviour
 		{
 			wheelFL.suspensionDistance = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspDistFront"));
 			wheelFR.suspensionDistance = wheelFL.suspensionDistance;
-			float num = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspSpringFront"));
+			float springFront = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspSpringFront"));
 			// JointSpring is a struct, so it is copied, edited and assigned back; changing the
 			// property's result in place would have no effect.
-			JointSpring val = wheelFL.suspensionSpring;
-			val.spring = num;
-			wheelFL.suspensionSpring = val;
+			JointSpring frontLeftSpring = wheelFL.suspensionSpring;
+			frontLeftSpring.spring = springFront;
+			wheelFL.suspensionSpring = frontLeftSpring;
 			// Right wheels copy the left wheel's values so both sides of an axle always match.
-			float spring = wheelFL.suspensionSpring.spring;
-			JointSpring suspensionSpring = wheelFR.suspensionSpring;
-			suspensionSpring.spring = spring;
-			wheelFR.suspensionSpring = suspensionSpring;
-			float num2 = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspDamperFront"));
-			JointSpring suspensionSpring2 = wheelFL.suspensionSpring;
-			suspensionSpring2.damper = num2;
-			wheelFL.suspensionSpring = suspensionSpring2;
-			float damper = wheelFL.suspensionSpring.damper;
-			JointSpring suspensionSpring3 = wheelFR.suspensionSpring;
-			suspensionSpring3.damper = damper;
-			wheelFR.suspensionSpring = suspensionSpring3;
+			JointSpring frontRightSpring = wheelFR.suspensionSpring;
+			frontRightSpring.spring = wheelFL.suspensionSpring.spring;
+			wheelFR.suspensionSpring = frontRightSpring;
+			float damperFront = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspDamperFront"));
+			JointSpring frontLeftDamper = wheelFL.suspensionSpring;
+			frontLeftDamper.damper = damperFront;
+			wheelFL.suspensionSpring = frontLeftDamper;
+			JointSpring frontRightDamper = wheelFR.suspensionSpring;
+			frontRightDamper.damper = wheelFL.suspensionSpring.damper;
+			wheelFR.suspensionSpring = frontRightDamper;
 			wheelRL.suspensionDistance = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspDistRear"));
 			wheelRR.suspensionDistance = wheelRL.suspensionDistance;
-			float num3 = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspSpringRear"));
-			JointSpring val2 = wheelRL.suspensionSpring;
-			val2.spring = num3;
-			wheelRL.suspensionSpring = val2;
-			float spring2 = wheelRL.suspensionSpring.spring;
-			JointSpring suspensionSpring4 = wheelRR.suspensionSpring;
-			suspensionSpring4.spring = spring2;
-			wheelRR.suspensionSpring = suspensionSpring4;
-			float num4 = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspDamperRear"));
-			JointSpring suspensionSpring5 = wheelRL.suspensionSpring;
-			suspensionSpring5.damper = num4;
-			wheelRL.suspensionSpring = suspensionSpring5;
-			float damper2 = wheelRL.suspensionSpring.damper;
-			JointSpring suspensionSpring6 = wheelRR.suspensionSpring;
-			suspensionSpring6.damper = damper2;
-			wheelRR.suspensionSpring = suspensionSpring6;
+			float springRear = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspSpringRear"));
+			JointSpring rearLeftSpring = wheelRL.suspensionSpring;
+			rearLeftSpring.spring = springRear;
+			wheelRL.suspensionSpring = rearLeftSpring;
+			JointSpring rearRightSpring = wheelRR.suspensionSpring;
+			rearRightSpring.spring = wheelRL.suspensionSpring.spring;
+			wheelRR.suspensionSpring = rearRightSpring;
+			float damperRear = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", statusManager.currentTruck), "suspDamperRear"));
+			JointSpring rearLeftDamper = wheelRL.suspensionSpring;
+			rearLeftDamper.damper = damperRear;
+			wheelRL.suspensionSpring = rearLeftDamper;
+			JointSpring rearRightDamper = wheelRR.suspensionSpring;
+			rearRightDamper.damper = wheelRL.suspensionSpring.damper;
+			wheelRR.suspensionSpring = rearRightDamper;
 			// The third axle takes the rear values read from wheelRL.
 			if (wheelRRR != null)
 			{
 				wheelRRR.suspensionDistance = wheelRL.suspensionDistance;
 				wheelRRL.suspensionDistance = wheelRL.suspensionDistance;
-				float spring3 = wheelRL.suspensionSpring.spring;
-				JointSpring suspensionSpring7 = wheelRRR.suspensionSpring;
-				suspensionSpring7.spring = spring3;
-				wheelRRR.suspensionSpring = suspensionSpring7;
-				float spring4 = wheelRL.suspensionSpring.spring;
-				JointSpring suspensionSpring8 = wheelRRL.suspensionSpring;
-				suspensionSpring8.spring = spring4;
-				wheelRRL.suspensionSpring = suspensionSpring8;
-				float damper3 = wheelRL.suspensionSpring.damper;
-				JointSpring suspensionSpring9 = wheelRRR.suspensionSpring;
-				suspensionSpring9.damper = damper3;
-				wheelRRR.suspensionSpring = suspensionSpring9;
-				float damper4 = wheelRL.suspensionSpring.damper;
-				JointSpring suspensionSpring10 = wheelRRL.suspensionSpring;
-				suspensionSpring10.damper = damper4;
-				wheelRRL.suspensionSpring = suspensionSpring10;
+				JointSpring thirdRightSpring = wheelRRR.suspensionSpring;
+				thirdRightSpring.spring = wheelRL.suspensionSpring.spring;
+				wheelRRR.suspensionSpring = thirdRightSpring;
+				JointSpring thirdLeftSpring = wheelRRL.suspensionSpring;
+				thirdLeftSpring.spring = wheelRL.suspensionSpring.spring;
+				wheelRRL.suspensionSpring = thirdLeftSpring;
+				JointSpring thirdRightDamper = wheelRRR.suspensionSpring;
+				thirdRightDamper.damper = wheelRL.suspensionSpring.damper;
+				wheelRRR.suspensionSpring = thirdRightDamper;
+				JointSpring thirdLeftDamper = wheelRRL.suspensionSpring;
+				thirdLeftDamper.damper = wheelRL.suspensionSpring.damper;
+				wheelRRL.suspensionSpring = thirdLeftDamper;
 			}
 		}
 		// A stored 1 switches to the alternate engine sound; isPente records that it was applied.
