@@ -28,41 +28,37 @@ public class WheelTrailerNetworkSync : MonoBehaviour
 	
 	public virtual void OnSerializeNetworkView(BitStream stream, NetworkMessageInfo info)
 	{
-		Quaternion quaternion = default(Quaternion);
+		Quaternion tireRotation = default(Quaternion);
 		// Defaults keep the write and read sizes fixed when SCTire is missing: a zero quaternion
 		// and 0.
-		quaternion = new Quaternion((((float)0)), (((float)0)), (((float)0)), (((float)0)));
-		float num = default(float);
-		num = (((float)0));
+		tireRotation = new Quaternion(0f, 0f, 0f, 0f);
+		float tireHeight = default(float);
+		tireHeight = 0f;
 		if (SCTire != null)
 		{
-			quaternion = SCTire.localRotation;
-			num = SCTire.localPosition.y;
+			tireRotation = SCTire.localRotation;
+			tireHeight = SCTire.localPosition.y;
 		}
 		if (stream.isWriting)
 		{
 			// Write and read order must match: rotation first, then the Y offset.
-			stream.Serialize(ref quaternion);
-			stream.Serialize(ref num);
+			stream.Serialize(ref tireRotation);
+			stream.Serialize(ref tireHeight);
 		}
 		else
 		{
-			stream.Serialize(ref quaternion);
-			stream.Serialize(ref num);
+			stream.Serialize(ref tireRotation);
+			stream.Serialize(ref tireHeight);
 			if (SCTire != null)
 			{
-				SCTire.localRotation = quaternion;
-				float num2 = default(float);
-				num2 = num;
+				SCTire.localRotation = tireRotation;
 				Vector3 localPosition = SCTire.localPosition;
-				localPosition.y = num2;
+				localPosition.y = tireHeight;
 				SCTire.localPosition = localPosition;
-				float num3 = default(float);
 				// X is reset to the local initPosX and is never taken from the network, so
 				// sideways drift is not replicated.
-				num3 = initPosX;
 				Vector3 localPosition2 = SCTire.localPosition;
-				localPosition2.x = num3;
+				localPosition2.x = initPosX;
 				SCTire.localPosition = localPosition2;
 			}
 		}

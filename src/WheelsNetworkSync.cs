@@ -27,43 +27,41 @@ public class WheelsNetworkSync : MonoBehaviour
 	
 	public virtual void OnSerializeNetworkView(BitStream stream, NetworkMessageInfo info)
 	{
-		Quaternion quaternion = SCTire.localRotation;
-		Quaternion quaternion2 = default(Quaternion);
-		quaternion2 = new Quaternion((((float)0)), (((float)0)), (((float)0)), (((float)0)));
-		float num = default(float);
-		num = (((float)0));
+		Quaternion tireRotation = SCTire.localRotation;
+		Quaternion brakeRotation = default(Quaternion);
+		brakeRotation = new Quaternion(0f, 0f, 0f, 0f);
+		float brakeHeight = default(float);
+		brakeHeight = 0f;
 		// When there is no brake, zero values are still written so the stream layout stays at two
 		// quaternions and one float.
 		if (SCBrake != null)
 		{
-			quaternion2 = SCBrake.localRotation;
-			num = SCBrake.localPosition.y;
+			brakeRotation = SCBrake.localRotation;
+			brakeHeight = SCBrake.localPosition.y;
 		}
 		else
 		{
-			quaternion2 = new Quaternion((((float)0)), (((float)0)), (((float)0)), (((float)0)));
-			num = 0;
+			brakeRotation = new Quaternion(0f, 0f, 0f, 0f);
+			brakeHeight = 0;
 		}
 		if (stream.isWriting)
 		{
 			// Serialize order (tire, brake, brake Y) must be identical on both sides.
-			stream.Serialize(ref quaternion);
-			stream.Serialize(ref quaternion2);
-			stream.Serialize(ref num);
+			stream.Serialize(ref tireRotation);
+			stream.Serialize(ref brakeRotation);
+			stream.Serialize(ref brakeHeight);
 		}
 		else
 		{
-			stream.Serialize(ref quaternion);
-			stream.Serialize(ref quaternion2);
-			stream.Serialize(ref num);
-			SCTire.localRotation = quaternion;
+			stream.Serialize(ref tireRotation);
+			stream.Serialize(ref brakeRotation);
+			stream.Serialize(ref brakeHeight);
+			SCTire.localRotation = tireRotation;
 			if (SCBrake != null)
 			{
-				SCBrake.localRotation = quaternion2;
-				float num2 = default(float);
-				num2 = num;
+				SCBrake.localRotation = brakeRotation;
 				Vector3 localPosition = SCBrake.localPosition;
-				localPosition.y = num2;
+				localPosition.y = brakeHeight;
 				SCBrake.localPosition = localPosition;
 			}
 		}
