@@ -32,7 +32,7 @@ public class MPGUIControl : MonoBehaviour
 
     public virtual void SetLabels()
     {
-        int num = 0;
+        int slot = 0;
         // The tag count sets the slot count; objects named GameName0, Players0, Checkmark0 and so
         // on must exist for every index from 0 up to that count minus 1, or Find returns null and
         // setup throws.
@@ -43,33 +43,33 @@ public class MPGUIControl : MonoBehaviour
         passwordBack = new UISprite[allLabels.Length];
         serverType = new UISprite[allLabels.Length];
         buttonJoin = new GameObject[allLabels.Length];
-        GameObject[] array = allLabels;
-        int num2 = 0;
-        int num3 = array.Length;
-        while (num2 < num3)
+        GameObject[] labels = allLabels;
+        int i = 0;
+        int count = labels.Length;
+        while (i < count)
         {
-            gameNameLabels[num] = (UILabel)GameObject
-                .Find(RuntimeServices.op_Addition("GameName", num.ToString())).GetComponent(typeof(UILabel));
-            gameNameLabels[num].text = string.Empty;
-            playersLabels[num] = (UILabel)GameObject
-                .Find(RuntimeServices.op_Addition("Players", num.ToString())).GetComponent(typeof(UILabel));
-            playersLabels[num].text = string.Empty;
-            passwordMarkSprites[num] = (UISprite)GameObject
-                .Find(RuntimeServices.op_Addition("Checkmark", num.ToString())).GetComponent(typeof(UISprite));
-            passwordMarkSprites[num].enabled = false;
-            passwordBack[num] = (UISprite)GameObject
-                .Find(RuntimeServices.op_Addition("PassBack", num.ToString())).GetComponent(typeof(UISprite));
-            passwordBack[num].enabled = false;
-            serverType[num] = (UISprite)GameObject
-                .Find(RuntimeServices.op_Addition("ServerType", num.ToString())).GetComponent(typeof(UISprite));
-            serverType[num].enabled = false;
-            buttonJoin[num] = GameObject
-                .Find(RuntimeServices.op_Addition("Join", num.ToString()));
+            gameNameLabels[slot] = (UILabel)GameObject
+                .Find(RuntimeServices.op_Addition("GameName", slot.ToString())).GetComponent(typeof(UILabel));
+            gameNameLabels[slot].text = string.Empty;
+            playersLabels[slot] = (UILabel)GameObject
+                .Find(RuntimeServices.op_Addition("Players", slot.ToString())).GetComponent(typeof(UILabel));
+            playersLabels[slot].text = string.Empty;
+            passwordMarkSprites[slot] = (UISprite)GameObject
+                .Find(RuntimeServices.op_Addition("Checkmark", slot.ToString())).GetComponent(typeof(UISprite));
+            passwordMarkSprites[slot].enabled = false;
+            passwordBack[slot] = (UISprite)GameObject
+                .Find(RuntimeServices.op_Addition("PassBack", slot.ToString())).GetComponent(typeof(UISprite));
+            passwordBack[slot].enabled = false;
+            serverType[slot] = (UISprite)GameObject
+                .Find(RuntimeServices.op_Addition("ServerType", slot.ToString())).GetComponent(typeof(UISprite));
+            serverType[slot].enabled = false;
+            buttonJoin[slot] = GameObject
+                .Find(RuntimeServices.op_Addition("Join", slot.ToString()));
             // Join buttons are deactivated here, so later lookups of them by GameObject.Find would
             // fail; the array keeps the references.
-            buttonJoin[num].SetActive(false);
-            num++;
-            num2++;
+            buttonJoin[slot].SetActive(false);
+            slot++;
+            i++;
         }
 
         buttonPageUp.SetActive(false);
@@ -82,24 +82,24 @@ public class MPGUIControl : MonoBehaviour
     /// </summary>
     public virtual void DeleteAll()
     {
-        int num = 0;
-        GameObject[] array = allLabels;
-        int num2 = 0;
-        int num3 = array.Length;
-        while (num2 < num3)
+        int slot = 0;
+        GameObject[] labels = allLabels;
+        int i = 0;
+        int count = labels.Length;
+        while (i < count)
         {
-            gameNameLabels[num].text = string.Empty;
-            playersLabels[num].text = string.Empty;
-            passwordMarkSprites[num].enabled = false;
-            passwordBack[num].enabled = false;
-            serverType[num].enabled = false;
-            buttonJoin[num].SetActive(false);
+            gameNameLabels[slot].text = string.Empty;
+            playersLabels[slot].text = string.Empty;
+            passwordMarkSprites[slot].enabled = false;
+            passwordBack[slot].enabled = false;
+            serverType[slot].enabled = false;
+            buttonJoin[slot].SetActive(false);
             // Page controls are reset inside the loop, so with no slots they stay as they were.
             buttonPageUp.SetActive(false);
             buttonPageDown.SetActive(false);
             labelPageNumber.text = string.Empty;
-            num++;
-            num2++;
+            slot++;
+            i++;
         }
     }
 
@@ -112,13 +112,13 @@ public class MPGUIControl : MonoBehaviour
 
     public virtual void SetTimersToZero()
     {
-        GameObject[] array = buttonJoin;
-        int num = 0;
-        int num2 = array.Length;
-        while (num < num2)
+        GameObject[] buttons = buttonJoin;
+        int i = 0;
+        int count = buttons.Length;
+        while (i < count)
         {
-            ((ButtonJoin)array[num].GetComponent(typeof(ButtonJoin))).timer = 0;
-            num++;
+            ((ButtonJoin)buttons[i].GetComponent(typeof(ButtonJoin))).timer = 0;
+            i++;
         }
     }
 
