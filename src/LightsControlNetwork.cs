@@ -60,121 +60,121 @@ public class LightsControlNetwork : MonoBehaviour
         // Each of the first three characters encodes three sets as a digit 0 to 7: the first set
         // off adds 4, the second off adds 2, the third off adds 1. Example: front on, reglamentary
         // off, long on gives "2". The fourth character is "0" or "1" for giroLeftLights.
-        string[] array = new string[4];
+        string[] codeDigits = new string[4];
         if (frontLightSet.activeSelf)
         {
             if (reglamentaryLightSet.activeSelf && longLightSet.activeSelf)
-                array[0] = "0";
+                codeDigits[0] = "0";
             else if (reglamentaryLightSet.activeSelf && !longLightSet.activeSelf)
-                array[0] = "1";
+                codeDigits[0] = "1";
             else if (!reglamentaryLightSet.activeSelf && longLightSet.activeSelf)
-                array[0] = "2";
-            else if (!reglamentaryLightSet.activeSelf && !longLightSet.activeSelf) array[0] = "3";
+                codeDigits[0] = "2";
+            else if (!reglamentaryLightSet.activeSelf && !longLightSet.activeSelf) codeDigits[0] = "3";
         }
         else if (reglamentaryLightSet.activeSelf && longLightSet.activeSelf)
-            array[0] = "4";
+            codeDigits[0] = "4";
         else if (reglamentaryLightSet.activeSelf && !longLightSet.activeSelf)
-            array[0] = "5";
+            codeDigits[0] = "5";
         else if (!reglamentaryLightSet.activeSelf && longLightSet.activeSelf)
-            array[0] = "6";
-        else if (!reglamentaryLightSet.activeSelf && !longLightSet.activeSelf) array[0] = "7";
+            codeDigits[0] = "6";
+        else if (!reglamentaryLightSet.activeSelf && !longLightSet.activeSelf) codeDigits[0] = "7";
 
         if (stopLightSet.activeSelf)
         {
             if (reverseLightSet.activeSelf && littleLightSet.activeSelf)
-                array[1] = "0";
+                codeDigits[1] = "0";
             else if (reverseLightSet.activeSelf && !littleLightSet.activeSelf)
-                array[1] = "1";
+                codeDigits[1] = "1";
             else if (!reverseLightSet.activeSelf && littleLightSet.activeSelf)
-                array[1] = "2";
-            else if (!reverseLightSet.activeSelf && !littleLightSet.activeSelf) array[1] = "3";
+                codeDigits[1] = "2";
+            else if (!reverseLightSet.activeSelf && !littleLightSet.activeSelf) codeDigits[1] = "3";
         }
         else if (reverseLightSet.activeSelf && littleLightSet.activeSelf)
-            array[1] = "4";
+            codeDigits[1] = "4";
         else if (reverseLightSet.activeSelf && !littleLightSet.activeSelf)
-            array[1] = "5";
+            codeDigits[1] = "5";
         else if (!reverseLightSet.activeSelf && littleLightSet.activeSelf)
-            array[1] = "6";
-        else if (!reverseLightSet.activeSelf && !littleLightSet.activeSelf) array[1] = "7";
+            codeDigits[1] = "6";
+        else if (!reverseLightSet.activeSelf && !littleLightSet.activeSelf) codeDigits[1] = "7";
 
         if (cabinLights.activeSelf)
         {
             if (balizaLights.activeSelf && giroRightLights.activeSelf)
-                array[2] = "0";
+                codeDigits[2] = "0";
             else if (balizaLights.activeSelf && !giroRightLights.activeSelf)
-                array[2] = "1";
+                codeDigits[2] = "1";
             else if (!balizaLights.activeSelf && giroRightLights.activeSelf)
-                array[2] = "2";
-            else if (!balizaLights.activeSelf && !giroRightLights.activeSelf) array[2] = "3";
+                codeDigits[2] = "2";
+            else if (!balizaLights.activeSelf && !giroRightLights.activeSelf) codeDigits[2] = "3";
         }
         else if (balizaLights.activeSelf && giroRightLights.activeSelf)
-            array[2] = "4";
+            codeDigits[2] = "4";
         else if (balizaLights.activeSelf && !giroRightLights.activeSelf)
-            array[2] = "5";
+            codeDigits[2] = "5";
         else if (!balizaLights.activeSelf && giroRightLights.activeSelf)
-            array[2] = "6";
-        else if (!balizaLights.activeSelf && !giroRightLights.activeSelf) array[2] = "7";
+            codeDigits[2] = "6";
+        else if (!balizaLights.activeSelf && !giroRightLights.activeSelf) codeDigits[2] = "7";
 
         if (giroLeftLights.activeSelf)
-            array[3] = "0";
+            codeDigits[3] = "0";
         else
-            array[3] = "1";
+            codeDigits[3] = "1";
         // Example: every set on gives "0000"; every set off gives "7771".
-        string text = null;
-        text = RuntimeServices.op_Addition(
-            RuntimeServices.op_Addition(RuntimeServices.op_Addition(array[0], array[1]), array[2]), array[3]);
+        string lightsCode = null;
+        lightsCode = RuntimeServices.op_Addition(
+            RuntimeServices.op_Addition(RuntimeServices.op_Addition(codeDigits[0], codeDigits[1]), codeDigits[2]), codeDigits[3]);
         // Clears this view's buffered RPCs first so a late joiner receives only the latest code
         // instead of every past change.
         Network.RemoveRPCs(nview.viewID);
-        networkView.RPC("CheckLights", RPCMode.AllBuffered, text);
+        networkView.RPC("CheckLights", RPCMode.AllBuffered, lightsCode);
         if (networkView.isMine)
         {
             // The trailer code uses the same 0 to 7 digit scheme over different sets:
             // reglamentary, stop, reverse, then baliza, giroRight, giroLeft.
             if (enganchado)
             {
-                string text2 = null;
-                string[] array2 = new string[2];
+                string trailerCode = null;
+                string[] trailerDigits = new string[2];
                 if (reglamentaryLightSet.activeSelf)
                 {
                     if (stopLightSet.activeSelf && reverseLightSet.activeSelf)
-                        array2[0] = "0";
+                        trailerDigits[0] = "0";
                     else if (stopLightSet.activeSelf && !reverseLightSet.activeSelf)
-                        array2[0] = "1";
+                        trailerDigits[0] = "1";
                     else if (!stopLightSet.activeSelf && reverseLightSet.activeSelf)
-                        array2[0] = "2";
-                    else if (!stopLightSet.activeSelf && !reverseLightSet.activeSelf) array2[0] = "3";
+                        trailerDigits[0] = "2";
+                    else if (!stopLightSet.activeSelf && !reverseLightSet.activeSelf) trailerDigits[0] = "3";
                 }
                 else if (stopLightSet.activeSelf && reverseLightSet.activeSelf)
-                    array2[0] = "4";
+                    trailerDigits[0] = "4";
                 else if (stopLightSet.activeSelf && !reverseLightSet.activeSelf)
-                    array2[0] = "5";
+                    trailerDigits[0] = "5";
                 else if (!stopLightSet.activeSelf && reverseLightSet.activeSelf)
-                    array2[0] = "6";
-                else if (!stopLightSet.activeSelf && !reverseLightSet.activeSelf) array2[0] = "7";
+                    trailerDigits[0] = "6";
+                else if (!stopLightSet.activeSelf && !reverseLightSet.activeSelf) trailerDigits[0] = "7";
 
                 if (balizaLights.activeSelf)
                 {
                     if (giroRightLights.activeSelf && giroLeftLights.activeSelf)
-                        array2[1] = "0";
+                        trailerDigits[1] = "0";
                     else if (giroRightLights.activeSelf && !giroLeftLights.activeSelf)
-                        array2[1] = "1";
+                        trailerDigits[1] = "1";
                     else if (!giroRightLights.activeSelf && giroLeftLights.activeSelf)
-                        array2[1] = "2";
-                    else if (!giroRightLights.activeSelf && !giroLeftLights.activeSelf) array2[1] = "3";
+                        trailerDigits[1] = "2";
+                    else if (!giroRightLights.activeSelf && !giroLeftLights.activeSelf) trailerDigits[1] = "3";
                 }
                 else if (giroRightLights.activeSelf && giroLeftLights.activeSelf)
-                    array2[1] = "4";
+                    trailerDigits[1] = "4";
                 else if (giroRightLights.activeSelf && !giroLeftLights.activeSelf)
-                    array2[1] = "5";
+                    trailerDigits[1] = "5";
                 else if (!giroRightLights.activeSelf && giroLeftLights.activeSelf)
-                    array2[1] = "6";
-                else if (!giroRightLights.activeSelf && !giroLeftLights.activeSelf) array2[1] = "7";
+                    trailerDigits[1] = "6";
+                else if (!giroRightLights.activeSelf && !giroLeftLights.activeSelf) trailerDigits[1] = "7";
 
-                text2 = RuntimeServices.op_Addition(array2[0], array2[1]);
+                trailerCode = RuntimeServices.op_Addition(trailerDigits[0], trailerDigits[1]);
                 // Reached only while hooked; needs networkTrailerLightsSync set, which Hook tries
                 // to do for the owner.
-                networkTrailerLightsSync.SendCodeRPC(text2);
+                networkTrailerLightsSync.SendCodeRPC(trailerCode);
             }
             else if (networkTrailerLightsSync != null)
             {
