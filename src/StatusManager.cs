@@ -244,8 +244,8 @@ public class StatusManager : MonoBehaviour
 		precioLitroNaftaInicial = precioLitroNafta;
 		if (!isMp)
 		{
-			int num = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", currentTruck), "loaded"));
-			if (num == 1)
+			int loadedFlag = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("truck", currentTruck), "loaded"));
+			if (loadedFlag == 1)
 			{
 				truckLoaded = true;
 			}
@@ -266,8 +266,8 @@ public class StatusManager : MonoBehaviour
 		}
 		// CheckCabinJoint is started only if the cabin joint exists at start. A cabin already
 		// detached at load is never reported as a fall.
-		ConfigurableJoint component = (ConfigurableJoint)GameObject.Find("Player").GetComponent(typeof(ConfigurableJoint));
-		if (component)
+		ConfigurableJoint cabinJoint = (ConfigurableJoint)GameObject.Find("Player").GetComponent(typeof(ConfigurableJoint));
+		if (cabinJoint)
 		{
 			StartCoroutine(CheckCabinJoint());
 		}
@@ -853,8 +853,8 @@ public class StatusManager : MonoBehaviour
 	{
 		while (!cabinFall)
 		{
-			ConfigurableJoint component = (ConfigurableJoint)GameObject.Find("Player").GetComponent(typeof(ConfigurableJoint));
-			if (!component)
+			ConfigurableJoint cabinJoint = (ConfigurableJoint)GameObject.Find("Player").GetComponent(typeof(ConfigurableJoint));
+			if (!cabinJoint)
 			{
 				ApplyDamage(100);
 				cabinFall = true;
@@ -889,11 +889,11 @@ public class StatusManager : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator LoadTruckCargo()
 	{
-		int num = 0;
+		int i = 0;
 		GameObject[] cargoZone = levelManager.cargoZone;
-		for (int length = cargoZone.Length; num < length; num++)
+		for (int length = cargoZone.Length; i < length; i++)
 		{
-			cargoZone[num].SetActive(false);
+			cargoZone[i].SetActive(false);
 		}
 		truckLoaded = true;
 		StartCoroutine(mapManager.SetMap(levelManager.travel));
