@@ -170,12 +170,12 @@ public class TruckSelection : MonoBehaviour
 	/// </summary>
 	public virtual void FillTruckFileNames()
 	{
-		int num = 0;
+		int index = 0;
 		trucksFileNames = new string[trucks.Length];
-		foreach (GameObject gameObject in trucks)
+		foreach (GameObject truck in trucks)
 		{
-			trucksFileNames[num] = ((TruckDataMenu)gameObject.GetComponent(typeof(TruckDataMenu))).fileName;
-			num++;
+			trucksFileNames[index] = ((TruckDataMenu)truck.GetComponent(typeof(TruckDataMenu))).fileName;
+			index++;
 		}
 	}
 
@@ -185,13 +185,13 @@ public class TruckSelection : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator SetTruck()
 	{
-		int num = 0;
-		GameObject[] array = trucks;
-		for (int num2 = array.Length; num < num2; num++)
+		int i = 0;
+		GameObject[] allTrucks = trucks;
+		for (int count = allTrucks.Length; i < count; i++)
 		{
 			// All trucks are deactivated first. GetComponentInChildren skips inactive objects by
 			// default, so the lookup under "Trucks" then returns only the current truck's data.
-			array[num].SetActive(value: false);
+			allTrucks[i].SetActive(value: false);
 		}
 		trucks[currentTruck].SetActive(value: true);
 		truckDataMenu = (TruckDataMenu)GameObject.Find("Trucks").GetComponentInChildren(typeof(TruckDataMenu));
@@ -307,10 +307,10 @@ public class TruckSelection : MonoBehaviour
 
 	public virtual void HideTrucks()
 	{
-		GameObject[] array = trucks;
-		foreach (GameObject gameObject in array)
+		GameObject[] allTrucks = trucks;
+		foreach (GameObject truck in allTrucks)
 		{
-			gameObject.SetActive(value: false);
+			truck.SetActive(value: false);
 		}
 		spotLight.SetActive(value: false);
 	}
@@ -393,15 +393,15 @@ public class TruckSelection : MonoBehaviour
 
 	public virtual void GetBuyedTrucks()
 	{
-		int num = 0;
-		GameObject[] array = trucks;
-		foreach (GameObject gameObject in array)
+		int index = 0;
+		GameObject[] allTrucks = trucks;
+		foreach (GameObject truck in allTrucks)
 		{
-			if (PlayerPrefs.GetInt("truck" + num + "buyed") == 1)
+			if (PlayerPrefs.GetInt("truck" + index + "buyed") == 1)
 			{
 				ownedTrucksQty++;
 			}
-			num++;
+			index++;
 		}
 	}
 
@@ -411,15 +411,15 @@ public class TruckSelection : MonoBehaviour
 	/// </summary>
 	public virtual void GetHouses()
 	{
-		int num = 0;
-		int[] array = housesSizes;
-		foreach (int num2 in array)
+		int index = 0;
+		int[] sizes = housesSizes;
+		foreach (int houseSize in sizes)
 		{
-			if (PlayerPrefs.GetInt("house" + num) == 1)
+			if (PlayerPrefs.GetInt("house" + index) == 1)
 			{
-				houseSpace += num2;
+				houseSpace += houseSize;
 			}
-			num++;
+			index++;
 		}
 	}
 
