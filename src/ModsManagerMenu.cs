@@ -78,21 +78,19 @@ public class ModsManagerMenu : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		int num = 0;
 		for (int i = 0; i < currentBodyTex.Length; i++)
 		{
 			// Each truck index that has no stored skin is given "GTS Default Texture", so later
 			// reads of "Truck<n>Tex" always find a value.
-			if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Truck", num.ToString()), "Tex")))
+			if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Truck", i.ToString()), "Tex")))
 			{
-				currentBodyTex[num] = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Truck", num.ToString()), "Tex"));
+				currentBodyTex[i] = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Truck", i.ToString()), "Tex"));
 			}
 			else
 			{
-				currentBodyTex[num] = "GTS Default Texture";
-				PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Truck", num.ToString()), "Tex"), currentBodyTex[num]);
+				currentBodyTex[i] = "GTS Default Texture";
+				PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Truck", i.ToString()), "Tex"), currentBodyTex[i]);
 			}
-			num = num + 1;
 		}
 		PlayerPrefs.Save();
 	}
@@ -109,13 +107,11 @@ public class ModsManagerMenu : MonoBehaviour
 		// its own can't be reset through this parameter.
 		if (number == 0)
 		{
-			int num = 0;
 			// This indexes origBodyTex with the bounds of bodyMats, so origBodyTex needs at least
 			// as many entries as bodyMats.
 			for (int i = 0; i < bodyMats.Length; i++)
 			{
-				bodyMats[num].mainTexture = origBodyTex[num];
-				num = num + 1;
+				bodyMats[i].mainTexture = origBodyTex[i];
 			}
 		}
 		else
@@ -162,36 +158,35 @@ public class ModsManagerMenu : MonoBehaviour
 		if (folderNew.Exists)
 		{
 			System.IO.FileInfo[] files = folderNew.GetFiles();
-			System.IO.FileInfo[] array = files;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < files.Length; i++)
 			{
 				// Only the four names Skin_0.jpg to Skin_3.jpg are listed; any other file in the
 				// truck folder, such as the marker .txt file, is skipped. Each match fills the
 				// first empty label among label2 to label5, in the order GetFiles returns them, so
 				// that order isn't guaranteed to be numeric.
-				if (((array[i].Name.ToString() == "Skin_0.jpg") || (array[i].Name.ToString() == "Skin_1.jpg")) || (array[i].Name.ToString() == "Skin_2.jpg") || (array[i].Name.ToString() == "Skin_3.jpg"))
+				if (((files[i].Name.ToString() == "Skin_0.jpg") || (files[i].Name.ToString() == "Skin_1.jpg")) || (files[i].Name.ToString() == "Skin_2.jpg") || (files[i].Name.ToString() == "Skin_3.jpg"))
 				{
 					if (((UILabel)label2.GetComponent(typeof(UILabel))).text == string.Empty)
 					{
-						((UILabel)label2.GetComponent(typeof(UILabel))).text = array[i].Name.ToString();
+						((UILabel)label2.GetComponent(typeof(UILabel))).text = files[i].Name.ToString();
 					}
 					else
 					{
 						if (((UILabel)label3.GetComponent(typeof(UILabel))).text == string.Empty)
 						{
-							((UILabel)label3.GetComponent(typeof(UILabel))).text = array[i].Name.ToString();
+							((UILabel)label3.GetComponent(typeof(UILabel))).text = files[i].Name.ToString();
 						}
 						else
 						{
 							if (((UILabel)label4.GetComponent(typeof(UILabel))).text == string.Empty)
 							{
-								((UILabel)label4.GetComponent(typeof(UILabel))).text = array[i].Name.ToString();
+								((UILabel)label4.GetComponent(typeof(UILabel))).text = files[i].Name.ToString();
 							}
 							else
 							{
 								if (((UILabel)label5.GetComponent(typeof(UILabel))).text == string.Empty)
 								{
-									((UILabel)label5.GetComponent(typeof(UILabel))).text = array[i].Name.ToString();
+									((UILabel)label5.GetComponent(typeof(UILabel))).text = files[i].Name.ToString();
 								}
 							}
 						}
@@ -221,20 +216,19 @@ public class ModsManagerMenu : MonoBehaviour
 
 	public virtual void CreateDir()
 	{
-		int num = 0;
 		string path;
 		byte[] bytes;
-		string[] array = truckSelection.trucksFileNames;
-		for (int i = 0; i < array.Length; i++)
+		string[] fileNames = truckSelection.trucksFileNames;
+		for (int i = 0; i < fileNames.Length; i++)
 		{
-			folderNew = new System.IO.DirectoryInfo(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/truck"), num));
-			path = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath.ToString(), "/truck"), num), "/"), truckSelection.trucksFileNames[num]), ".txt");
-			bytes = System.Text.Encoding.UTF8.GetBytes(RuntimeServices.op_Addition(RuntimeServices.op_Addition("This is the ", truckSelection.trucksFileNames[num]), " folder"));
+			folderNew = new System.IO.DirectoryInfo(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/truck"), i));
+			path = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath.ToString(), "/truck"), i), "/"), truckSelection.trucksFileNames[i]), ".txt");
+			bytes = System.Text.Encoding.UTF8.GetBytes(RuntimeServices.op_Addition(RuntimeServices.op_Addition("This is the ", truckSelection.trucksFileNames[i]), " folder"));
 			if (!folderNew.Exists)
 			{
 				folderNew.Create();
 			}
-			folderNew = new System.IO.DirectoryInfo(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath.ToString(), "/truck"), num), "/glass"));
+			folderNew = new System.IO.DirectoryInfo(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath.ToString(), "/truck"), i), "/glass"));
 			if (!folderNew.Exists)
 			{
 				folderNew.Create();
@@ -243,7 +237,6 @@ public class ModsManagerMenu : MonoBehaviour
 			{
 				System.IO.File.WriteAllBytes(path, bytes);
 			}
-			num = num + 1;
 		}
 		print(Application.persistentDataPath);
 		RefreshDirData();
