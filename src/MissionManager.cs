@@ -142,16 +142,16 @@ public class MissionManager : MonoBehaviour
 		// returns them in.
 		GameObject[] gameObjects = GameObject.FindGameObjectsWithTag("Trailer");
 		trailers = Enumerable.ToArray(Enumerable.OrderBy<GameObject, string>(gameObjects, (GameObject go) => go.name));
-		GameObject[] array = trailers;
+		GameObject[] allTrailers = trailers;
 		int i = 0;
-		for (int length = array.Length; i < length; i++)
+		for (int length = allTrailers.Length; i < length; i++)
 		{
-			array[i].SetActive(false);
+			allTrailers[i].SetActive(false);
 		}
 		// Index 1 of each label array is the Spanish text and index 0 the English. Any other
 		// language value falls back to index 0, so every label array needs at least two entries.
-		string _switch01 = menuManager.language;
-		switch (_switch01)
+		string language = menuManager.language;
+		switch (language)
 		{
 			case "Spanish":
 			{

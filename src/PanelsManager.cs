@@ -153,12 +153,12 @@ public class PanelsManager : MonoBehaviour
 	/// </summary>
 	public virtual void CloseAll()
 	{
-		GameObject[] array = allPanels;
+		GameObject[] panels = allPanels;
 		int i = 0;
-		for (int length = array.Length; i < length; i++)
+		for (int length = panels.Length; i < length; i++)
 		{
-			GameObject gameObject = array[i];
-			ClosePanel(gameObject.gameObject.name, (float)0);
+			GameObject panel = panels[i];
+			ClosePanel(panel.name, (float)0);
 		}
 		print("Close All");
 	}
