@@ -82,16 +82,16 @@ public class ButtonCamMPServer : MonoBehaviour
 		// back to 0.
 		if (microp.transform.localPosition.y == 0)
 		{
-			Vector3 vector = microp.transform.localPosition;
-			vector.y = 999999;
-			microp.transform.localPosition = vector;
+			Vector3 micPosition = microp.transform.localPosition;
+			micPosition.y = 999999;
+			microp.transform.localPosition = micPosition;
 			micSprite.spriteName = "SpeakerButtonOffMP";
 		}
 		else
 		{
-			Vector3 vector2 = microp.transform.localPosition;
-			vector2.y = 0;
-			microp.transform.localPosition = vector2;
+			Vector3 micPosition = microp.transform.localPosition;
+			micPosition.y = 0;
+			microp.transform.localPosition = micPosition;
 			micSprite.spriteName = "SpeakerButtonOnMP";
 		}
 	}

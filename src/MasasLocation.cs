@@ -22,18 +22,15 @@ public class MasasLocation : MonoBehaviour
 			float x = this.followedObject.transform.position.x;
 			Vector3 position = this.transform.position;
 			position.x = x;
-			Vector3 vector;
-			this.transform.position = vector = position;
+			this.transform.position = position;
 			float y = this.followedObject.transform.position.y;
 			Vector3 position2 = this.transform.position;
 			position2.y = y;
-			Vector3 vector2;
-			this.transform.position = vector2 = position2;
+			this.transform.position = position2;
 			float z = this.followedObject.transform.position.z;
 			Vector3 position3 = this.transform.position;
 			position3.z = z;
-			Vector3 vector3;
-			this.transform.position = vector3 = position3;
+			this.transform.position = position3;
 			this.transform.rotation = this.followedObject.transform.rotation;
 		}
 		else
@@ -41,18 +38,15 @@ public class MasasLocation : MonoBehaviour
 			float x2 = this.followedObject.transform.position.x;
 			Vector3 position4 = this.transform.position;
 			position4.x = x2;
-			Vector3 vector4;
-			this.transform.position = vector4 = position4;
+			this.transform.position = position4;
 			float y2 = this.followedObject.transform.position.y;
 			Vector3 position5 = this.transform.position;
 			position5.y = y2;
-			Vector3 vector5;
-			this.transform.position = vector5 = position5;
+			this.transform.position = position5;
 			float z2 = this.followedObject.transform.position.z;
 			Vector3 position6 = this.transform.position;
 			position6.z = z2;
-			Vector3 vector6;
-			this.transform.position = vector6 = position6;
+			this.transform.position = position6;
 			this.transform.rotation = this.followedObject.transform.rotation;
 		}
 	}

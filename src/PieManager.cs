@@ -32,15 +32,10 @@ public class PieManager : MonoBehaviour
 			// tick. down stays true afterward, so it holds there.
 			if (!(this.pie.transform.localPosition.y <= this.limInf))
 			{
-				float num = this.pie.transform.localPosition.y - this.speed * Time.deltaTime;
+				float newY = this.pie.transform.localPosition.y - this.speed * Time.deltaTime;
 				Vector3 localPosition = this.pie.transform.localPosition;
-				float single = num;
-				Vector3 vector = localPosition;
-				float single2 = single;
-				Vector3 vector3 = vector;
-				vector3.y = single2;
-				Vector3 vector5 = vector3;
-				this.pie.transform.localPosition = vector5;
+				localPosition.y = newY;
+				this.pie.transform.localPosition = localPosition;
 			}
 		}
 		if (!this.up)
@@ -50,15 +45,10 @@ public class PieManager : MonoBehaviour
 		// Rising stops at limSup and clears up, while down stays false until Down is called.
 		if (!(this.pie.transform.localPosition.y >= this.limSup))
 		{
-			float num2 = this.pie.transform.localPosition.y + this.speed * Time.deltaTime;
-			Vector3 localPosition2 = this.pie.transform.localPosition;
-			float single3 = num2;
-			Vector3 vector6 = localPosition2;
-			float single4 = single3;
-			Vector3 vector8 = vector6;
-			vector8.y = single4;
-			Vector3 vector10 = vector8;
-			this.pie.transform.localPosition = vector10;
+			float newY = this.pie.transform.localPosition.y + this.speed * Time.deltaTime;
+			Vector3 localPosition = this.pie.transform.localPosition;
+			localPosition.y = newY;
+			this.pie.transform.localPosition = localPosition;
 		}
 		else
 		{
