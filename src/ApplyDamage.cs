@@ -21,13 +21,13 @@ public partial class ApplyDamage : MonoBehaviour
      
         public virtual void  OnTriggerEnter ( Collider collider  ){
 	               bool afirmative = true;
-			       NoCollidable noC;
-			       noC = (NoCollidable) collider.GetComponent(typeof(NoCollidable));
+			       NoCollidable noCollidable;
+			       noCollidable = (NoCollidable) collider.GetComponent(typeof(NoCollidable));
 			       float chequerSonido =0.5f;
 			       
 	               // Damage needs a live player, an expired cooldown and a collider without
 	               // NoCollidable.
-	               if(statusManager.isAlive == afirmative && !timerOn && noC == null) {
+	               if(statusManager.isAlive == afirmative && !timerOn && noCollidable == null) {
 	
 						statusManager.ApplyDamage(10);
 						StartCoroutine(switchCrashSound.PlaySoundCrash());

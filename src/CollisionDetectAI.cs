@@ -21,10 +21,9 @@ public class CollisionDetectAI : MonoBehaviour
 	{
 		// Collisions count only while the car is alive, outside the cooldown, and against an
 		// object that has DamageAISecure.
-		bool flag = true;
 		DamageAISecure damageAISecure = null;
 		damageAISecure = (DamageAISecure)collider.GetComponent(typeof(DamageAISecure));
-		if (statusManager.isAlive == flag && !stopDetect && damageAISecure)
+		if (statusManager.isAlive && !stopDetect && damageAISecure)
 		{
 			StartCoroutine(panelsManagerInGame.OpenPanelDamageThird());
 			resultsManager.ChoqueATercero();

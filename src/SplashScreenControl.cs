@@ -30,8 +30,7 @@ public class SplashScreenControl : UnityEngine.MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		bool flag = true;
-		if (fadeOut == flag)
+		if (fadeOut)
 		{
 			// Alpha falls by 0.7 each second, so a fully opaque panel is transparent after about
 			// 1.4 s.
