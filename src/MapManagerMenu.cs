@@ -34,8 +34,8 @@ public class MapManagerMenu : MonoBehaviour
 	}
 	public virtual IEnumerator SetMap()
 	{
-		string strng = null;
-		strng = "Mapa512_travel";
+		string mapSpritePrefix = null;
+		mapSpritePrefix = "Mapa512_travel";
 		// Waiting a frame lets Main fill the references and jobManager.travel before they are
 		// read.
 		yield return new WaitForEndOfFrame();
@@ -44,7 +44,7 @@ public class MapManagerMenu : MonoBehaviour
 			// travel doubles as index into atlases and panelsTravel, so both arrays need at least
 			// travel+1 entries.
 			this.mapReal.atlas = this.atlases[this.jobManager.travel];
-			this.mapReal.spriteName = RuntimeServices.op_Addition(strng, this.jobManager.travel.ToString());
+			this.mapReal.spriteName = RuntimeServices.op_Addition(mapSpritePrefix, this.jobManager.travel.ToString());
 			int i = 0;
 			UIPanel[] array = this.panelsTravel;
 			// Every panel is disabled first so exactly one stays enabled afterwards.
@@ -61,7 +61,7 @@ public class MapManagerMenu : MonoBehaviour
 			if (this.menuManager.travel == -1)
 			{
 				this.mapReal.atlas = this.atlases[0];
-				this.mapReal.spriteName = RuntimeServices.op_Addition(strng, "0");
+				this.mapReal.spriteName = RuntimeServices.op_Addition(mapSpritePrefix, "0");
 				int i = 0;
 				UIPanel[] array = this.panelsTravel;
 				for (int j = array.Length; i < j; i++)
@@ -74,12 +74,12 @@ public class MapManagerMenu : MonoBehaviour
 	}
 	public virtual void SetMapJobs(int number)
 	{
-		string strng = null;
-		strng = "Mapa512_travel";
+		string mapSpritePrefix = null;
+		mapSpritePrefix = "Mapa512_travel";
 		// Atlas and sprite share the number, so atlases must hold an entry at every job number
 		// passed, e.g. number 2 uses atlases[2] and "Mapa512_travel2".
 		this.mapJobs.atlas = this.atlases[number];
-		this.mapJobs.spriteName = RuntimeServices.op_Addition(strng, number.ToString());
+		this.mapJobs.spriteName = RuntimeServices.op_Addition(mapSpritePrefix, number.ToString());
 		int i = 0;
 		UIPanel[] array = this.panelsTravelJobs;
 		for (int j = array.Length; i < j; i++)

@@ -388,14 +388,14 @@ public class NetworkManager : MonoBehaviour {
 
     public void PageUp() {
         int newMinElement = default(int);
-        int newaxElement = default(int);
+        int newMaxElement = default(int);
         if(currentPage < totalPages) {
             currentPage++;
             // The page window moves by 10 hosts, matching the ten rows filled by RefreshMPGUI(0,
             // 10).
             newMinElement = (minElement += 10);
-            newaxElement = (maxElement += 10);
-            RefreshMPGUI(newMinElement, newaxElement);
+            newMaxElement = (maxElement += 10);
+            RefreshMPGUI(newMinElement, newMaxElement);
         } else {
             mpGUIControl.buttonPageUp.SetActive(false);
         }
@@ -408,12 +408,12 @@ public class NetworkManager : MonoBehaviour {
 
     public void PageDown() {
         int newMinElement = default(int);
-        int newaxElement = default(int);
+        int newMaxElement = default(int);
         if(currentPage > 1) {
             currentPage--;
             newMinElement = (minElement -= 10);
-            newaxElement = (maxElement -= 10);
-            RefreshMPGUI(newMinElement, newaxElement);
+            newMaxElement = (maxElement -= 10);
+            RefreshMPGUI(newMinElement, newMaxElement);
         } else {
             mpGUIControl.buttonPageDown.SetActive(false);
         }

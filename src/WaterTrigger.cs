@@ -51,10 +51,10 @@ public class WaterTrigger : MonoBehaviour {
 	/// job end happen once per trigger.
 	/// </summary>
 	void OnTriggerEnter(Collider collider){
-		SecureNafta temp = null;
-		temp=(SecureNafta)collider.GetComponent(typeof(SecureNafta));
+		SecureNafta secureNafta = null;
+		secureNafta=(SecureNafta)collider.GetComponent(typeof(SecureNafta));
 		
-		if(temp && !triggerFired){
+		if(secureNafta && !triggerFired){
 			triggerFired=true;
 			splashSound.Play();
 
