@@ -75,8 +75,8 @@ public IEnumerator SendEngineRPMData(){
 }
 
 [RPC]
-public void EngineRPMDataRPC(float rpm,float mI) {
-motorInput=mI;
+public void EngineRPMDataRPC(float rpm,float receivedMotorInput) {
+motorInput=receivedMotorInput;
 engineRPM=rpm;
 }
 

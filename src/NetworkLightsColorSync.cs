@@ -56,37 +56,37 @@ public class NetworkLightsColorSync : MonoBehaviour
     /// this ran there; OthersBuffered keeps it from being sent to the owner.
     /// </summary>
     [RPC]
-    public virtual void SetLightsColors(byte[] ca1, byte[] ca2, byte[] ca3)
+    public virtual void SetLightsColors(byte[] littleLightRgb, byte[] cabinLightRgb, byte[] frontLightRgb)
     {
-        Color32 color32_1 = new Color32();
-        Color32 color32_2 = new Color32();
-        Color32 color32_3 = new Color32();
+        Color32 littleLightColor = new Color32();
+        Color32 cabinLightColor = new Color32();
+        Color32 frontLightColor = new Color32();
         
         if (!networkView.isMine)
         {
             // Alpha is always set to 0 on received colours.
-            color32_1 = new Color32(ca1[0], ca1[1], ca1[2], (byte) 0);
-            color32_2 = new Color32(ca2[0], ca2[1], ca2[2], (byte) 0);
-            color32_3 = new Color32(ca3[0], ca3[1], ca3[2], (byte) 0);
+            littleLightColor = new Color32(littleLightRgb[0], littleLightRgb[1], littleLightRgb[2], (byte) 0);
+            cabinLightColor = new Color32(cabinLightRgb[0], cabinLightRgb[1], cabinLightRgb[2], (byte) 0);
+            frontLightColor = new Color32(frontLightRgb[0], frontLightRgb[1], frontLightRgb[2], (byte) 0);
         }
 
         if(littleLights)
-            littleLights.renderer.material.SetColor("_TintColor", color32_1);
+            littleLights.renderer.material.SetColor("_TintColor", littleLightColor);
 
         if (cabinLights)
-            cabinLights.renderer.material.SetColor("_TintColor", color32_2);
+            cabinLights.renderer.material.SetColor("_TintColor", cabinLightColor);
 
         // Low and high beams share the front light colour.
         if (frontLightsHalo)
         {
-            frontLightsHalo.renderer.material.SetColor("_TintColor", color32_3);
-            luzBaja.color = color32_3;
+            frontLightsHalo.renderer.material.SetColor("_TintColor", frontLightColor);
+            luzBaja.color = frontLightColor;
         }
 
         if (longLightsHalo)
         {
-            longLightsHalo.renderer.material.SetColor("_TintColor", color32_3);
-            luzAlta.color = color32_3;
+            longLightsHalo.renderer.material.SetColor("_TintColor", frontLightColor);
+            luzAlta.color = frontLightColor;
         }
     }
 
