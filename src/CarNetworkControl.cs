@@ -41,9 +41,7 @@ yield return new WaitForSeconds(0.5f);
 			n.SetActive(true);
 			}
 			// Colliders are enabled here; this component is destroyed once the setup below completes.
-			foreach (Collider i in collidersToDelay) {  
-			 i.enabled=true;
-			}
+			SetCollidersOn();
 			yield return new WaitForSeconds(1.5f);	
 			foreach (Collider c in collidersToDelay) {  
 			 Destroy(c);
@@ -70,7 +68,6 @@ public void SetCollidersOn () {
 foreach (Collider i in collidersToDelay) {  
 			 i.enabled=true;
 			}	
-Destroy(this);
 }
 public void Main () {
 					
