@@ -211,22 +211,22 @@ public class MissionManager : MonoBehaviour
 
 	/// <summary>
 	/// Draws three jobs and writes their sprites and labels. The int overload of Random.Range
-	/// excludes its upper bound, so travel is 1 to 6, trailerNumber is 0 to 2, timeLimit is 11 to
+	/// excludes its upper bound, so travel and trailerNumber are 1 to 6, timeLimit is 11 to
 	/// 19 and reward is 1500 to 3999.
 	/// </summary>
 	public virtual void Sorteo()
 	{
 		travel1 = UnityEngine.Random.Range(1, 7);
-		trailerNumber1 = UnityEngine.Random.Range(0, 3);
+		trailerNumber1 = UnityEngine.Random.Range(1, 7);
 		// The int draw is stored as a float, so the limit is always a whole number.
 		timeLimit1 = UnityEngine.Random.Range(11, 20);
 		reward1 = UnityEngine.Random.Range(1500, 4000);
 		travel2 = UnityEngine.Random.Range(1, 7);
-		trailerNumber2 = UnityEngine.Random.Range(0, 3);
+		trailerNumber2 = UnityEngine.Random.Range(1, 7);
 		timeLimit2 = UnityEngine.Random.Range(11, 20);
 		reward2 = UnityEngine.Random.Range(1500, 4000);
 		travel3 = UnityEngine.Random.Range(1, 7);
-		trailerNumber3 = UnityEngine.Random.Range(0, 3);
+		trailerNumber3 = UnityEngine.Random.Range(1, 7);
 		timeLimit3 = UnityEngine.Random.Range(11, 20);
 		reward3 = UnityEngine.Random.Range(1500, 4000);
 		// The sprite name is "Trailer" followed by the number. For example, trailerNumber1 = 2
