@@ -35,10 +35,10 @@ public class YouTubeButton : MonoBehaviour
 	
 	public virtual void SelectUrl(int urlNumber)
 	{
-		// SelectUrl calls Start right after assigning, so the choice is overwritten with urls[0];
-		// any urlNumber outside the array throws.
-		selectedUrl = urls[urlNumber];
+		// Start resets the selection first, then the chosen link replaces it; any urlNumber outside
+		// the array throws.
 		this.Start();
+		selectedUrl = urls[urlNumber];
 	}
 	
 	public virtual void Main()
