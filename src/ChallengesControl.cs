@@ -52,7 +52,7 @@ public class ChallengesControl : MonoBehaviour
 			botonGenericoloco.scene = "level1";
 			// The game scene reads these keys back, so key names must match exactly; timeLimit and
 			// the star targets are floats, the number and rewards are ints.
-			PlayerPrefs.SetFloat("timeLimit", 1000);
+			PlayerPrefs.SetFloat("timeLimit", 60);
 			PlayerPrefs.SetInt("ChallengeNro", 1);
 			PlayerPrefs.SetInt("RewardCoins", 300);
 			PlayerPrefs.SetInt("RewardXP", 100);
