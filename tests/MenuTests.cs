@@ -159,6 +159,17 @@ public class MenuJobTests
         string before = MenuRun.Text("t1Reward") + MenuRun.Text("t2Reward") + MenuRun.Text("t3Reward");
         game.Do("tap BotonMoreJobs");
         Assert.NotEqual(before, MenuRun.Text("t1Reward") + MenuRun.Text("t2Reward") + MenuRun.Text("t3Reward"));
+        var loads = new System.Collections.Generic.SortedSet<string>(System.StringComparer.Ordinal);
+        for (int i = 0; i < 20; i++)
+        {
+            game.Do("tap BotonMoreJobs");
+            foreach (string job in new[] { "1", "2", "3" })
+            {
+                loads.Add(MenuRun.Text("t" + job + "Carga"));
+                Assert.NotEqual("Trailer0", MenuRun.Get<UISprite>("Trailer" + job + "Job").spriteName);
+            }
+        }
+        Assert.Equal(new[] { "Load Cars", "Load Cows", "Load Fuel", "Load Sand", "Load Steel", "Load Wood" }, loads);
     }
 }
 
@@ -298,6 +309,8 @@ public class MenuLookTests
         Assert.Contains("OpenURL https://www.facebook.com/", log);
         Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Example", log);
         Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=example.truck", log);
+        MenuRun.Get<PanelsManager>().OpenPanel("PanelYouTubeHelpGenericText", 0, 0, 1);
+        Assert.Contains("OpenURL https://www.youtube.com/watch?v=help1", game.Do("tap YouTubeHelpGenericText"));
         Assert.Equal("moreGames+", MenuRun.Get<UISprite>("ButtonGames/Sprite").spriteName);
     }
 

@@ -138,7 +138,7 @@ public class OtherScenesTests
         ToSelectCar(game);
         game.Do("tap ButtonRace");
         Assert.Equal("level1", Application.loadedLevelName);
-        Assert.Equal(1000f, PlayerPrefs.GetFloat("timeLimit"));
+        Assert.Equal(60f, PlayerPrefs.GetFloat("timeLimit"));
         Assert.Equal(1, PlayerPrefs.GetInt("ChallengeNro"));
         Assert.Equal(300, PlayerPrefs.GetInt("RewardCoins"));
         Assert.Equal(50f, PlayerPrefs.GetFloat("Target3Stars"));
